@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using V5.MetaData;
+using V5.MetaData.Market.Model;
+using V5.MetaData.Market.View;
+using V5.Service.Market.Services;
+using V5.Service.Product.Services;
+using V5.EAI.Taobao.Services;
+using V5.MetaData.Customer.Model;
+namespace MIDENIA.App.BMC.UI.Controllers
+{
+	public class ShopController : MIDENIA.App.BMC.UI.Infrastructure.AuthorizedController
+	{
+		private IShopService shopService = new ShopService();
+		public ActionResult Index()
+		{
+			List<Shop> list = this.shopService.GetTaoBaoShop();
+			base.ViewData["list"] = list;
+			string value = base.HttpContext.Request.Headers["Host"];
+			base.ViewData["host"] = value;
+			Dictionary<string, string> dictionary = new Dictionary<string, string>();
+			foreach (Shop current in list)
+			{
+				string value2 = this.shopService.IsOutOfDate(current);
+				dictionary.Add(current.ChannelCode, value2);
+			}
+			base.ViewData["outOfDate"] = dictionary;
+			return base.View();
+		}
+		public string GenerateChannelCode()
+		{
+			base.Logger.Debug("GenerateChannelCode executed");
+			string text = this.shopService.GenerateChannelCode();
+			base.Logger.Debug(text);
+			return text;
+		}
+		public string DeleteShop(int shopID)
+		{
+			string result;
+			try
+			{
+				this.shopService.DeleteShop(new int[]
+				{
+					shopID
+				});
+				string channelCode = this.shopService.GetShopByID(shopID).ChannelCode;
+				IProductService productService = new ProductService();
+				List<int> thisChannelProduct = productService.GetThisChannelProduct(channelCode);
+				foreach (int num in thisChannelProduct)
+				{
+					productService.DeleteProductByChannel(channelCode, num);
+				}
+				result = MIDENIA.Framework.MetaData.Messaging.Error.Empty.ToJson();
+			}
+			catch (Exception ex)
+			{
+				base.Logger.Error(ex.ToString());
+				result = new MIDENIA.Framework.MetaData.Messaging.Error(-1, ex.Message).ToJson();
+			}
+			return result;
+		}
+		public ActionResult Attestation()
+		{
+			try
+			{
+				string text = base.Request.QueryString["access_token"];
+				string text2 = base.Request.QueryString["code"];
+				if (text != null)
+				{
+					Shop shop = new Shop();
+					shop.Session = text;
+					shop.Account = base.Request.QueryString["taobao_user_nick"];
+					shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
+					shop.R2_Expires_in = new long?(long.Parse(base.Request.QueryString["r2_expires_in"]));
+					shop.Re_Expires_in = new long?(long.Parse(base.Request.QueryString["re_expires_in"]));
+					shop.W1_Expires_in = new long?(long.Parse(base.Request.QueryString["w1_expires_in"]));
+					shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
+					shop.Refresh_Token = base.Request.QueryString["refresh_token"];
+					shop.CreateData = new DateTime?(DateTime.Now);
+					shop.ChannelCode = text2;
+					this.shopService.UpdateShop(shop);
+				}
+			}
+			catch (Exception ex)
+			{
+				base.Logger.Error(ex.ToString());
+			}
+			return this.Redirect("/Shop/Index");
+		}
+		public ActionResult ShopAuthorize()
+		{
+			try
+			{
+				this.CreateShop();
+			}
+			catch (Exception ex)
+			{
+				base.Logger.Error(ex.ToString());
+			}
+			return base.View();
+		}
+		private void CreateShop()
+		{
+			string text = base.Request.QueryString["taobao_user_id"];
+			bool flag = this.shopService.HadImpowered(text);
+			if (flag)
+			{
+				Shop shop = new Shop();
+				shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
+				shop.R2_Expires_in = new long?(long.Parse(base.Request.QueryString["r2_expires_in"]));
+				shop.Re_Expires_in = new long?(long.Parse(base.Request.QueryString["re_expires_in"]));
+				shop.W1_Expires_in = new long?(long.Parse(base.Request.QueryString["w1_expires_in"]));
+				shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
+				this.shopService.RecoveryShop(text, shop);
+				return;
+			}
+			string text2 = base.Request.QueryString["code"];
+			if (text2 == "C002")
+			{
+				text2 = "C003";
+			}
+			ShopView shopView = new ShopView();
+			shopView.Shop = new Shop();
+			CustomerShopService customerShopService = new CustomerShopService();
+			CustomerShop bySpecialAccount = customerShopService.GetCustomerShop(base.Request.QueryString["taobao_user_nick"], 0);
+			shopView.Shop.ChannelCode = text2;
+			shopView.Shop.Account = base.Request.QueryString["taobao_user_nick"];
+			shopView.Shop.Title = bySpecialAccount.Title;
+			shopView.Shop.AreaInfo = string.Empty;
+			shopView.Shop.Address = string.Empty;
+			shopView.Shop.ZipCode = string.Empty;
+			shopView.Shop.Sender = string.Empty;
+			shopView.Shop.MobilePhone = string.Empty;
+			shopView.Shop.TelPhone = string.Empty;
+			shopView.Shop.ShopUrl = string.Empty;
+			shopView.Shop.AppKey = long.Parse(base.Request.QueryString["client_id"]);
+			shopView.Shop.ShopID = base.Request.QueryString["taobao_user_id"];
+			shopView.Shop.AppSecret = base.Request.QueryString["client_secret"];
+			shopView.Shop.Session = base.Request.QueryString["access_token"];
+			shopView.Shop.ExpiresIn = long.Parse(base.Request.QueryString["expires_in"]);
+			shopView.Shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
+			shopView.Shop.R2_Expires_in = new long?(long.Parse(base.Request.QueryString["r2_expires_in"]));
+			shopView.Shop.Re_Expires_in = new long?(long.Parse(base.Request.QueryString["re_expires_in"]));
+			shopView.Shop.W1_Expires_in = new long?(long.Parse(base.Request.QueryString["w1_expires_in"]));
+			shopView.Shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
+			shopView.Shop.Refresh_Token = base.Request.QueryString["refresh_token"];
+			shopView.Shop.CreateData = new DateTime?(DateTime.Now);
+			this.shopService.SaveShop(shopView);
+			new V5.Service.Customer.BizHandlers.CustomerShop().AddCustomerShop(shopView.Shop.Account, 0);
+		}
+	}
+}

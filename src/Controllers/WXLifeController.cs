@@ -1,0 +1,94 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using MIDENIA.Service.Market.Services;
+using MIDENIA.Service.Market.IServices.Interfaces;
+using MIDENIA.Service.Market.Mapping;
+using MIDENIA.Service.Market.Repositories;
+using MIDENIA.Service.Market.Repositories.Interfaces;
+using MIDENIA.Service.Market.Specification;
+using MIDENIA.MetaData.Market.Model;
+using MIDENIA.MetaData.WeiXin.Model;
+using MIDENIA.MetaData.WeiXin.Report;
+using MIDENIA.Service.Customer.Data;
+using MIDENIA.Service.Customer.Repositories;
+using MIDENIA.Service.Customer.Repositories.Interfaces;
+using MIDENIA.Service.Customer.Services.Interfaces;
+using MIDENIA.Service.Customer.Specification;
+using MIDENIA.Portal.WeiXin.Services;
+using MIDENIA.Service.Product.Repositories;
+using MIDENIA.Framework.Web.Mvc;
+using System.Data.SqlClient;
+using System.Data.Common;
+using ThoughtWorks.QRCode.Codec;
+using System.Drawing.Imaging;
+using System.Net.Sockets;
+using System.Xml.Serialization;
+using LitJSON;
+using MIDENIA.Service.Product.Services;
+using Newtonsoft.Json;
+using V5Portal.WeiXin.Util;
+using MIDENIA.Framework;
+using MIDENIA.Service.Order.Data;
+using MIDENIA.Service.Order.Repositories;
+using MIDENIA.MetaData.Order.Model;
+using MIDENIA.Portal.WeiXin.Services.Interfaces;
+using System.Web.Configuration;
+using MIDENIA.Service.Customer.Services;
+using MIDENIA.Service.Order.Services;
+using MIDENIA.Service.Product.Data;
+using MIDENIA.MetaData.Product.Model;
+using MIDENIA.Portal.WeiXin;
+using MIDENIA.Service.WS;
+using MIDENIA.Service.Delivery.Repositories;
+using MIDENIA.MetaData.Customer.Model;
+using MIDENIA.Service.Delivery.Services.Interfaces;
+using MIDENIA.Service.Delivery.Services;
+using MIDENIA.Service.City.Repositories;
+using MIDENIA.MetaData.City.Model;
+using MIDENIA.Service.Security.Repositories;
+using MIDENIA.MetaData.Market.ViewModel;
+using MIDENIA.Framework.JsTree;
+using MIDENIA.Service.Statistics.Repositories;
+using MIDENIA.MetaData.Statistics.Model;
+using MIDENIA.Service.Order.Repositories.Interfaces;
+using MIDENIA.Portal.WeiXin.Services.Interfaces;
+using MIDENIA.Service.Product.Repositories.Interfaces;
+using MIDENIA.Service.Order.Specification;
+using System.Web;
+using MIDENIA.Service.Customer.ESBServices;
+using MIDENIA.Service.Customer.ESBClients;
+using MIDENIA.MetaData.WeiXin.ViewModels;
+using MIDENIA.App.BMC.UI.ViewModels.WeiXin;
+using MIDENIA.App.BMC.UI.Mapping.WeiXin;
+using V5ESB.Utilities;
+using V5ESB.Utilities.Tools;
+using V5Portal.WeiXin.Util.Common;
+using MIDENIA.Service.DRP.Repositories;
+using MIDENIA.App.BMC.UI.Infrastructure;
+using MIDENIA.Service.Customer.ESB;
+using System.Linq.Expressions;
+
+namespace MIDENIA.App.BMC.UI.Controllers
+{
+	/// <summary>
+	/// 微生活
+	/// </summary>
+    public class WXLifeController : AuthorizedController
+    {
+		/// <param name="categoryID">分类id</param>
+		public ActionResult Index(int categoryID)
+		{
+			// Loads every property of the given lifestyle category and maps it to the view model
+			// the page displays.
+			IWXLifeService wxLifeBiz = new WXLifeService();
+			var wxCategoryView = wxLifeBiz.GetAllPropertyByCategoryID(categoryID);
+			// WXLife is used here only as the mapper that turns the service result into the list
+			// the view reads from ViewData.
+			var mapp = new WXLife();
+			var datas = mapp.ConvertToWXLifeModel(wxCategoryView);
+			ViewData["wxLifePropList"] = datas;
+			return View();
+		}
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using MIDENIA.Framework.Logging;
+using MIDENIA.Framework.MetaData.Messaging;
+using MIDENIA.Service.Security.Services;
+using MIDENIA.MetaData.Security.Model;
+using MIDENIA.Service.Security.Services.Interfaces;
+
+namespace MIDENIA.App.BMC.UI.Infrastructure
+{
+    public class AuthorizedFilterAttribute : ActionFilterAttribute
+    {
+        #region Properites
+
+        public User currentUserInfo { get; set; }
+        #endregion
+
+        #region Override filter
+        public override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            base.OnActionExecuting(filterContext);
+            //If action or controller has skip attribute, we skip this validtion
+
+
+            if (filterContext.ActionDescriptor.IsDefined(typeof(SkipAttribute), true) ||
+              filterContext.ActionDescriptor.ControllerDescriptor.IsDefined(typeof(SkipAttribute), true))
+            {
+
+                return;
+            }
+
+            currentUserInfo = filterContext.HttpContext.Session["User"] as User;
+            UserRole userRole = new UserRole();
+            if (currentUserInfo != null)
+            {
+
+                IUserRoleService service = new UserRoleService();
+                userRole = service.Find((u => u.UserID == currentUserInfo.ID));
+            }
+
+
+            if (currentUserInfo == null || currentUserInfo.Status == "F")
+            {
+                if (MIDENIA.Framework.Const.Default.DebugMode)
+                {
+                    IUserService service = new UserService();
+                    currentUserInfo = service.Find(u => u.UserCode == "admin");
+
+                    filterContext.HttpContext.Session["User"] = currentUserInfo;
+                }
+                else
+                {
+                    if (filterContext.HttpContext.Request.IsAjaxRequest())
+                    {
+                        filterContext.Result = CreateUnauthorizedResult();
+                        return;
+                    }
+
+                    filterContext.Result = new RedirectResult("/Login/Login");
+                    return;
+                }
+            }
+
+            if (currentUserInfo.UserCode == "admin" || userRole.RoleID == 1)
+            {
+                return;
+            }
+
+            var url = filterContext.HttpContext.Request.Url.AbsolutePath.ToLower();
+
+            //判断action是否存在数据库，如果不存在，就不进行验证权限，加强耦合性。
+            IActionService actionService = new ActionService();
+            var list = actionService.Filter(a => true);
+            bool isurlExit = false;
+            foreach (var action in list)
+            {
+                var str = "/" + action.ControllerName + "/" + action.ActionName;
+                if (url == str.ToLower())
+                {
+                    isurlExit = true;
+                    break;
+                }
+            }
+            if (!isurlExit)
+            {
+                return;
+            }
+
+
+
+            IRoleMenuService roleMenuService = new RoleMenuService();
+            var list1 = roleMenuService.Filter(r => r.RoleID == currentUserInfo.RoleID);
+
+            IMenuService menuService = new MenuService();
+            List<Menu> listMenu = new List<Menu>();
+            foreach (var roleMenu in list1)
+            {
+                var menu = menuService.Find(m => m.ID == roleMenu.MenuID);
+                if (menu != null)
+                {
+                    listMenu.Add(menu);
+                }
+            }
+            IMenuActionService menuActionService = new MenuActionService();
+            List<MenuAction> listMenuAction = new List<MenuAction>();
+            foreach (var listMenu1 in listMenu)
+            {
+                var menu = menuActionService.Filter(m => m.MenuID == listMenu1.ID);
+                if (menu != null)
+                {
+                    listMenuAction.AddRange(menu);
+                }
+            }
+            IActionService actionService1 = new ActionService();
+            List<MIDENIA.MetaData.Security.Model.Action> listAction = new List<MIDENIA.MetaData.Security.Model.Action>();
+            foreach (var listMenuAction1 in listMenuAction)
+            {
+                var actionlist = actionService1.Find(n => n.ID == listMenuAction1.ActionID);
+                if (actionlist != null)
+                {
+                    listAction.Add(actionlist);
+                }
+            }
+
+            var strUrl = filterContext.HttpContext.Request.Url.AbsolutePath.ToLower();
+            bool isTrue = false;
+            foreach (var act in listAction)
+            {
+                var str = "/" + act.ControllerName.ToLower() + "/" + act.ActionName.ToLower();
+                if (strUrl == str)
+                {
+                    isTrue = true;
+                    break;
+                }
+
+            }
+
+            if (isTrue == false)
+            {
+                if (filterContext.HttpContext.Request.IsAjaxRequest())
+                {
+                    filterContext.Result = CreateUnauthorizedResult();
+                    return;
+                }
+                else
+                {
+                    filterContext.Result = new RedirectResult("/Error/Error");
+                }
+
+
+            }
+
+        }
+
+        private JsonResult CreateUnauthorizedResult()
+        {
+            return new JsonResult
+                       {
+                           Data = JsonResponse.Unauthorized,
+                           JsonRequestBehavior = JsonRequestBehavior.AllowGet
+                       };
+        }
+
+        public ILogger Logger
+        {
+            get { return LoggingFactory.GetLogger(); }
+        }
+        #endregion
+    }
+
+}

@@ -1,0 +1,8 @@
+using System;
+namespace MIDENIA.App.BMC.UI.Infrastructure
+{
+    public class SkipAttribute : Attribute
+    {
+    }
+
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using MIDENIA.App.BMC.UI.ViewModels.Category;
+
+namespace MIDENIA.App.BMC.UI.Mapping.Category
+{
+    public class SpecsMapper
+    {
+
+        public static List<SpecsViewModel> ConvertToSpecsModel(MetaData.Category.View.CategoryView view)
+        {
+            var cateGory = view.CategoryBySpecs;
+            var specs = view.Specs;
+
+            List<SpecsViewModel> listSpecs = new List<SpecsViewModel>();
+
+            foreach (var specProp in cateGory)
+            {
+                SpecsViewModel specsViewModel = new SpecsViewModel();
+                specsViewModel.SpecID = specProp.SpecID;
+                foreach (var spec in specs)
+                {
+                    if (specProp.SpecID == spec.ID)
+                    {
+                        specsViewModel.SpecName = spec.Name;
+                        specsViewModel.IsMulti = spec.IsMulti;
+                        specsViewModel.IsMust = spec.IsMust;
+
+                    }
+                }
+                listSpecs.Add(specsViewModel);
+
+            }
+
+            return listSpecs;
+        }
+    }
+}
