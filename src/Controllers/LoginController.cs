@@ -4,17 +4,12 @@ using System.Linq;
 using System.Resources;
 using System.Web;
 using System.Web.Mvc;
-using MIDENIA.App.BMC.UI.Security;
 using MIDENIA.MetaData.Security.Model;
 using MIDENIA.Service.Security.Services;
 using MIDENIA.Service.Security.Services.Interfaces;
 using MIDENIA.Service.Market.Services;
 using MIDENIA.App.BMC.UI.Utils;
-using MIDENIA.Service.Statistics.Services.Interfaces;
-using MIDENIA.Service.Statistics.Services;
-using MIDENIA.MetaData.Statistics.Model;
 using System.Data;
-using MIDENIA.Framework.Globalization;
 
 namespace MIDENIA.App.BMC.UI.Controllers
 {
@@ -242,7 +237,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             if (Session["User"] == null)
             {
-                return RedirectToAction("ErrorPage", "Error");
+                return RedirectToAction("Error", "Error");
             }
 
             User user = Session["User"] as User;

@@ -57,7 +57,7 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
                 ViewData["user"] = GetCurrentUser();
                 if (ViewData["user"] == null)
                 {
-                    if (Const.Default.DebugMode)
+                    if (MIDENIA.Framework.Const.Default.DebugMode)
                     {
                         IUserService service = new UserService();
                         var user = service.Find(u => u.UserCode == "admin");

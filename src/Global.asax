@@ -1,0 +1,1 @@
+<%@ Application Inherits="MIDENIA.App.BMC.UI.MvcApplication" Language="C#" %>

@@ -1,0 +1,7 @@
+namespace MIDENIA.Framework.Configuration
+{
+    public interface IApplicationSettings
+    {
+        string Get(string key);
+    }
+}

@@ -1,0 +1,16 @@
+namespace MIDENIA.MetaData.Market.Model
+{
+    /// <summary>
+    /// 渠道：PLATFORM为平台本身
+    /// </summary>
+    public class Opened
+    {
+        public int ID { get; set; }
+
+        public string Code { get; set; }
+
+        public string Title { get; set; }
+
+        public int TypeID { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using MIDENIA.MetaData.Market.Model;
+
+namespace MIDENIA.Service.Market.Services
+{
+    public interface IShopService
+    {
+        /// <summary>
+        /// 平台已授权的合作渠道（不含平台本身），按ID排序
+        /// </summary>
+        List<Opened> GetImpowerOpenedForProduct();
+    }
+}

@@ -1,0 +1,9 @@
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.Security.Model;
+
+namespace MIDENIA.Service.Security.Services.Interfaces
+{
+    public interface IMenuService : IService<Menu>
+    {
+    }
+}

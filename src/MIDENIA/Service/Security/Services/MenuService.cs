@@ -1,0 +1,10 @@
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.Security.Model;
+using MIDENIA.Service.Security.Services.Interfaces;
+
+namespace MIDENIA.Service.Security.Services
+{
+    public class MenuService : Service<Menu>, IMenuService
+    {
+    }
+}
