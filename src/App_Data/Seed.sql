@@ -13,3 +13,18 @@ INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (1, 'PLATFORM',
 INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (2, 'C001', '微商城', 1);
 INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (3, 'C002', '淘宝店铺一', 6);
 INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (4, 'C003', '淘宝店铺二', 6);
+
+-- Menus, actions and menu actions of each area's pages, in ID ranges: 1-199 users and roles
+-- (100 is the hidden group), 200-299 products, 300-399 goods content, 400-499 Taobao shops,
+-- 500-599 WeChat account, 600-699 orders, 700-799 delivery, 800-899 customers,
+-- 900-999 shop settings, 1000-1099 promotions, 1100-1199 WeChat content.
+-- A top menu has ParentID 0; a page's MenuUrl is /Controller/Action?menuID=<ID>; MenuType holds
+-- P (platform), W (own shop, Opened.TypeID 1), D (distribution, 2), T (Taobao, 6);
+-- NickName is the page's name in Taobao shops|other channels|the own shop.
+
+-- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
+INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
+SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'
+FROM V5ESB_Security_Menu m JOIN V5ESB_Market_Opened o
+  ON (o.Code = 'PLATFORM' AND m.MenuType LIKE '%P%') OR (o.TypeID = 1 AND m.MenuType LIKE '%W%')
+  OR (o.TypeID = 2 AND m.MenuType LIKE '%D%') OR (o.TypeID = 6 AND m.MenuType LIKE '%T%');
