@@ -72,3 +72,26 @@ CREATE TABLE V5ESB_Market_Opened (
     Title TEXT,
     TypeID INTEGER NOT NULL DEFAULT 0
 );
+
+CREATE TABLE V5ESB_Security_Contact (
+    ID INTEGER PRIMARY KEY,
+    CompanyName TEXT,
+    Contacts TEXT,
+    Tel TEXT,
+    Mobile TEXT,
+    Address TEXT,
+    ProvinceID INTEGER NOT NULL DEFAULT 0,
+    ProvinceName TEXT,
+    CityID INTEGER NOT NULL DEFAULT 0,
+    CityName TEXT,
+    DistrictID INTEGER NOT NULL DEFAULT 0,
+    DistrictName TEXT,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE VIEW V5ESB_Security_UserReport AS
+SELECT u.ID, u.UserCode, u.Status, u.RoleID, r.RoleName, u.DateLogined
+FROM V5ESB_Security_User u LEFT JOIN V5ESB_Security_Role r ON r.ID = u.RoleID;

@@ -332,7 +332,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <param name="SpecialFolder"></param>
         private static void CreateShortcutFile(string Title, string URL, string SpecialFolder)
         {
-            string _writePath = "E:\\\\" + Title + ".url";
+            string _writePath = System.Web.Hosting.HostingEnvironment.MapPath(System.Configuration.ConfigurationManager.AppSettings["ShortcutFolder"] + Title + ".url");
 
             try
             {

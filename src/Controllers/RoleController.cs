@@ -22,7 +22,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult Reflect()
         {
             //假设当前Controller位于Namespace.Controller.dll中
-            var controllersAssembly = System.Reflection.Assembly.LoadFile(@"F:\Works\Src\MIDENIA\MIDENIA.App.BMC.UI\bin\MIDENIA.App.BMC.UI.dll");
+            var controllersAssembly = System.Reflection.Assembly.LoadFile(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["ReflectAssembly"]));
 
             //当前程序集的所有类型
             var types = controllersAssembly.GetTypes();
@@ -65,7 +65,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 sb.AppendLine();
             }
 
-            using (var fs = new FileStream(@"F:\action.txt", FileMode.Create))
+            using (var fs = new FileStream(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["ActionScriptFile"]), FileMode.Create))
             {
                 var data = System.Text.Encoding.UTF8.GetBytes(sb.ToString());
                 fs.Write(data, 0, data.Length);
@@ -100,7 +100,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
 
             }
-            using (var fs = new FileStream(@"F:\action.txt", FileMode.Create)) {
+            using (var fs = new FileStream(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["ActionScriptFile"]), FileMode.Create)) {
                 var data = System.Text.Encoding.UTF8.GetBytes(sb.ToString());
                 fs.Write(data, 0, data.Length);
             }
@@ -371,7 +371,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string groups = Request["Groups"];
             IRoleService _roleSer = new RoleService();
             PagedList<Role> pageView = new PagedList<Role>();
-            pageView.CurrentPageIndex = pageSize;
+            pageView.CurrentPageIndex = CurrentPageIndex;
             //分页查询得到需要的数据源
             pageView.DataSource = _roleSer.GetRoleList(where, groups, pageSize, CurrentPageIndex, out TotalCount);
             pageView.TotalRecords = TotalCount;

@@ -10,7 +10,6 @@ using MIDENIA.Service.Security.Services;
 using System.Web.Security;
 using MIDENIA.Framework.Const;
 using MIDENIA.MetaData.Security.Report;
-using MIDENIA.Framework.Extensions;
 
 namespace MIDENIA.App.BMC.UI.Controllers
 {

@@ -82,9 +82,10 @@ namespace MIDENIA.App.BMC.UI.Tests
         {
             public ActionResult Result;
 
-            protected override void InvokeActionResult(ControllerContext controllerContext, ActionResult actionResult)
+            protected override ResultExecutedContext InvokeActionResultWithFilters(ControllerContext controllerContext, IList<IResultFilter> filters, ActionResult actionResult)
             {
                 Result = actionResult;
+                return new ResultExecutedContext(controllerContext, actionResult, false, null);
             }
         }
     }

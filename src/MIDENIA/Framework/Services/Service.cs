@@ -37,19 +37,19 @@ namespace MIDENIA.Framework.Services
             return Repository.GetAll();
         }
 
-        public int Add(T entity)
+        public virtual int Add(T entity)
         {
             Repository.Add(entity);
             return Repository.SaveChanges();
         }
 
-        public int Modify(T entity)
+        public virtual int Modify(T entity)
         {
             Repository.Modify(entity);
             return Repository.SaveChanges();
         }
 
-        public int Remove(T entity)
+        public virtual int Remove(T entity)
         {
             Repository.Remove(entity);
             return Repository.SaveChanges();

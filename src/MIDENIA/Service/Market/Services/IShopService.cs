@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq.Expressions;
 using MIDENIA.MetaData.Market.Model;
 
 namespace MIDENIA.Service.Market.Services
@@ -9,5 +11,7 @@ namespace MIDENIA.Service.Market.Services
         /// 平台已授权的合作渠道（不含平台本身），按ID排序
         /// </summary>
         List<Opened> GetImpowerOpenedForProduct();
+
+        Opened GetShopByFind(Expression<Func<Opened, bool>> predicate);
     }
 }

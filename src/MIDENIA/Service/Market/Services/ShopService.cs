@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using MIDENIA.Framework.Data;
 using MIDENIA.MetaData.Market.Model;
 
@@ -12,6 +14,11 @@ namespace MIDENIA.Service.Market.Services
         public List<Opened> GetImpowerOpenedForProduct()
         {
             return _openedRepository.Filter(o => o.Code != "PLATFORM").OrderBy(o => o.ID).ToList();
+        }
+
+        public Opened GetShopByFind(Expression<Func<Opened, bool>> predicate)
+        {
+            return _openedRepository.Find(predicate);
         }
     }
 }

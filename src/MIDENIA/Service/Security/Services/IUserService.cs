@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.Security.Model;
+using MIDENIA.MetaData.Security.Report;
 
 namespace MIDENIA.Service.Security.Services
 {
@@ -16,5 +18,23 @@ namespace MIDENIA.Service.Security.Services
         int PlusTryTime(string userCode);
 
         void ClearTryTimes(string userCode);
+
+        User GetUser(int id);
+
+        /// <summary>
+        /// 添加用户及其角色，返回写入的行数
+        /// </summary>
+        int Add(User user, int roleId, string createdBy, string modifiedBy);
+
+        int ModifyUsers(List<User> users);
+
+        int DeleteUsersByIDs(List<int> ids);
+
+        bool CheckUserIsRepeat(string userCode);
+
+        /// <summary>
+        /// 分页查询用户；groups为"RoleID-角色ID"时只查该角色的用户
+        /// </summary>
+        List<UserReport> GetUserList(string where, string groups, int pageSize, int pageIndex, out int total);
     }
 }
