@@ -8,7 +8,6 @@ using System.Configuration;
 using System.IO;
 using System.Text.RegularExpressions;
 
-using ThoughtWorks.QRCode.Codec;
 using MIDENIA.App.BMC.UI.Infrastructure;
 using MIDENIA.App.BMC.UI.ViewModels.Product;
 using MIDENIA.Framework.MetaData.Messaging;
@@ -24,20 +23,15 @@ using MIDENIA.Service.Product.Services;
 using V5ESB.Utilities;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using MIDENIA.MetaData;
 using MIDENIA.Service.Product.Common;
-using MIDENIA.EAI.Taobao.Mapping;
-using MIDENIA.MetaData.DRP;
 using MIDENIA.Service.DRP.Services;
 using MIDENIA.Portal.WeiXin.Services;
 using MIDENIA.App.BMC.UI.Mapping.Product;
 using MIDENIA.App.BMC.UI.Mapping.Common;
-using MIDENIA.MetaData.Product.Common;
 using MIDENIA.MetaData.Delivery.Model;
 using MIDENIA.MetaData.Delivery.View;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.Service.Product.Entities;
-using MIDENIA.Service.Customer.Services;
 
 
 namespace MIDENIA.App.BMC.UI.Controllers
@@ -91,7 +85,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             int totalRecord;
             string where = Request["Where"];
-            string groups = Request["Grouos"];
+            string groups = Request["Groups"];
             PagedList<ProductViewReport> data = new PagedList<ProductViewReport>();
             data.CurrentPageIndex = ProductPageIndex;
             if (groups != null)
@@ -108,7 +102,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IList<ProductViewReport> productList = productService.GetProductList(where, groups, ProductPageIndex, 15, out totalRecord);
             data.DataSource = productList;
             data.TotalRecords = totalRecord;
-            data.PagesNumber = data.DataSource.Count;
+            data.PagesNumber = (totalRecord + 14) / 15;
 
             return PartialView("ProductList", data);
         }
@@ -192,7 +186,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     }
                     int skuSaleState = productView.Product.Status == 1 ? 1 : 0;
                     Dictionary<int, string> lowestAndHighestPriceDic = productService.GetSKUPriceRange(productView);
-                    NavigationDataService navigationDataService = new NavigationDataService();
                     
                     ViewData["productObj"] = productView;
                     ViewData["productChannelList"] = productChannelInfoList;
@@ -240,7 +233,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     }
                     int skuSaleState = productView.Product.Status == 1 ? 1 : 0;
                     Dictionary<int, string> lowestAndHighestPriceDic = productService.GetSKUPriceRange(productView);
-                    NavigationDataService navigationDataService = new NavigationDataService();
 
                     ViewData["productObj"] = productView;
                     ViewData["productChannelList"] = productChannelInfoList;

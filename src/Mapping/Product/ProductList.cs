@@ -7,7 +7,6 @@ using MIDENIA.MetaData.Product.Model;
 using MIDENIA.MetaData.Product.View;
 using MIDENIA.Service.DRP.Services;
 using MIDENIA.Service.Market.Services;
-using MIDENIA.Service.Order.Services;
 using MIDENIA.Service.Product.Repositories;
 using MIDENIA.Service.Product.Services;
 

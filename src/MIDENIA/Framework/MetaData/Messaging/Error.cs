@@ -15,6 +15,11 @@ namespace MIDENIA.Framework.MetaData.Messaging
             Message = message;
         }
 
+        public Error(int code, string message)
+            : this(code.ToString(), message)
+        {
+        }
+
         public string Code { get; set; }
 
         public string Message { get; set; }

@@ -9,7 +9,7 @@ namespace MIDENIA.Framework.Web.Mvc
     {
         public int CurrentPageIndex { get; set; }
 
-        public List<T> DataSource { get; set; }
+        public IList<T> DataSource { get; set; }
 
         public int TotalRecords { get; set; }
 

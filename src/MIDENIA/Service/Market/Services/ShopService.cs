@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using MIDENIA.Framework.Data;
@@ -9,9 +10,22 @@ namespace MIDENIA.Service.Market.Services
     {
         private readonly Repository<Opened> _openedRepository = new Repository<Opened>();
 
+        private readonly Repository<Shop> _shopRepository = new Repository<Shop>();
+
         public List<Opened> GetImpowerOpenedForProduct()
         {
             return _openedRepository.Filter(o => o.Code != "PLATFORM").OrderBy(o => o.ID).ToList();
+        }
+
+        public List<Shop> GetWorkingShop()
+        {
+            return _shopRepository.Filter(s => s.CreateData.HasValue && s.CreateData.Value.AddSeconds(s.ExpiresIn) > DateTime.Now).ToList();
+        }
+
+        public string GetShopNameByChannelCode(string channelCode)
+        {
+            Opened opened = _openedRepository.Find(o => o.Code == channelCode);
+            return opened == null ? string.Empty : opened.Title;
         }
     }
 }

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using MIDENIA.MetaData.Delivery.Model;
+
+namespace MIDENIA.MetaData.Delivery.View
+{
+    /// <summary>
+    /// 运费模版及其运费
+    /// </summary>
+    public class DeliveryTemplateView
+    {
+        public List<DeliveryFee> DeliveryFees { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MIDENIA.MetaData.Product.Messaging
+{
+    public class SubSyncError
+    {
+        public string Message { get; set; }
+    }
+}

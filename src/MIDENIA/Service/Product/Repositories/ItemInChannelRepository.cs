@@ -1,0 +1,9 @@
+using MIDENIA.Framework.Data;
+using MIDENIA.MetaData.Product.Model;
+
+namespace MIDENIA.Service.Product.Repositories
+{
+    public class ItemInChannelRepository : Repository<ItemInChannel>
+    {
+    }
+}
