@@ -72,3 +72,192 @@ CREATE TABLE V5ESB_Market_Opened (
     Title TEXT,
     TypeID INTEGER NOT NULL DEFAULT 0
 );
+
+CREATE TABLE V5ESB_Market_Shop (
+    ChannelCode TEXT NOT NULL,
+    Title TEXT,
+    Account TEXT,
+    Session TEXT,
+    ExpiresIn INTEGER NOT NULL DEFAULT 0,
+    CreateData DATETIME
+);
+
+-- Products: a product has one or more details (SKUs); ItemInChannel and ProductInChannel hold it and its
+-- details in each channel (Status 1 on sale, 0 in stock; NumIID the item's ID in a Taobao shop).
+CREATE TABLE V5ESB_Product_Product (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL,
+    OuterCode TEXT,
+    TBCID INTEGER NOT NULL DEFAULT 0,
+    TBPID INTEGER NOT NULL DEFAULT 0,
+    ProductLineID INTEGER NOT NULL DEFAULT 0,
+    Status INTEGER NOT NULL DEFAULT 0,
+    TagID INTEGER NOT NULL DEFAULT 0,
+    IsSpecificationEnabled INTEGER NOT NULL DEFAULT 0,
+    Stock INTEGER NOT NULL DEFAULT 0,
+    SalesPrice NUMERIC NOT NULL DEFAULT 0,
+    Sort INTEGER NOT NULL DEFAULT 0,
+    IsBold INTEGER NOT NULL DEFAULT 0,
+    IsDel INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Product_ProductDetail (
+    ID INTEGER PRIMARY KEY,
+    ProductID INTEGER NOT NULL,
+    GoodsNo TEXT,
+    Specification TEXT,
+    SalesPrice NUMERIC NOT NULL DEFAULT 0,
+    MarketPrice TEXT,
+    Stock INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Product_ProductLine (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Product_ProductCategory (
+    ID INTEGER PRIMARY KEY,
+    ChannelCode TEXT NOT NULL,
+    Name TEXT NOT NULL,
+    ParentID INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Product_ProductInCategory (
+    ProductID INTEGER NOT NULL,
+    CategoryID INTEGER NOT NULL,
+    ChannelCode TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Product_ProductFoodSecurityInfo (
+    ProductID INTEGER NOT NULL,
+    PrdLicenseNo TEXT,
+    Factory TEXT,
+    ShelfLife TEXT
+);
+
+CREATE TABLE V5ESB_Product_ItemInChannel (
+    ID INTEGER PRIMARY KEY,
+    ProductID INTEGER NOT NULL,
+    ChannelCode TEXT NOT NULL,
+    ProductName TEXT,
+    ProductNo TEXT,
+    SalesPrice NUMERIC NOT NULL DEFAULT 0,
+    Status INTEGER NOT NULL DEFAULT 0,
+    IsDel INTEGER NOT NULL DEFAULT 0,
+    IsRecommend INTEGER NOT NULL DEFAULT 0,
+    NumIID INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Product_ProductInChannel (
+    ID INTEGER PRIMARY KEY,
+    ProductID INTEGER NOT NULL,
+    ProductDetailID INTEGER NOT NULL,
+    ChannelCode TEXT NOT NULL,
+    GoodsNo TEXT,
+    SalesPrice NUMERIC NOT NULL DEFAULT 0,
+    IsDel INTEGER NOT NULL DEFAULT 0
+);
+
+-- The product list: products not deleted, with the channels they are on sale in.
+CREATE VIEW V5ESB_Product_ProductViewReport AS
+SELECT p.ID, p.Name, p.OuterCode, p.SalesPrice, p.Stock, p.Status, p.IsBold, p.Sort,
+    (SELECT group_concat(i.ChannelCode) FROM V5ESB_Product_ItemInChannel i
+     WHERE i.ProductID = p.ID AND i.IsDel = 0 AND i.Status = 1) AS Channels
+FROM V5ESB_Product_Product p
+WHERE p.IsDel = 0;
+
+-- Taobao categories (ID is the Taobao cid), their properties, property values and sales specs.
+CREATE TABLE V5ESB_Category_Category (
+    ID INTEGER PRIMARY KEY,
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    Name TEXT NOT NULL,
+    IsParent INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Category_CategoryByProperty (
+    CategoryID INTEGER NOT NULL,
+    PropertyID INTEGER NOT NULL,
+    IsKeyProp INTEGER NOT NULL DEFAULT 0,
+    IsSaleProp INTEGER NOT NULL DEFAULT 0,
+    IsInputProp INTEGER NOT NULL DEFAULT 0,
+    IsEnumProp INTEGER NOT NULL DEFAULT 0,
+    IsColorProp INTEGER NOT NULL DEFAULT 0,
+    IsItemProp INTEGER NOT NULL DEFAULT 0,
+    IsMust INTEGER NOT NULL DEFAULT 0,
+    IsMulti INTEGER NOT NULL DEFAULT 0,
+    ChildTemplate TEXT
+);
+
+CREATE TABLE V5ESB_Category_Property (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL,
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    ParentVID INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Category_PropertyValue (
+    ID INTEGER NOT NULL,
+    CategoryID INTEGER NOT NULL,
+    PropertyID INTEGER NOT NULL,
+    Name TEXT NOT NULL,
+    IsParent INTEGER NOT NULL DEFAULT 0,
+    ParentVID INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Category_CategoryBySpec (
+    CategoryID INTEGER NOT NULL,
+    SpecID INTEGER NOT NULL,
+    IsAllowAlias INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Category_CategoryBySpecValue (
+    CategoryID INTEGER NOT NULL,
+    SpecID INTEGER NOT NULL,
+    SpecValueID INTEGER NOT NULL
+);
+
+CREATE TABLE V5ESB_Category_Spec (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL,
+    IsMulti INTEGER NOT NULL DEFAULT 0,
+    IsMust INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Category_SpecValue (
+    ID INTEGER PRIMARY KEY,
+    Value TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Delivery_DeliveryTemplate (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Delivery_DeliveryFee (
+    ID INTEGER PRIMARY KEY,
+    DeliveryTemplateID INTEGER NOT NULL,
+    ServiceType TEXT,
+    Destination TEXT,
+    StartStandard TEXT,
+    StartFee TEXT,
+    AddStandard TEXT,
+    AddFee TEXT
+);
+
+CREATE TABLE V5ESB_Area_Area (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_DRP_ProductShare (
+    ID INTEGER PRIMARY KEY,
+    ProductID INTEGER NOT NULL,
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    LoginName TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_UserInfo (
+    WeiXinUserName TEXT NOT NULL,
+    NickName TEXT
+);

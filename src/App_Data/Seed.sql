@@ -22,6 +22,71 @@ INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (4, 'C003', '�
 -- P (platform), W (own shop, Opened.TypeID 1), D (distribution, 2), T (Taobao, 6);
 -- NickName is the page's name in Taobao shops|other channels|the own shop.
 
+-- Products (200-299): the product list with its publishing, pricing and sorting, adding and editing a
+-- product (with the category and delivery lookups), and the product share tree.
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(200, '商品管理', '', 0, 'PWT', '宝贝管理|商品管理|商品管理'),
+(201, '商品列表', '/Product/Index?menuID=201', 200, 'PWT', '宝贝列表|商品列表|商品列表'),
+(202, '发布商品', '/Product/AddProduct?menuID=202', 200, 'PWT', '发布宝贝|发布商品|发布商品'),
+(203, '商品分享', '/Product/ProductShare?menuID=203', 200, 'PW', '商品分享|商品分享|商品分享');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) VALUES
+(200, 'Product', 'Index', '商品列表'),
+(201, 'Product', 'ProductList', '商品列表分页'),
+(202, 'Product', 'SearchProducts', '搜索商品'),
+(203, 'Product', 'GetProductCountByGroups', '商品数'),
+(204, 'Product', 'ProductDetail', '商品详情'),
+(205, 'Product', 'ProductView', '查看商品'),
+(206, 'Product', 'ProductGrounding', '上架'),
+(207, 'Product', 'Undercarriage', '下架'),
+(208, 'Product', 'SetProductOnSale', '上架商品'),
+(209, 'Product', 'SetProductInStock', '下架商品'),
+(210, 'Product', 'IsOutOfDate', '店铺授权是否过期'),
+(211, 'Product', 'PublishToSingleChannel', '发布到渠道'),
+(212, 'Product', 'PublishOK', '发布成功'),
+(213, 'Product', 'DeleteProduct', '删除商品'),
+(214, 'Product', 'DeleteAllSelectedProduct', '删除所选商品'),
+(215, 'Product', 'RecommendToChannel', '推荐'),
+(216, 'Product', 'UnRecommendToChannel', '取消推荐'),
+(217, 'Product', 'ChanngeProductInCategory', '设置店铺分类'),
+(218, 'Product', 'UpdatePrice', '批量调价'),
+(219, 'Product', 'UpdateTitle', '批量改标题'),
+(220, 'Product', 'ChangeSort', '排序'),
+(221, 'Product', 'GetItemInChannelProductName', '渠道商品名称'),
+(222, 'Product', 'IsTimerEnabled', '定时任务状态'),
+(230, 'Product', 'AddProduct', '发布商品'),
+(231, 'Product', 'SaveProduct', '保存商品'),
+(232, 'Product', 'SaveProductAndPublish', '保存并发布'),
+(233, 'Product', 'PublishProductForAdd', '发布新商品'),
+(234, 'Product', 'SaveOK', '保存成功'),
+(235, 'Product', 'UploadImage', '上传图片'),
+(236, 'Product', 'DeleteProductImg', '删除图片'),
+(240, 'Product', 'GetImpowerChannel', '合作渠道'),
+(241, 'Product', 'GetTaobaoAllDeliveryTemplate', '运费模版'),
+(242, 'Product', 'GetDeliveryTemplate', '运费模版运费'),
+(243, 'Product', 'GetDeliveryCalculate', '起步运费'),
+(244, 'Product', 'GetDestributionSpec', '分销规格'),
+(245, 'Product', 'GetProductLineInfo', '产品线'),
+(246, 'Product', 'GetProductInCategoryIDsByProductIDAndChannelCode', '商品的店铺分类'),
+(247, 'Product', 'GetProductByID', '商品'),
+(248, 'Product', 'GetProductInCategoryInfo', '店铺分类'),
+(250, 'Category', 'Categories', '类目'),
+(251, 'Category', 'Properties', '类目属性'),
+(252, 'Category', 'GetAllPropertiesByCategory', '类目全部属性'),
+(253, 'Category', 'PropertyValues', '属性值'),
+(254, 'Category', 'SubPropertyValues', '子属性值'),
+(255, 'Category', 'Specs', '销售规格'),
+(256, 'Category', 'SpecValues', '销售规格值'),
+(257, 'Category', 'GetCategoryByTBCID', '淘宝类目路径'),
+(258, 'Category', 'GetPropertyByCatoryID', '淘宝类目属性值'),
+(260, 'Product', 'ProductShare', '商品分享'),
+(261, 'Product', 'GetProductShare', '商品分享列表');
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT 201, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 200 AND 248 AND ID NOT BETWEEN 230 AND 239
+UNION ALL SELECT 202, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 230 AND 258
+UNION ALL SELECT 203, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 260 AND 261;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

@@ -954,7 +954,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     }
                     else
                     {
-                        Session["ProductShareCrumb"] = "一级分享：" + "<a href='" + url + "'class='c07'>" + q + "(等" + data2.Count + "人)";
+                        Session["ProductShareCrumb"] = "一级分享：" + "<a href='" + url + "'class='c07'>" + q + "(等" + data2.Count + "人)</a>";
                     }
                 }
                 else // 其他层

@@ -149,13 +149,17 @@ namespace MIDENIA.Service.Product.Services
             return _foodRepository.Find(f => f.ProductID == productID);
         }
 
+        /// <summary>
+        /// 标记商品已查看。用单独的仓储写入：页面可能为显示改过GetProductView给出的商品（如渠道中的名称）
+        /// </summary>
         public void SetProductNoBold(int productID)
         {
-            ProductEntity product = GetProductByID(productID);
+            var repository = new Repository<ProductEntity>();
+            ProductEntity product = repository.Find(p => p.ID == productID);
             if (product != null)
             {
                 product.IsBold = false;
-                Repository.SaveChanges();
+                repository.SaveChanges();
             }
         }
 
