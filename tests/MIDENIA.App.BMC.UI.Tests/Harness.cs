@@ -21,6 +21,11 @@ namespace MIDENIA.App.BMC.UI.Tests
     {
         protected readonly FakeSession Session = new FakeSession();
 
+        /// <summary>
+        /// Adds to the next requests' setup, e.g. posted files, the referrer or the query string.
+        /// </summary>
+        protected Action<Mock<HttpRequestBase>> SetupRequest = request => { };
+
         protected Harness()
         {
             string directory = Path.Combine(Path.GetTempPath(), "bmc-test-" + Guid.NewGuid().ToString("N"));
@@ -53,6 +58,7 @@ namespace MIDENIA.App.BMC.UI.Tests
             request.SetupGet(r => r.AppRelativeCurrentExecutionFilePath).Returns("~/");
             request.SetupGet(r => r.Files).Returns(new Mock<HttpFileCollectionBase>().Object);
             request.SetupGet(r => r.Cookies).Returns(new HttpCookieCollection());
+            SetupRequest(request);
             var context = new Mock<HttpContextBase>();
             context.SetupGet(c => c.Request).Returns(request.Object);
             context.SetupGet(c => c.Response).Returns(new Mock<HttpResponseBase>().Object);
