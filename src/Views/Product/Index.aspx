@@ -2,7 +2,7 @@
 <%@ Import Namespace="MIDENIA.MetaData.Market.Model" %>
 <%@ Import Namespace="MIDENIA.MetaData.Product.Model" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
-<% string appCode = (string)ViewData["appCode"]; %>
+<% string appCode = (string)ViewData["appCode"] == "" ? "PLATFORM" : (string)ViewData["appCode"]; %>
 <h2>商品列表</h2>
 <p><a href="/Product/AddProduct">发布商品</a> | <a href="/Product/Undercarriage">下架</a> |
 <% foreach (string tab in new[] { "q1 全部", "d1 出售中", "d2 仓库中", "d3 已售罄", "d4 未查看" }) { %>

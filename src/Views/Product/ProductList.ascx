@@ -3,7 +3,7 @@
 <%@ Import Namespace="MIDENIA.MetaData.Product.View" %>
 <% var report = Model as PagedList<ProductViewReport>;
    var search = Model as PagedList<MIDENIA.App.BMC.UI.ViewModels.Product.ProductList>;
-   string appCode = Request["appCode"]; %>
+   string appCode = string.IsNullOrEmpty(Request["appCode"]) ? "PLATFORM" : Request["appCode"]; %>
 <% if (ViewData["tempQuanBu"] != null) { %>
 <p>全部 <%: ViewData["tempQuanBu"] %> | 出售中 <%: ViewData["d1"] %> | 仓库中 <%: ViewData["d2"] %> | 已售罄 <%: ViewData["d3"] %> | 未查看 <%: ViewData["d4"] %></p>
 <% } %>
