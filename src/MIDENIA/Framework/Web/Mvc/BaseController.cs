@@ -14,19 +14,19 @@ namespace MIDENIA.Framework.Web.Mvc
         }
 
         /// <summary>
-        /// 拆分页签条件，如"AppCode-C001,X1"拆为{"AppCode-C001","X1"}
+        /// 拆分页签分组，如"AppCode-C001,Tab-d1"拆为各个分组
         /// </summary>
         protected string[] ParseGroups(string groups)
         {
-            return groups.Split(',');
+            return (groups ?? string.Empty).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
 
         /// <summary>
-        /// 页签条件的值，如"AppCode-C001"的值为"C001"
+        /// 分组的值：名称"-"之后的部分，如"AppCode-C001"为"C001"
         /// </summary>
         protected string GetGroupValue(string group)
         {
-            int index = group.IndexOf('-');
+            int index = (group ?? string.Empty).IndexOf('-');
             return index < 0 ? group : group.Substring(index + 1);
         }
     }

@@ -13,5 +13,14 @@ namespace MIDENIA.Service.Market.Services
         List<Opened> GetImpowerOpenedForProduct();
 
         Opened GetShopByFind(Expression<Func<Opened, bool>> predicate);
+        /// <summary>
+        /// 授权仍有效的淘宝店铺
+        /// </summary>
+        List<Shop> GetWorkingShop();
+
+        /// <summary>
+        /// 渠道名称，渠道不存在时为空串
+        /// </summary>
+        string GetShopNameByChannelCode(string channelCode);
     }
 }
