@@ -95,3 +95,124 @@ CREATE TABLE V5ESB_Security_Contact (
 CREATE VIEW V5ESB_Security_UserReport AS
 SELECT u.ID, u.UserCode, u.Status, u.RoleID, r.RoleName, u.DateLogined
 FROM V5ESB_Security_User u LEFT JOIN V5ESB_Security_Role r ON r.ID = u.RoleID;
+
+CREATE TABLE V5ESB_Area_Area (
+    ID INTEGER PRIMARY KEY,
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    Name TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Delivery_LogisticsCompany (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL,
+    JaneSpell TEXT,
+    Status TEXT,
+    Tel TEXT,
+    Logo TEXT,
+    Type TEXT,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Delivery_LogisticsAddress (
+    ID INTEGER PRIMARY KEY,
+    Contacts TEXT,
+    CompanyName TEXT,
+    ProvinceID INTEGER NOT NULL DEFAULT 0,
+    ProvinceName TEXT,
+    CityID INTEGER NOT NULL DEFAULT 0,
+    CityName TEXT,
+    DistrictID INTEGER NOT NULL DEFAULT 0,
+    DistrictName TEXT,
+    Address TEXT,
+    Zip TEXT,
+    Tel TEXT,
+    Mobile TEXT,
+    Remark TEXT,
+    Type INTEGER NOT NULL DEFAULT 0,
+    IsDefault INTEGER NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Delivery_DeliveryTemplate (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL,
+    Status TEXT NOT NULL DEFAULT 'N',
+    ExpressID INTEGER NOT NULL DEFAULT 0,
+    LogisticsAddressID INTEGER NOT NULL DEFAULT 0,
+    ConsignAreaID INTEGER NOT NULL DEFAULT 0,
+    Address TEXT,
+    Assumer INTEGER NOT NULL DEFAULT 0,
+    Valuation INTEGER NOT NULL DEFAULT 0,
+    ChargeType TEXT,
+    Supports TEXT,
+    EnableInsurance INTEGER NOT NULL DEFAULT 0,
+    InsuranceRate NUMERIC NOT NULL DEFAULT 0,
+    InsuranceFee NUMERIC NOT NULL DEFAULT 0,
+    OuterNo TEXT,
+    CreatedBy TEXT,
+    rowCreatedDate DATETIME,
+    ModifiedBy TEXT,
+    rowModifiedDate DATETIME
+);
+
+CREATE TABLE V5ESB_Delivery_DeliveryFee (
+    ID INTEGER PRIMARY KEY,
+    DeliveryTemplateID INTEGER NOT NULL,
+    ServiceType TEXT,
+    Destination TEXT,
+    Area TEXT,
+    StartStandard TEXT,
+    StartFee TEXT,
+    AddStandard TEXT,
+    AddFee TEXT,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Delivery_OnlinePayment (
+    ID INTEGER PRIMARY KEY,
+    Code TEXT NOT NULL,
+    Name TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Delivery_Template (
+    ID INTEGER PRIMARY KEY,
+    TemplateName TEXT,
+    TemplateType TEXT NOT NULL DEFAULT 'C',
+    ExpressID INTEGER NOT NULL DEFAULT 0,
+    ExpressName TEXT,
+    ImageUrl TEXT,
+    Length NUMERIC NOT NULL DEFAULT 0,
+    Width NUMERIC NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    ModifiedBy TEXT
+);
+
+CREATE TABLE V5ESB_Delivery_Element (
+    ID INTEGER PRIMARY KEY,
+    ElementName TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Delivery_TemplateElement (
+    TemplateID INTEGER NOT NULL,
+    ElementID INTEGER NOT NULL,
+    OffSetX NUMERIC NOT NULL DEFAULT 0,
+    OffSetY NUMERIC NOT NULL DEFAULT 0
+);
+
+CREATE VIEW V5ESB_Delivery_DeliveryReport AS
+SELECT t.ID, t.Name, t.Status, c.Name AS ExpressName, t.Valuation, t.EnableInsurance, t.rowModifiedDate
+FROM V5ESB_Delivery_DeliveryTemplate t LEFT JOIN V5ESB_Delivery_LogisticsCompany c ON c.ID = t.ExpressID;
+
+CREATE VIEW V5ESB_Delivery_ToDeliveryFee AS
+SELECT f.ID, f.DeliveryTemplateID, t.Name AS TemplateName, f.Destination, f.Area,
+       f.StartStandard, f.StartFee, f.AddStandard, f.AddFee
+FROM V5ESB_Delivery_DeliveryFee f JOIN V5ESB_Delivery_DeliveryTemplate t ON t.ID = f.DeliveryTemplateID;

@@ -48,6 +48,74 @@ INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) 
 INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
 SELECT CASE WHEN ID <= 12 THEN 2 WHEN ID <= 22 THEN 3 ELSE 4 END, ID FROM V5ESB_Security_Action WHERE ID <= 24;
 
+-- Delivery: logistics companies, sender addresses, delivery templates and waybill print templates.
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(700, '配送管理', '', 0, 'PW', ''),
+(701, '物流公司', '/Dispatching/LogisticsCompanyList?menuID=701', 700, 'PW', '物流公司|物流公司|物流公司'),
+(702, '发货地址', '/Dispatching/LogisticsMailAddress?menuID=702', 700, 'PW', '发货地址|发货地址|发货地址'),
+(703, '运送方式', '/Dispatching/Transportation?menuID=703', 700, 'PW', '运送方式|运送方式|运送方式'),
+(704, '打印模板', '/Logistics/PrintTemplateList?menuID=704', 700, 'PW', '打印模板|打印模板|打印模板');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) VALUES
+(700, 'Dispatching', 'LogisticsCompanyList', 'Dispatching-LogisticsCompanyList'), (701, 'Dispatching', 'LogisticsList', 'Dispatching-LogisticsList'),
+(702, 'Dispatching', 'AddLogisticsCompany', 'Dispatching-AddLogisticsCompany'), (703, 'Dispatching', 'GetLogisticsCompany', 'Dispatching-GetLogisticsCompany'),
+(704, 'Dispatching', 'AddLogistics', 'Dispatching-AddLogistics'), (705, 'Dispatching', 'SetUpdateLogistics', 'Dispatching-SetUpdateLogistics'),
+(706, 'Dispatching', 'DeleteLogistics', 'Dispatching-DeleteLogistics'), (707, 'Dispatching', 'AllDeleteLogistics', 'Dispatching-AllDeleteLogistics'),
+(708, 'Dispatching', 'LogisticsMailAddress', 'Dispatching-LogisticsMailAddress'), (709, 'Dispatching', 'AddMailAddress', 'Dispatching-AddMailAddress'),
+(710, 'Dispatching', 'GetMailAddRess', 'Dispatching-GetMailAddRess'), (711, 'Dispatching', 'GetMailAddressLogistics', 'Dispatching-GetMailAddressLogistics'),
+(712, 'Dispatching', 'AddMailAddressLogistics', 'Dispatching-AddMailAddressLogistics'), (713, 'Dispatching', 'UpdataMailAddressLogistics', 'Dispatching-UpdataMailAddressLogistics'),
+(714, 'Dispatching', 'AllDeleteMailAddress', 'Dispatching-AllDeleteMailAddress'), (715, 'Dispatching', 'MailAddressDelete', 'Dispatching-MailAddressDelete'),
+(716, 'Dispatching', 'UpdateIsDefault', 'Dispatching-UpdateIsDefault'), (717, 'Dispatching', 'UpdatesendOutGoods', 'Dispatching-UpdatesendOutGoods'),
+(718, 'Dispatching', 'GetProvinceOrCity', 'Dispatching-GetProvinceOrCity'), (719, 'Dispatching', 'GetCityArea', 'Dispatching-GetCityArea'),
+(720, 'Dispatching', 'Province', 'Dispatching-Province'), (721, 'Dispatching', 'GetCity', 'Dispatching-GetCity'),
+(722, 'Dispatching', 'Area', 'Dispatching-Area'), (723, 'Dispatching', 'Transportation', 'Dispatching-Transportation'),
+(724, 'Dispatching', 'AddTransportation', 'Dispatching-AddTransportation'), (725, 'Dispatching', 'TransportationList', 'Dispatching-TransportationList'),
+(726, 'Dispatching', 'UpdateTransportation', 'Dispatching-UpdateTransportation'), (727, 'Dispatching', 'GetTransportation', 'Dispatching-GetTransportation'),
+(728, 'Dispatching', 'BillingMethods', 'Dispatching-BillingMethods'), (729, 'Dispatching', 'GetDespatchingLogistics', 'Dispatching-GetDespatchingLogistics'),
+(730, 'Dispatching', 'GetLogisticsAddress', 'Dispatching-GetLogisticsAddress'), (731, 'Dispatching', 'AddTransporttion', 'Dispatching-AddTransporttion'),
+(732, 'Dispatching', 'UpdataTransporttion', 'Dispatching-UpdataTransporttion'), (733, 'Dispatching', 'DeleteDispatching', 'Dispatching-DeleteDispatching'),
+(734, 'Dispatching', 'Delect', 'Dispatching-Delect'), (735, 'Dispatching', 'AllDeleteTransportation', 'Dispatching-AllDeleteTransportation'),
+(736, 'Dispatching', 'GetOnlinePayment', 'Dispatching-GetOnlinePayment'), (737, 'Dispatching', 'GetDeliveryFee', 'Dispatching-GetDeliveryFee'),
+(738, 'Dispatching', 'GetDeliveryFeeModel', 'Dispatching-GetDeliveryFeeModel'), (739, 'Logistics', 'PrintTemplateList', 'Logistics-PrintTemplateList'),
+(740, 'Logistics', 'GetPrintTemplateView', 'Logistics-GetPrintTemplateView'), (741, 'Logistics', 'PrintTemplateDetail', 'Logistics-PrintTemplateDetail'),
+(742, 'Logistics', 'GetTemPalteElement', 'Logistics-GetTemPalteElement'), (743, 'Logistics', 'EditPrintTemplate', 'Logistics-EditPrintTemplate'),
+(744, 'Logistics', 'SetPrintTemplate', 'Logistics-SetPrintTemplate'), (745, 'Logistics', 'AddSelfTemplate', 'Logistics-AddSelfTemplate'),
+(746, 'Logistics', 'TemplateEdit', 'Logistics-TemplateEdit'), (747, 'Logistics', 'ExpressNameChanging', 'Logistics-ExpressNameChanging'),
+(748, 'Logistics', 'UploadImage', 'Logistics-UploadImage'), (749, 'Logistics', 'DeletePrintTemplate', 'Logistics-DeletePrintTemplate'),
+(750, 'Logistics', 'DeletePrintTemplates', 'Logistics-DeletePrintTemplates');
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID <= 707 THEN 701 WHEN ID <= 722 THEN 702 WHEN ID <= 738 THEN 703 ELSE 704 END, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 700 AND 750;
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID) SELECT 703, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 718 AND 722;
+
+-- Regions for the pickers: China (1), its provinces, cities and districts.
+INSERT INTO V5ESB_Area_Area (ID, ParentID, Name) VALUES
+(1, 0, '中国'), (110000, 1, '北京'), (310000, 1, '上海'), (440000, 1, '广东省'),
+(110100, 110000, '北京市'), (310100, 310000, '上海市'), (440100, 440000, '广州市'), (440300, 440000, '深圳市'),
+(110101, 110100, '东城区'), (110105, 110100, '朝阳区'), (310101, 310100, '黄浦区'), (310104, 310100, '徐汇区'),
+(440106, 440100, '天河区'), (440305, 440300, '南山区');
+
+INSERT INTO V5ESB_Delivery_OnlinePayment (ID, Code, Name) VALUES (1, 'WxPay', '微信支付'), (2, 'Alipay', '支付宝');
+
+-- Express companies with their system waybill templates (TemplateType S) and the printable elements,
+-- laid out in two columns on each system template.
+INSERT INTO V5ESB_Delivery_LogisticsCompany (ID, Name, JaneSpell, Status, Tel, Logo, Type, CreatedBy, DateCreated, ModifiedBy, DateModified) VALUES
+(1, '顺丰速运', 'SF', 'N', '95338', '', '', 'admin', '2014-01-01 00:00:00', '', '2014-01-01 00:00:00'),
+(2, '申通快递', 'STO', 'N', '95543', '', '', 'admin', '2014-01-01 00:00:00', '', '2014-01-01 00:00:00'),
+(3, '中通快递', 'ZTO', 'N', '95311', '', '', 'admin', '2014-01-01 00:00:00', '', '2014-01-01 00:00:00'),
+(4, 'EMS', 'EMS', 'N', '11183', '', '', 'admin', '2014-01-01 00:00:00', '', '2014-01-01 00:00:00');
+
+INSERT INTO V5ESB_Delivery_Template (ID, TemplateName, TemplateType, ExpressID, ExpressName, ImageUrl, Length, Width, CreatedBy, ModifiedBy)
+SELECT ID, Name || '面单', 'S', ID, Name, '', 870, 480, 'admin', 'admin' FROM V5ESB_Delivery_LogisticsCompany;
+
+INSERT INTO V5ESB_Delivery_Element (ID, ElementName) VALUES
+(1, '订单编号'), (2, '寄件公司'), (3, '收件人'), (4, '收件邮编'), (5, '空白'), (6, '寄件地址'), (7, '收件人手机'),
+(8, '空格'), (9, '寄件电话'), (10, '寄件邮编'), (11, '收件地址'), (12, '发货单号'), (13, '备注');
+
+INSERT INTO V5ESB_Delivery_TemplateElement (TemplateID, ElementID, OffSetX, OffSetY)
+SELECT t.ID, e.ID, 40 + ((e.ID - 1) % 2) * 420, 60 + ((e.ID - 1) / 2) * 50
+FROM V5ESB_Delivery_Template t, V5ESB_Delivery_Element e;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
-using LitJSON;
+using LitJson;
 using MIDENIA.App.BMC.UI.Infrastructure;
 using MIDENIA.Framework.Web.Mvc;
 using MIDENIA.MetaData.Base.Enums;
@@ -14,7 +14,6 @@ using MIDENIA.Service.Delivery.Services;
 using MIDENIA.Service.Delivery.Services.Interfaces;
 using V5ESB.Utilities;
 using MIDENIA.Framework.MetaData.Messaging;
-using MIDENIA.Service.Delivery.Data;
 
 namespace MIDENIA.App.BMC.UI.Controllers
 {

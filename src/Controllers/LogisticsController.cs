@@ -378,7 +378,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string Groups = Request["Groups"];
             ITemplateService TemplateRepository = new TemplateService();
             PagedList < Template > result = new PagedList<Template>();
-            result.CurrentPageIndex = PageSize;
+            result.CurrentPageIndex = CurrentPageIndex;
             result.DataSource = TemplateRepository.GetPrintTemplateList(Where,Groups, PageSize, CurrentPageIndex,out totalcount);                        
             result.TotalRecords = totalcount;
             result.PagesNumber = result.DataSource.Count;

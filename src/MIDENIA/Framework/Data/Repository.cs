@@ -84,6 +84,11 @@ namespace MIDENIA.Framework.Data
             _removed.Add(entity);
         }
 
+        public void Remove(Expression<Func<T, bool>> predicate)
+        {
+            _removed.AddRange(Rows.AsQueryable().Where(predicate));
+        }
+
         /// <summary>
         /// Writes the pending changes and answers the number of rows written.
         /// </summary>

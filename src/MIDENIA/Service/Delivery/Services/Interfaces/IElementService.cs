@@ -1,0 +1,9 @@
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.Delivery.Model;
+
+namespace MIDENIA.Service.Delivery.Services.Interfaces
+{
+    public interface IElementService : IService<Element>
+    {
+    }
+}
