@@ -108,6 +108,14 @@ INSERT INTO V5ESB_Delivery_LogisticsCompany (ID, Name, JaneSpell, Status, Tel, L
 INSERT INTO V5ESB_Delivery_Template (ID, TemplateName, TemplateType, ExpressID, ExpressName, ImageUrl, Length, Width, CreatedBy, ModifiedBy)
 SELECT ID, Name || '面单', 'S', ID, Name, '', 870, 480, 'admin', 'admin' FROM V5ESB_Delivery_LogisticsCompany;
 
+-- A default delivery template, so that products have one to choose.
+INSERT INTO V5ESB_Delivery_DeliveryTemplate (ID, Name, Status, ExpressID, LogisticsAddressID, ConsignAreaID, Address, Assumer, Valuation, ChargeType,
+  Supports, EnableInsurance, InsuranceRate, InsuranceFee, OuterNo, CreatedBy, rowCreatedDate, ModifiedBy, rowModifiedDate)
+VALUES (1, '默认快递', 'N', 1, 1, 0, '', 0, 0, '', '', 0, 0, 0, '0', 'admin', '2014-01-01 00:00:00', '', '2014-01-01 00:00:00');
+INSERT INTO V5ESB_Delivery_DeliveryFee (DeliveryTemplateID, ServiceType, Destination, Area, StartStandard, StartFee, AddStandard, AddFee,
+  CreatedBy, DateCreated, ModifiedBy, DateModified)
+VALUES (1, '', '1', '全国', '1', '10', '1', '5', 'admin', '2014-01-01 00:00:00', '', '2014-01-01 00:00:00');
+
 INSERT INTO V5ESB_Delivery_Element (ID, ElementName) VALUES
 (1, '订单编号'), (2, '寄件公司'), (3, '收件人'), (4, '收件邮编'), (5, '空白'), (6, '寄件地址'), (7, '收件人手机'),
 (8, '空格'), (9, '寄件电话'), (10, '寄件邮编'), (11, '收件地址'), (12, '发货单号'), (13, '备注');
