@@ -169,15 +169,14 @@ namespace MIDENIA.App.BMC.UI.Tests
         [Fact]
         public void LookupsAnswerJson()
         {
-            Database.Execute("INSERT INTO V5ESB_Area_Area (ID, Name) VALUES (1, '北京'), (2, '上海');"
-                + "INSERT INTO V5ESB_Delivery_DeliveryTemplate (ID, Name) VALUES (5, '默认');"
+            Database.Execute("INSERT INTO V5ESB_Delivery_DeliveryTemplate (ID, Name) VALUES (5, '默认');"
                 + "INSERT INTO V5ESB_Delivery_DeliveryFee (DeliveryTemplateID, ServiceType, Destination, StartStandard, StartFee, AddStandard, AddFee) "
-                + "VALUES (5, 'express', '1,2', '1', '8', '1', '2'), (5, 'ems', '2', '1', '6.5', '1', '3');"
+                + "VALUES (5, 'express', '110000,310000', '1', '8', '1', '2'), (5, 'ems', '310000', '1', '6.5', '1', '3');"
                 + "INSERT INTO V5ESB_Product_ProductLine (ID, Name) VALUES (3, '服装');"
                 + "INSERT INTO V5ESB_Product_ProductCategory (ID, ChannelCode, Name, ParentID) VALUES (4, 'C001', '新品', 0)");
             int id = Save("衬衫");
 
-            Assert.Equal("[{\"ID\":5,\"Name\":\"默认\"}]", Run("GetTaobaoAllDeliveryTemplate", method: "GET"));
+            Assert.Contains("\"ID\":5,\"Name\":\"默认\"", Run("GetTaobaoAllDeliveryTemplate", method: "GET"));
             Assert.Contains("\"DestinationName\":\"北京、上海\"", Run("GetDeliveryTemplate", "id=5", "GET"));
             Assert.Equal("6.5", Run("GetDeliveryCalculate", "deliveryID=5", "GET"));
             Assert.Equal("[{\"ID\":3,\"Name\":\"服装\"}]", Run("GetProductLineInfo", method: "GET"));

@@ -1,7 +1,9 @@
+using System;
+
 namespace MIDENIA.MetaData.Delivery.Model
 {
     /// <summary>
-    /// 运费模版中一组目的地的运费：Destination为逗号分隔的地区ID
+    /// 运费模版中一组目的地的运费：Destination为逗号分隔的地区ID，"1"为全国
     /// </summary>
     public class DeliveryFee
     {
@@ -13,6 +15,11 @@ namespace MIDENIA.MetaData.Delivery.Model
 
         public string Destination { get; set; }
 
+        /// <summary>
+        /// 目的地名称
+        /// </summary>
+        public string Area { get; set; }
+
         public string StartStandard { get; set; }
 
         public string StartFee { get; set; }
@@ -20,5 +27,13 @@ namespace MIDENIA.MetaData.Delivery.Model
         public string AddStandard { get; set; }
 
         public string AddFee { get; set; }
+
+        public string CreatedBy { get; set; }
+
+        public DateTime DateCreated { get; set; }
+
+        public string ModifiedBy { get; set; }
+
+        public DateTime DateModified { get; set; }
     }
 }

@@ -8,6 +8,8 @@ namespace MIDENIA.MetaData.Delivery.View
     /// </summary>
     public class DeliveryTemplateView
     {
+        public DeliveryTemplate DeliveryTemplate { get; set; }
+
         public List<DeliveryFee> DeliveryFees { get; set; }
     }
 }

@@ -4,13 +4,19 @@ using System.Linq;
 using MIDENIA.Framework.Data;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.Delivery.Model;
+using MIDENIA.MetaData.Delivery.Report;
 using MIDENIA.MetaData.Delivery.View;
+using MIDENIA.Service.Delivery.Repositories;
+using MIDENIA.Service.Delivery.Services.Interfaces;
 
 namespace MIDENIA.Service.Delivery.Services
 {
-    public class DeliveryService : Service<DeliveryTemplate>
+    public class DeliveryService : Service<DeliveryTemplate>, IDeliveryService
     {
-        private readonly Repository<DeliveryFee> _feeRepository = new Repository<DeliveryFee>();
+        public DeliveryService()
+            : base(new DeliveryTemplateRepository())
+        {
+        }
 
         /// <summary>
         /// 所有运费模版
@@ -20,12 +26,18 @@ namespace MIDENIA.Service.Delivery.Services
             return GetAll().OrderBy(t => t.ID).ToList();
         }
 
-        /// <summary>
-        /// 运费模版及其各目的地的运费
-        /// </summary>
+        public List<DeliveryReport> GetDeliveryList(string where, string groups, int pageSize, int pageIndex, out int total)
+        {
+            return new Repository<DeliveryReport>().GetPaged(where, "ID", pageSize, pageIndex, out total);
+        }
+
         public DeliveryTemplateView GetDeliveryTemplate(long id)
         {
-            return new DeliveryTemplateView { DeliveryFees = _feeRepository.Filter(f => f.DeliveryTemplateID == id).ToList() };
+            return new DeliveryTemplateView
+            {
+                DeliveryTemplate = Find(t => t.ID == id),
+                DeliveryFees = new DeliveryFeeRepository().Filter(f => f.DeliveryTemplateID == id).ToList()
+            };
         }
 
         /// <summary>
