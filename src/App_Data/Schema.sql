@@ -95,14 +95,59 @@ CREATE TABLE V5ESB_Security_Contact (
 CREATE VIEW V5ESB_Security_UserReport AS
 SELECT u.ID, u.UserCode, u.Status, u.RoleID, r.RoleName, u.DateLogined
 FROM V5ESB_Security_User u LEFT JOIN V5ESB_Security_Role r ON r.ID = u.RoleID;
+-- Authorised Taobao shops: Session is the access token, valid ExpiresIn seconds from CreateData; ShopID is
+-- the Taobao user ID; IsDel marks a deleted shop, which a new authorisation brings back.
 CREATE TABLE V5ESB_Market_Shop (
     ChannelCode TEXT NOT NULL,
     Title TEXT,
     Account TEXT,
     Session TEXT,
     ExpiresIn INTEGER NOT NULL DEFAULT 0,
-    CreateData DATETIME
+    CreateData DATETIME,
+    ID INTEGER PRIMARY KEY,
+    ShopID TEXT,
+    AppKey INTEGER NOT NULL DEFAULT 0,
+    AppSecret TEXT,
+    Refresh_Token TEXT,
+    R1_Expires_in INTEGER,
+    R2_Expires_in INTEGER,
+    Re_Expires_in INTEGER,
+    W1_Expires_in INTEGER,
+    W2_Expires_in INTEGER,
+    AreaInfo TEXT,
+    Address TEXT,
+    ZipCode TEXT,
+    Sender TEXT,
+    MobilePhone TEXT,
+    TelPhone TEXT,
+    ShopUrl TEXT,
+    IsDel INTEGER NOT NULL DEFAULT 0
 );
+
+CREATE TABLE V5ESB_Customer_CustomerShop (
+    Account TEXT NOT NULL,
+    Type INTEGER NOT NULL DEFAULT 0,
+    Title TEXT,
+    DateCreated DATETIME
+);
+
+-- The distribution plug-in's contact details and state per Taobao shop, and its list of shops.
+CREATE TABLE V5ESB_DRP_V5Plugin_Info (
+    ShopId INTEGER NOT NULL,
+    QQ TEXT,
+    Tel TEXT,
+    Email TEXT,
+    WeiBo TEXT,
+    Remark TEXT,
+    State INTEGER NOT NULL DEFAULT 0,
+    Date TEXT
+);
+
+CREATE VIEW V5ESB_DRP_Shop_TaoBao AS
+SELECT s.ID AS ShopId, s.ChannelCode, s.Title, s.Account, i.QQ, i.Tel, i.Email, i.WeiBo, i.Remark,
+    IFNULL(i.State, 0) AS State, i.Date
+FROM V5ESB_Market_Shop s LEFT JOIN V5ESB_DRP_V5Plugin_Info i ON i.ShopId = s.ID
+WHERE s.IsDel = 0;
 
 -- Products: a product has one or more details (SKUs); ItemInChannel and ProductInChannel hold it and its
 -- details in each channel (Status 1 on sale, 0 in stock; NumIID the item's ID in a Taobao shop).

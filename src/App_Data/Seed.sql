@@ -188,6 +188,30 @@ INSERT INTO V5ESB_Delivery_TemplateElement (TemplateID, ElementID, OffSetX, OffS
 SELECT t.ID, e.ID, 40 + ((e.ID - 1) % 2) * 420, 60 + ((e.ID - 1) / 2) * 50
 FROM V5ESB_Delivery_Template t, V5ESB_Delivery_Element e;
 
+-- Taobao shops (400-499): authorising shops, importing their items, the distribution plug-in's shop list,
+-- and the area lookups.
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(400, '淘宝店铺', '', 0, 'P', ''),
+(401, '店铺管理', '/Shop/Index?menuID=401', 400, 'P', '店铺管理|店铺管理|店铺管理'),
+(402, '导入宝贝', '/ImportGoods/Index?menuID=402', 400, 'P', '导入宝贝|导入商品|导入商品'),
+(403, '分销插件', '/DrpPlugin/Index?menuID=403', 400, 'P', '分销插件|分销插件|分销插件');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) VALUES
+(400, 'Shop', 'Index', '店铺列表'), (401, 'Shop', 'GenerateChannelCode', '新渠道代码'),
+(402, 'Shop', 'DeleteShop', '删除店铺'), (403, 'Shop', 'Attestation', '重新授权'),
+(404, 'Shop', 'ShopAuthorize', '店铺授权'), (405, 'Area', 'GetAreaList', '下级地区'),
+(406, 'Area', 'GetLocationList', '地区位置'),
+(410, 'ImportGoods', 'Index', '导入店铺'), (411, 'ImportGoods', 'Import', '导入商品'),
+(412, 'ImportGoods', 'StartImport', '开始导入'), (413, 'ImportGoods', 'StartExecuteImport', '导入进度'),
+(414, 'ImportGoods', 'ExecuteImport', '执行导入'), (415, 'ImportGoods', 'ImportSucceed', '导入成功'),
+(416, 'ImportGoods', 'ImportFail', '导入失败'), (417, 'ImportGoods', 'StartImportFail', '重新导入'),
+(418, 'ImportGoods', 'Grounding', '上架'), (419, 'ImportGoods', 'GetThisChannelTaobaoSid', '店铺ID'),
+(420, 'DrpPlugin', 'Index', '分销插件'), (421, 'DrpPlugin', 'ChangeInfo', '修改插件信息'),
+(422, 'DrpPlugin', 'GetTaobaoShop', '插件店铺列表');
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID < 410 THEN 401 WHEN ID < 420 THEN 402 ELSE 403 END, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 400 AND 499;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

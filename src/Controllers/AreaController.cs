@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using MIDENIA.App.BMC.UI.Infrastructure;
 using MIDENIA.Service.Security.Services;
 using MIDENIA.MetaData.Security.Model;
-using MIDENIA.MetaData.Portal.Model;
 using MIDENIA.Portal.Taobao.Services;
 using Newtonsoft.Json;
 using MIDENIA.MetaData.Taobao.Model;

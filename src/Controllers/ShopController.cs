@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
-using V5.MetaData;
-using V5.MetaData.Market.Model;
-using V5.MetaData.Market.View;
-using V5.Service.Market.Services;
-using V5.Service.Product.Services;
-using V5.EAI.Taobao.Services;
-using V5.MetaData.Customer.Model;
+using MIDENIA.MetaData.Market.Model;
+using MIDENIA.MetaData.Market.View;
+using MIDENIA.Service.Market.Services;
+using MIDENIA.Service.Product.Services;
+using MIDENIA.EAI.Taobao.Services;
+using MIDENIA.MetaData.Customer.Model;
 namespace MIDENIA.App.BMC.UI.Controllers
 {
 	public class ShopController : MIDENIA.App.BMC.UI.Infrastructure.AuthorizedController
@@ -148,7 +147,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			shopView.Shop.Refresh_Token = base.Request.QueryString["refresh_token"];
 			shopView.Shop.CreateData = new DateTime?(DateTime.Now);
 			this.shopService.SaveShop(shopView);
-			new V5.Service.Customer.BizHandlers.CustomerShop().AddCustomerShop(shopView.Shop.Account, 0);
+			new MIDENIA.Service.Customer.BizHandlers.CustomerShop().AddCustomerShop(shopView.Shop.Account, 0);
 		}
 	}
 }

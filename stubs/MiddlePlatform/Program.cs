@@ -21,6 +21,11 @@ namespace MiddlePlatform
     {
         private static State _state = new State();
 
+        /// <summary>
+        /// Items downloaded per status call, as Taobao pages the items of a shop.
+        /// </summary>
+        private const int PageSize = 40;
+
         public static void Main(string[] args)
         {
             string prefix = args.Length > 0 ? args[0] : "http://127.0.0.1:8210/";
@@ -75,7 +80,10 @@ namespace MiddlePlatform
                     return new { key = StartDownload(values) };
                 case "download/status":
                     DownloadTask task = Task(values);
-                    return new { key = values["key"], success = task.Items.Count, fail = task.Failed.Count, items = task.Items };
+                    List<Item> page = task.Pending.Take(PageSize).ToList();
+                    task.Pending.RemoveRange(0, page.Count);
+                    task.Items.AddRange(page);
+                    return new { key = values["key"], code = task.Code, success = task.Items.Count, fail = task.Failed.Count, finished = task.Pending.Count == 0, items = page };
                 case "download/clear":
                     DownloadTask cleared = Task(values);
                     _state.Tasks.Remove(values["key"]);
@@ -147,20 +155,21 @@ namespace MiddlePlatform
         }
 
         /// <summary>
-        /// Downloads the shop's items, or those of num_iids (a comma list) when given; an asked item the shop
-        /// does not hold fails.
+        /// Starts downloading, for the channel in code, the shop's items, or those of num_iids (a comma list)
+        /// when given; an asked item the shop does not hold fails. Each status call then downloads the next
+        /// page of the pending items and answers them.
         /// </summary>
         private static string StartDownload(NameValueCollection values)
         {
             List<Item> items = Items(values);
-            var task = new DownloadTask();
-            if (string.IsNullOrEmpty(values["num_iids"]))
+            var task = new DownloadTask { Code = values["code"] };
+            if (values["num_iids"] == null)
             {
-                task.Items.AddRange(items);
+                task.Pending.AddRange(items);
             }
             else
             {
-                foreach (string numIID in values["num_iids"].Split(','))
+                foreach (string numIID in values["num_iids"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     Item item = items.FirstOrDefault(i => i.NumIID.ToString() == numIID.Trim());
                     if (item == null)
@@ -169,7 +178,7 @@ namespace MiddlePlatform
                     }
                     else
                     {
-                        task.Items.Add(item);
+                        task.Pending.Add(item);
                     }
                 }
             }
@@ -206,6 +215,8 @@ namespace MiddlePlatform
 
         private class DownloadTask
         {
+            public string Code;
+            public List<Item> Pending = new List<Item>();
             public List<Item> Items = new List<Item>();
             public List<string> Failed = new List<string>();
         }

@@ -18,5 +18,50 @@ namespace MIDENIA.MetaData.Market.Model
         public long ExpiresIn { get; set; }
 
         public DateTime? CreateData { get; set; }
+
+        public int ID { get; set; }
+
+        /// <summary>
+        /// 淘宝用户ID(taobao_user_id)
+        /// </summary>
+        public string ShopID { get; set; }
+
+        public long AppKey { get; set; }
+
+        public string AppSecret { get; set; }
+
+        public string Refresh_Token { get; set; }
+
+        /// <summary>
+        /// 各类权限(r1/r2/w1/w2)和刷新令牌(re)的有效秒数
+        /// </summary>
+        public long? R1_Expires_in { get; set; }
+
+        public long? R2_Expires_in { get; set; }
+
+        public long? Re_Expires_in { get; set; }
+
+        public long? W1_Expires_in { get; set; }
+
+        public long? W2_Expires_in { get; set; }
+
+        public string AreaInfo { get; set; }
+
+        public string Address { get; set; }
+
+        public string ZipCode { get; set; }
+
+        public string Sender { get; set; }
+
+        public string MobilePhone { get; set; }
+
+        public string TelPhone { get; set; }
+
+        public string ShopUrl { get; set; }
+
+        /// <summary>
+        /// 已删除；再次授权时恢复
+        /// </summary>
+        public bool IsDel { get; set; }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using MIDENIA.MetaData.Market.Model;
+using MIDENIA.MetaData.Market.View;
 
 namespace MIDENIA.Service.Market.Services
 {
@@ -22,5 +23,39 @@ namespace MIDENIA.Service.Market.Services
         /// 渠道名称，渠道不存在时为空串
         /// </summary>
         string GetShopNameByChannelCode(string channelCode);
+
+        /// <summary>
+        /// 未删除的淘宝店铺
+        /// </summary>
+        List<Shop> GetTaoBaoShop();
+
+        /// <summary>
+        /// 店铺授权已过期时为"true"，否则为"false"
+        /// </summary>
+        string IsOutOfDate(Shop shop);
+
+        string GenerateChannelCode();
+
+        int DeleteShop(int[] shopIDs);
+
+        Shop GetShopByID(int shopID);
+
+        void UpdateShop(Shop shop);
+
+        bool HadImpowered(string taobaoUserID);
+
+        void RecoveryShop(string taobaoUserID, Shop shop);
+
+        void SaveShop(ShopView shopView);
+
+        /// <summary>
+        /// 渠道中授权仍有效的淘宝店铺
+        /// </summary>
+        List<Shop> GetImpowerShop(string channelCode);
+
+        /// <summary>
+        /// 渠道中淘宝店铺的淘宝用户ID，没有店铺时为空串
+        /// </summary>
+        string GetThisChannelTaobaoSid(string channelCode);
     }
 }

@@ -84,5 +84,35 @@ namespace MIDENIA.Service.Product.Services
         IEnumerable<string> GetProductInChannelList(int productID);
 
         Dictionary<string, string> GetItemInChannelInfoList(int productID);
+
+        /// <summary>
+        /// 渠道中（未删除）的商品ID
+        /// </summary>
+        List<int> GetThisChannelProduct(string channelCode);
+
+        /// <summary>
+        /// 从渠道中删除商品（只删本系统中的渠道商品）
+        /// </summary>
+        void DeleteProductByChannel(string channelCode, int productID);
+
+        /// <summary>
+        /// 经中台开始下载淘宝店铺的全部商品到渠道code，返回任务ID
+        /// </summary>
+        string StartTaobaoFullDownload(string session, string nick, string code);
+
+        /// <summary>
+        /// 下载进度；下载到的商品写为商品和渠道商品
+        /// </summary>
+        ImportResult GetTaobaoDownloadStatus(string keyId);
+
+        /// <summary>
+        /// 结束下载任务，返回下载失败的淘宝商品ID
+        /// </summary>
+        List<long> ClearTaobaoDownloadTask(string keyId);
+
+        /// <summary>
+        /// 经中台开始下载淘宝店铺中的指定商品，返回任务ID
+        /// </summary>
+        string StartTaobaoPartDownload(string session, string nick, List<long> numIids, string code);
     }
 }

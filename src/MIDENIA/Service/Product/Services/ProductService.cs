@@ -14,6 +14,7 @@ using MIDENIA.Service.Market.Services;
 using MIDENIA.Service.Product.Common;
 using MIDENIA.Service.Product.Entities;
 using MIDENIA.Service.Product.Repositories;
+using Newtonsoft.Json.Linq;
 using Category = MIDENIA.MetaData.Category.Model.Category;
 using ProductEntity = MIDENIA.MetaData.Product.Model.Product;
 
@@ -748,6 +749,85 @@ namespace MIDENIA.Service.Product.Services
         public Dictionary<string, string> GetItemInChannelInfoList(int productID)
         {
             return _itemRepository.Filter(i => i.ProductID == productID && !i.IsDel && i.Status == 1).ToDictionary(i => i.ChannelCode, i => i.ProductName);
+        }
+
+        public List<int> GetThisChannelProduct(string channelCode)
+        {
+            return _itemRepository.Filter(i => i.ChannelCode == channelCode && !i.IsDel).Select(i => i.ProductID).Distinct().ToList();
+        }
+
+        public void DeleteProductByChannel(string channelCode, int productID)
+        {
+            foreach (ItemInChannel item in _itemRepository.Filter(i => i.ProductID == productID && i.ChannelCode == channelCode).ToList())
+            {
+                item.IsDel = true;
+                item.Status = 0;
+            }
+            _channelProductRepository.Filter(c => c.ProductID == productID && c.ChannelCode == channelCode).ToList().ForEach(c => c.IsDel = true);
+            SaveAll();
+            SetProductState(productID);
+        }
+
+        public string StartTaobaoFullDownload(string session, string nick, string code)
+        {
+            return (string)_middlePlatform.Call("download/start", new NameValueCollection { { "session", session }, { "nick", nick }, { "code", code } })["key"];
+        }
+
+        /// <summary>
+        /// 中台一次下载一页商品：每次查询进度时把新下载到的商品写入渠道code
+        /// </summary>
+        public ImportResult GetTaobaoDownloadStatus(string keyId)
+        {
+            JObject status = _middlePlatform.Call("download/status", new NameValueCollection { { "key", keyId } });
+            foreach (JToken downloaded in status["items"])
+            {
+                ImportItem((string)status["code"], downloaded);
+            }
+            return new ImportResult { SuccessCount = (int)status["success"], FailCount = (int)status["fail"], Finished = (bool)status["finished"] };
+        }
+
+        /// <summary>
+        /// 把一个淘宝商品写入渠道：渠道中已有该淘宝商品时更新它，否则按它新建商品（统一价）
+        /// </summary>
+        private void ImportItem(string channelCode, JToken downloaded)
+        {
+            long numIID = (long)downloaded["num_iid"];
+            decimal price = (decimal)downloaded["price"];
+            ItemInChannel item = _itemRepository.Find(i => i.ChannelCode == channelCode && i.NumIID == numIID);
+            if (item == null)
+            {
+                var product = new ProductEntity { Name = (string)downloaded["title"], OuterCode = (string)downloaded["outer_id"], SalesPrice = price, Stock = (int)downloaded["num"], TBPID = numIID };
+                item = new ItemInChannel { ProductID = SaveProduct(new ProductView { Product = product }, null), ChannelCode = channelCode, NumIID = numIID };
+                _itemRepository.Add(item);
+            }
+            item.ProductName = (string)downloaded["title"];
+            item.ProductNo = (string)downloaded["outer_id"];
+            item.SalesPrice = price;
+            item.Status = (string)downloaded["approve_status"] == "onsale" ? 1 : 0;
+            item.IsDel = false;
+            foreach (ProductDetail detail in _detailRepository.Filter(d => d.ProductID == item.ProductID).ToList())
+            {
+                ProductInChannel channelProduct = _channelProductRepository.Find(c => c.ProductDetailID == detail.ID && c.ChannelCode == channelCode);
+                if (channelProduct == null)
+                {
+                    channelProduct = new ProductInChannel { ProductID = item.ProductID, ProductDetailID = detail.ID, ChannelCode = channelCode, GoodsNo = detail.GoodsNo, SalesPrice = price };
+                    _channelProductRepository.Add(channelProduct);
+                }
+                channelProduct.IsDel = false;
+            }
+            SaveAll();
+            SetProductState(item.ProductID);
+        }
+
+        public List<long> ClearTaobaoDownloadTask(string keyId)
+        {
+            return _middlePlatform.Call("download/clear", new NameValueCollection { { "key", keyId } })["failed"].Select(f => (long)f).ToList();
+        }
+
+        public string StartTaobaoPartDownload(string session, string nick, List<long> numIids, string code)
+        {
+            var values = new NameValueCollection { { "session", session }, { "nick", nick }, { "code", code }, { "num_iids", string.Join(",", numIids) } };
+            return (string)_middlePlatform.Call("download/start", values)["key"];
         }
     }
 }
