@@ -70,7 +70,8 @@ CREATE TABLE V5ESB_Market_Opened (
     ID INTEGER PRIMARY KEY,
     Code TEXT NOT NULL,
     Title TEXT,
-    TypeID INTEGER NOT NULL DEFAULT 0
+    TypeID INTEGER NOT NULL DEFAULT 0,
+    Path TEXT
 );
 
 CREATE TABLE V5ESB_Security_Contact (
@@ -120,7 +121,8 @@ CREATE TABLE V5ESB_Product_Product (
     SalesPrice NUMERIC NOT NULL DEFAULT 0,
     Sort INTEGER NOT NULL DEFAULT 0,
     IsBold INTEGER NOT NULL DEFAULT 0,
-    IsDel INTEGER NOT NULL DEFAULT 0
+    IsDel INTEGER NOT NULL DEFAULT 0,
+    DefaultImageData TEXT
 );
 
 CREATE TABLE V5ESB_Product_ProductDetail (
@@ -135,14 +137,35 @@ CREATE TABLE V5ESB_Product_ProductDetail (
 
 CREATE TABLE V5ESB_Product_ProductLine (
     ID INTEGER PRIMARY KEY,
-    Name TEXT NOT NULL
+    Name TEXT NOT NULL,
+    SalesPriceRateMin NUMERIC NOT NULL DEFAULT 0,
+    SalesPriceRateMax NUMERIC NOT NULL DEFAULT 0,
+    WholeSalePriceRate NUMERIC NOT NULL DEFAULT 0,
+    DistributionPriceRate NUMERIC NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
 );
 
 CREATE TABLE V5ESB_Product_ProductCategory (
     ID INTEGER PRIMARY KEY,
     ChannelCode TEXT NOT NULL,
     Name TEXT NOT NULL,
-    ParentID INTEGER NOT NULL DEFAULT 0
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    ProductTypeID INTEGER NOT NULL DEFAULT 0,
+    SEOTitle TEXT,
+    SEOKeyword TEXT,
+    SEODescription TEXT,
+    Depth INTEGER NOT NULL DEFAULT 1,
+    Odr INTEGER NOT NULL DEFAULT 0,
+    TBCID INTEGER NOT NULL DEFAULT 0,
+    Status INTEGER NOT NULL DEFAULT 1,
+    IsDel INTEGER NOT NULL DEFAULT 0,
+    CommissionRate NUMERIC NOT NULL DEFAULT 0,
+    NextCommissionRate NUMERIC NOT NULL DEFAULT 0,
+    rowCreatedDate DATETIME,
+    rowModifiedDate DATETIME
 );
 
 CREATE TABLE V5ESB_Product_ProductInCategory (
@@ -383,3 +406,71 @@ CREATE VIEW V5ESB_Delivery_ToDeliveryFee AS
 SELECT f.ID, f.DeliveryTemplateID, t.Name AS TemplateName, f.Destination, f.Area,
        f.StartStandard, f.StartFee, f.AddStandard, f.AddFee
 FROM V5ESB_Delivery_DeliveryFee f JOIN V5ESB_Delivery_DeliveryTemplate t ON t.ID = f.DeliveryTemplateID;
+
+-- Goods content: system groups (Type I item groups, P picture groups, B brands, L help center; ParentID 0
+-- is a channel's root group), the articles, images and products in them, and the help article list.
+CREATE TABLE V5ESB_DRP_SysGroup (
+    ID INTEGER PRIMARY KEY,
+    Type TEXT NOT NULL,
+    ChannelCode TEXT,
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    Name TEXT,
+    SortOrder INTEGER NOT NULL DEFAULT 0,
+    ModifiedBy TEXT
+);
+
+CREATE TABLE V5ESB_DRP_Article (
+    ID INTEGER PRIMARY KEY,
+    Title TEXT,
+    Summary TEXT,
+    Content TEXT,
+    Author TEXT,
+    DatePublished DATETIME,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_DRP_ArticleGroup (
+    ID INTEGER PRIMARY KEY,
+    ArticleID INTEGER NOT NULL,
+    SysGroupID INTEGER NOT NULL,
+    Title TEXT,
+    SubTitle TEXT,
+    Author TEXT,
+    SortOrder INTEGER NOT NULL DEFAULT 0,
+    DatePublished DATETIME,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_DRP_ImageGroup (
+    ID INTEGER PRIMARY KEY,
+    SysGroupID INTEGER NOT NULL,
+    Title TEXT,
+    ImageUrl TEXT,
+    Hyperlink TEXT,
+    Alt TEXT,
+    SortOrder INTEGER NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_DRP_ItemGroup (
+    SysGroupID INTEGER NOT NULL,
+    ProductID INTEGER NOT NULL,
+    Value INTEGER NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    ModifiedBy TEXT
+);
+
+CREATE VIEW V5ESB_DRP_HelpDoc AS
+SELECT g.ArticleID, a.Title, g.SysGroupID, s.Name AS GroupName, s.ChannelCode, g.SortOrder, a.DateModified
+FROM V5ESB_DRP_ArticleGroup g JOIN V5ESB_DRP_Article a ON a.ID = g.ArticleID
+JOIN V5ESB_DRP_SysGroup s ON s.ID = g.SysGroupID
+WHERE s.Type = 'L';

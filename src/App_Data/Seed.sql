@@ -188,6 +188,56 @@ INSERT INTO V5ESB_Delivery_TemplateElement (TemplateID, ElementID, OffSetX, OffS
 SELECT t.ID, e.ID, 40 + ((e.ID - 1) % 2) * 420, 60 + ((e.ID - 1) / 2) * 50
 FROM V5ESB_Delivery_Template t, V5ESB_Delivery_Element e;
 
+-- Goods content (300-399): brands, store categories and commission rates of the platform; item groups,
+-- the home-page carousel, brand articles, the column article and the help center of the own shop; QR
+-- codes from the product list.
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(300, '商品设置', '', 0, 'P', ''),
+(301, '品牌管理', '/Commodity/CommodityProduction?menuID=301', 300, 'P', '品牌管理|品牌管理|品牌管理'),
+(302, '店铺分类', '/Commodity/CommodityClassify?menuID=302', 300, 'P', '店铺分类|店铺分类|店铺分类'),
+(303, '返点比', '/Commodity/CommissionRatioList?menuID=303', 300, 'P', '返点比|返点比|返点比'),
+(310, '内容管理', '', 0, 'W', ''),
+(311, '单品分组', '/ItemGroup/ItemGroupList?menuID=311', 310, 'W', '单品分组|单品分组|单品分组'),
+(312, '首页轮播', '/ImageGroup/ImageGroupList?menuID=312', 310, 'W', '首页轮播|首页轮播|首页轮播'),
+(313, '品牌设置', '/BrandSetting/BrandSettingList?menuID=313', 310, 'W', '品牌设置|品牌设置|品牌设置'),
+(314, '专栏', '/ArticleGroup/ArticleGroupEdit?menuID=314', 310, 'W', '专栏|专栏|专栏'),
+(315, '帮助中心', '/HelpCenter/HelpCenterList?menuID=315', 310, 'W', '帮助中心|帮助中心|帮助中心');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName) VALUES
+(300, 'Commodity', 'CommodityProduction'), (301, 'Commodity', 'ProductionAdd'), (302, 'Commodity', 'GetBrand'),
+(303, 'Commodity', 'UpdateCommodityProduction'), (304, 'Commodity', 'AddProductLine'), (305, 'Commodity', 'UpdateProductLine'),
+(306, 'Commodity', 'DeleteProduction'), (307, 'Commodity', 'CommodityRule'), (308, 'Commodity', 'CommodityConvention'),
+(309, 'Commodity', 'CommodityLabel'), (310, 'Commodity', 'CommodityClassify'), (311, 'Commodity', 'ClassifyAdd'),
+(312, 'Commodity', 'ClassifyUpdata'), (313, 'Commodity', 'AddCommodity'), (314, 'Commodity', 'UpdataCommodity'),
+(315, 'Commodity', 'CategoryList'), (316, 'Commodity', 'DeleteClassigy'), (317, 'Commodity', 'AllDeleteClassigy'),
+(318, 'Commodity', 'GetCommodity'), (319, 'Commodity', 'GetOpened'), (320, 'Commodity', 'GetOpenedOrSum'),
+(321, 'Commodity', 'CommissionRatioList'), (322, 'Commodity', 'ShowCommissionRatioList'), (323, 'Commodity', 'GetCommissionRatioList'),
+(324, 'Commodity', 'ModifyCommissionRate'), (325, 'Commodity', 'GetCommissionRate'),
+(330, 'ItemGroup', 'Index'), (331, 'ItemGroup', 'ItemGroupList'), (332, 'ItemGroup', 'ItemGroupEdit'), (333, 'ItemGroup', 'GetItemGroupView'),
+(334, 'ImageGroup', 'Index'), (335, 'ImageGroup', 'ImageGroupList'), (336, 'ImageGroup', 'ImageGroupEdit'), (337, 'ImageGroup', 'UploadImage'),
+(340, 'BrandSetting', 'Index'), (341, 'BrandSetting', 'BrandSettingList'), (342, 'BrandSetting', 'AddBrandSetting'),
+(343, 'BrandSetting', 'BrandSettingEdit'), (344, 'BrandSetting', 'DeleteBrandSetting'), (345, 'BrandSetting', 'UploadImage'),
+(346, 'ArticleGroup', 'Index'), (347, 'ArticleGroup', 'ArticleGroupEdit'),
+(350, 'HelpCenter', 'Index'), (351, 'HelpCenter', 'HelpCenterGroupEdit'), (352, 'HelpCenter', 'HelpCenterList'),
+(353, 'HelpCenter', 'DeleteHelperCenter'), (354, 'HelpCenter', 'GetHelperCenterView'), (355, 'HelpCenter', 'AddHelpCenter'),
+(356, 'HelpCenter', 'EditHelpCenter'),
+(360, 'DimensionCode', 'DimensionCodesPrintPage'), (361, 'DimensionCode', 'GetDimensionCodes'), (362, 'DimensionCode', 'GetDimensionCodesByUrl');
+UPDATE V5ESB_Security_Action SET Description = ControllerName || '-' || ActionName WHERE ID BETWEEN 300 AND 399;
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID <= 309 THEN 301 WHEN ID <= 320 THEN 302 WHEN ID <= 325 THEN 303 WHEN ID <= 333 THEN 311
+  WHEN ID <= 337 THEN 312 WHEN ID <= 345 THEN 313 WHEN ID <= 347 THEN 314 WHEN ID <= 356 THEN 315 ELSE 201 END, ID
+FROM V5ESB_Security_Action WHERE ID BETWEEN 300 AND 399;
+
+-- The own shop's content groups (item groups "主推" and "活动", the carousel, brands, the help center), the
+-- column article that the column page opens, and the front-end address its QR codes point to.
+INSERT INTO V5ESB_DRP_SysGroup (ID, Type, ChannelCode, ParentID, Name, SortOrder) VALUES
+(1, 'I', 'C001', 0, '主推', 2), (2, 'I', 'C001', 0, '活动', 1), (3, 'P', 'C001', 0, '首页轮播', 0),
+(4, 'B', 'C001', 0, '品牌', 0), (5, 'L', 'C001', 0, '帮助中心', 0);
+INSERT INTO V5ESB_DRP_Article (ID, Title, Summary, Content, Author, DatePublished, CreatedBy, DateCreated, ModifiedBy, DateModified)
+VALUES (1, '专栏', '', '', '', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00');
+UPDATE V5ESB_Market_Opened SET Path = 'http://127.0.0.1/' WHERE Code = 'C001';
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

@@ -5,19 +5,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
     using System.Web.Mvc;
     using MIDENIA.App.BMC.UI.Infrastructure;
     using MIDENIA.Framework.MetaData.Messaging;
-    using MIDENIA.Framework.MetaData.View;
-    using MIDENIA.Framework.MVC.Messaging;
     using MIDENIA.Framework.Web.Mvc;
     using MIDENIA.MetaData.Market.Model;
     using MIDENIA.MetaData.Product.Messaging;
     using MIDENIA.MetaData.Product.Model;
     using MIDENIA.MetaData.Product.View;
     using MIDENIA.Service.Market.Services;
-    using MIDENIA.Service.Market.Services.Interfaces;
     using MIDENIA.Service.Product.Services;
     using MIDENIA.Service.Product.Services.Interfaces;
     using V5ESB.Utilities;
-    using MIDENIA.Service.Statistics.Services;
     using Newtonsoft.Json;
 
     public class CommodityController : AuthorizedController
@@ -492,7 +488,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetCommissionRate(int id)
         {
-            ProductCategory m_model = _productCategoryService.find(x => x.ID == id);
+            ProductCategory m_model = _productCategoryService.Find(x => x.ID == id);
             if (m_model != null)
             {
                 return AppHelper.JsonSerializer<ProductCategory>(m_model);

@@ -15,11 +15,8 @@ using MIDENIA.MetaData.Security.Model;
 using MIDENIA.Service.Security.Services;
 using System.IO;
 using MIDENIA.MetaData.Product.Model;
-using MIDENIA.Common.Serialization;
 using Newtonsoft.Json;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 
 
 

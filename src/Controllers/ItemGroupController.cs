@@ -99,7 +99,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string updater = "";//更新人
             string currentUser = "";//新增人
             // With no user in session, both the creator and updater are saved as empty strings.
-            if (Session["user"]!=null)
+            if (Session["User"]!=null)
             {
                 //当前操作用户
                 var user = Session["User"] as User;

@@ -179,8 +179,8 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Contains("\"ID\":5,\"Name\":\"默认\"", Run("GetTaobaoAllDeliveryTemplate", method: "GET"));
             Assert.Contains("\"DestinationName\":\"北京、上海\"", Run("GetDeliveryTemplate", "id=5", "GET"));
             Assert.Equal("6.5", Run("GetDeliveryCalculate", "deliveryID=5", "GET"));
-            Assert.Equal("[{\"ID\":3,\"Name\":\"服装\"}]", Run("GetProductLineInfo", method: "GET"));
-            Assert.Equal("[{\"ID\":4,\"ChannelCode\":\"C001\",\"Name\":\"新品\",\"ParentID\":0}]", Run("GetProductInCategoryInfo", "channelCode=C001", "GET"));
+            Assert.StartsWith("[{\"ID\":3,\"Name\":\"服装\",", Run("GetProductLineInfo", method: "GET"));
+            Assert.StartsWith("[{\"ID\":4,\"ChannelCode\":\"C001\",\"Name\":\"新品\",\"ParentID\":0,", Run("GetProductInCategoryInfo", "channelCode=C001", "GET"));
             Assert.Contains("\"Name\":\"衬衫\"", Run("GetProductByID", "productID=" + id, "GET"));
             Assert.Equal("衬衫", Run("GetItemInChannelProductName", "productID=" + id + "&channelCode=C001", "GET"));
             Assert.Contains("\"SalesPrice\":10", Run("GetDestributionSpec", "channelCode=C001&productID=" + id, "GET"));

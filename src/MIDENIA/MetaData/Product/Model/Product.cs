@@ -44,5 +44,10 @@ namespace MIDENIA.MetaData.Product.Model
         public bool IsBold { get; set; }
 
         public bool IsDel { get; set; }
+
+        /// <summary>
+        /// 主图路径
+        /// </summary>
+        public string DefaultImageData { get; set; }
     }
 }

@@ -1,5 +1,7 @@
+using System.Linq;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.Market.Model;
+using V5ESB.Utilities;
 
 namespace MIDENIA.Service.Market.Services
 {
@@ -8,6 +10,14 @@ namespace MIDENIA.Service.Market.Services
         public Opened GetOpenedByCode(string code)
         {
             return Find(o => o.Code == code);
+        }
+
+        /// <summary>
+        /// 合作渠道（不含平台本身）的JSON列表
+        /// </summary>
+        public string GetOpened()
+        {
+            return AppHelper.JsonSerializer(Filter(o => o.Code != "PLATFORM").OrderBy(o => o.ID).ToList());
         }
     }
 }

@@ -84,5 +84,7 @@ namespace MIDENIA.Service.Product.Services
         IEnumerable<string> GetProductInChannelList(int productID);
 
         Dictionary<string, string> GetItemInChannelInfoList(int productID);
+
+        IEnumerable<SpecResult> GetSpecByProductID(int productID);
     }
 }

@@ -749,5 +749,14 @@ namespace MIDENIA.Service.Product.Services
         {
             return _itemRepository.Filter(i => i.ProductID == productID && !i.IsDel && i.Status == 1).ToDictionary(i => i.ChannelCode, i => i.ProductName);
         }
+
+        /// <summary>
+        /// 商品的各个规格（商品明细）
+        /// </summary>
+        public IEnumerable<SpecResult> GetSpecByProductID(int productID)
+        {
+            return _detailRepository.Filter(d => d.ProductID == productID).OrderBy(d => d.ID)
+                .Select(d => new SpecResult { ProductID = productID, ProductDetailID = d.ID, Specification = d.Specification, SalesPrice = d.SalesPrice }).ToList();
+        }
     }
 }
