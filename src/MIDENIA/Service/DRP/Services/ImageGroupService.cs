@@ -22,9 +22,12 @@ namespace MIDENIA.Service.DRP.Services
             return base.Filter(predicate).ToList();
         }
 
+        /// <summary>
+        /// 页面把xml中的"&lt;"写作"&amp;lt;"发送（请求验证不收"&lt;"开头的标记），这里还原
+        /// </summary>
         public int AddFirstPageRollImages(string xml, string user, int sysGroupId)
         {
-            foreach (XElement entity in XDocument.Parse(xml).Root.Elements("entity"))
+            foreach (XElement entity in XDocument.Parse(xml.Replace("&lt;", "<")).Root.Elements("entity"))
             {
                 string action = (string)entity.Attribute("action");
                 ImageGroup image;
