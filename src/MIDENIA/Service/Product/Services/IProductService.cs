@@ -114,5 +114,7 @@ namespace MIDENIA.Service.Product.Services
         /// 经中台开始下载淘宝店铺中的指定商品，返回任务ID
         /// </summary>
         string StartTaobaoPartDownload(string session, string nick, List<long> numIids, string code);
+
+        IEnumerable<SpecResult> GetSpecByProductID(int productID);
     }
 }

@@ -829,5 +829,14 @@ namespace MIDENIA.Service.Product.Services
             var values = new NameValueCollection { { "session", session }, { "nick", nick }, { "code", code }, { "num_iids", string.Join(",", numIids) } };
             return (string)_middlePlatform.Call("download/start", values)["key"];
         }
+
+        /// <summary>
+        /// 商品的各个规格（商品明细）
+        /// </summary>
+        public IEnumerable<SpecResult> GetSpecByProductID(int productID)
+        {
+            return _detailRepository.Filter(d => d.ProductID == productID).OrderBy(d => d.ID)
+                .Select(d => new SpecResult { ProductID = productID, ProductDetailID = d.ID, Specification = d.Specification, SalesPrice = d.SalesPrice }).ToList();
+        }
     }
 }
