@@ -70,7 +70,12 @@ CREATE TABLE V5ESB_Market_Opened (
     ID INTEGER PRIMARY KEY,
     Code TEXT NOT NULL,
     Title TEXT,
-    TypeID INTEGER NOT NULL DEFAULT 0
+    TypeID INTEGER NOT NULL DEFAULT 0,
+    Path TEXT,
+    Icon TEXT,
+    SiteTitle TEXT,
+    rowCreatedDate DATETIME,
+    rowModifiedDate DATETIME
 );
 
 CREATE TABLE V5ESB_Security_Contact (
@@ -428,3 +433,40 @@ CREATE VIEW V5ESB_Delivery_ToDeliveryFee AS
 SELECT f.ID, f.DeliveryTemplateID, t.Name AS TemplateName, f.Destination, f.Area,
        f.StartStandard, f.StartFee, f.AddStandard, f.AddFee
 FROM V5ESB_Delivery_DeliveryFee f JOIN V5ESB_Delivery_DeliveryTemplate t ON t.ID = f.DeliveryTemplateID;
+
+-- Shop settings: payment methods (Alipay and WeChat Pay), mail servers and the store front's templates.
+CREATE TABLE V5ESB_DRP_Payment (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    DllName TEXT NOT NULL,
+    QueryArray TEXT,
+    Author TEXT,
+    DefaultDescription TEXT,
+    Description TEXT,
+    IsAct INTEGER NOT NULL DEFAULT 0,
+    IsCharge INTEGER NOT NULL DEFAULT 0,
+    OrderID INTEGER NOT NULL DEFAULT 0,
+    Src TEXT,
+    Version TEXT
+);
+
+CREATE TABLE V5ESB_DRP_EmailConfig (
+    ID INTEGER PRIMARY KEY,
+    Smtp TEXT,
+    Port INTEGER NOT NULL DEFAULT 25,
+    Name TEXT,
+    LoginID TEXT,
+    LoginPass TEXT,
+    RevertEmail TEXT,
+    IsUsed INTEGER NOT NULL DEFAULT 0,
+    Code TEXT,
+    SendType TEXT,
+    IsDel INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_DRP_Template (
+    ID INTEGER PRIMARY KEY,
+    ChannelCode TEXT NOT NULL,
+    Name TEXT NOT NULL,
+    Folder TEXT
+);

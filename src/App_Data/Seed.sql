@@ -212,6 +212,34 @@ INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) 
 INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
 SELECT CASE WHEN ID < 410 THEN 401 WHEN ID < 420 THEN 402 ELSE 403 END, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 400 AND 499;
 
+-- Shop settings (900-999): the own shop's store front, payment methods, mail servers, templates and WeChat Pay.
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(900, '店铺设置', '', 0, 'PW', ''),
+(901, '店铺信息', '/DrpSetting/EditDrpShop?menuID=901', 900, 'PW', '店铺信息|店铺信息|店铺信息'),
+(902, '支付方式', '/DrpSetting/PaymentList?menuID=902', 900, 'PW', '支付方式|支付方式|支付方式'),
+(903, '邮件服务器', '/DrpSetting/EmailConfigList?menuID=903', 900, 'PW', '邮件服务器|邮件服务器|邮件服务器'),
+(904, '店铺模板', '/DrpSetting/SelectTemplate?menuID=904', 900, 'PW', '店铺模板|店铺模板|店铺模板'),
+(905, '微信支付', '/DrpSetting/EditWxPay?menuID=905', 900, 'PW', '微信支付|微信支付|微信支付');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) VALUES
+(900, 'DrpSetting', 'EditDrpShop', '店铺信息'), (901, 'DrpSetting', 'UploadImage', '上传logo'),
+(902, 'DrpSetting', 'EditShop', '保存店铺信息'), (903, 'DrpSetting', 'GetAreaByPID', '下级地区'),
+(904, 'DrpSetting', 'TestEditDrpShop', '店铺信息'),
+(910, 'DrpSetting', 'PaymentList', '支付方式'), (911, 'DrpSetting', 'AddPayment', '添加支付方式'),
+(912, 'DrpSetting', 'EditPayment', '修改支付方式'), (913, 'DrpSetting', 'DeletePayment', '删除支付方式'),
+(920, 'DrpSetting', 'EmailConfigList', '邮件服务器'), (921, 'DrpSetting', 'AddEmailConfig', '添加邮件服务器'),
+(922, 'DrpSetting', 'EditEmailConfig', '修改邮件服务器'), (923, 'DrpSetting', 'DeleteEmailConfig', '删除邮件服务器'),
+(924, 'DrpSetting', 'TestMessage', '发送测试邮件'),
+(930, 'DrpSetting', 'SelectTemplate', '店铺模板'),
+(940, 'DrpSetting', 'EditWxPay', '微信支付'), (941, 'DrpSetting', 'WxPayIssue', '微信支付常见问题'),
+(942, 'DrpSetting', 'WxPayHelp', '微信支付设置帮助');
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT 901 + (ID - 900) / 10, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 900 AND 999;
+
+-- The own shop's store-front templates.
+INSERT INTO V5ESB_DRP_Template (ID, ChannelCode, Name, Folder) VALUES (1, 'C001', '默认模板', 'default'), (2, 'C001', '简约模板', 'simple');
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

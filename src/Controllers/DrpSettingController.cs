@@ -225,7 +225,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (Request.Form["file_upload"] != "" && Request.Form["file_upload"] != null)
             {
                 opened.Icon = Request.Form["file_upload"]; 
-                opened.Icon = "drp-logo" + opened.Icon.Substring(opened.Icon.LastIndexOf('.'));
                
             }
             else

@@ -1,3 +1,5 @@
+using System;
+
 namespace MIDENIA.MetaData.Market.Model
 {
     /// <summary>
@@ -12,5 +14,21 @@ namespace MIDENIA.MetaData.Market.Model
         public string Title { get; set; }
 
         public int TypeID { get; set; }
+
+        /// <summary>
+        /// 渠道前台网站的地址，以"/"结尾
+        /// </summary>
+        public string Path { get; set; }
+
+        /// <summary>
+        /// 店铺logo：~/Images/DRP/下的文件名
+        /// </summary>
+        public string Icon { get; set; }
+
+        public string SiteTitle { get; set; }
+
+        public DateTime rowCreatedDate { get; set; }
+
+        public DateTime rowModifiedDate { get; set; }
     }
 }

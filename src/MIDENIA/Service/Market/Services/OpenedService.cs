@@ -9,5 +9,10 @@ namespace MIDENIA.Service.Market.Services
         {
             return Find(o => o.Code == code);
         }
+
+        public int ModifyOpened(Opened opened)
+        {
+            return Modify(opened);
+        }
     }
 }
