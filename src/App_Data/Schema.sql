@@ -71,7 +71,11 @@ CREATE TABLE V5ESB_Market_Opened (
     Code TEXT NOT NULL,
     Title TEXT,
     TypeID INTEGER NOT NULL DEFAULT 0,
-    Path TEXT
+    Path TEXT,
+    Icon TEXT,
+    SiteTitle TEXT,
+    rowCreatedDate DATETIME,
+    rowModifiedDate DATETIME
 );
 
 CREATE TABLE V5ESB_Security_Contact (
@@ -519,3 +523,39 @@ SELECT g.ArticleID, a.Title, g.SysGroupID, s.Name AS GroupName, s.ChannelCode, g
 FROM V5ESB_DRP_ArticleGroup g JOIN V5ESB_DRP_Article a ON a.ID = g.ArticleID
 JOIN V5ESB_DRP_SysGroup s ON s.ID = g.SysGroupID
 WHERE s.Type = 'L';
+-- Shop settings: payment methods (Alipay and WeChat Pay), mail servers and the store front's templates.
+CREATE TABLE V5ESB_DRP_Payment (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    DllName TEXT NOT NULL,
+    QueryArray TEXT,
+    Author TEXT,
+    DefaultDescription TEXT,
+    Description TEXT,
+    IsAct INTEGER NOT NULL DEFAULT 0,
+    IsCharge INTEGER NOT NULL DEFAULT 0,
+    OrderID INTEGER NOT NULL DEFAULT 0,
+    Src TEXT,
+    Version TEXT
+);
+
+CREATE TABLE V5ESB_DRP_EmailConfig (
+    ID INTEGER PRIMARY KEY,
+    Smtp TEXT,
+    Port INTEGER NOT NULL DEFAULT 25,
+    Name TEXT,
+    LoginID TEXT,
+    LoginPass TEXT,
+    RevertEmail TEXT,
+    IsUsed INTEGER NOT NULL DEFAULT 0,
+    Code TEXT,
+    SendType TEXT,
+    IsDel INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_DRP_Template (
+    ID INTEGER PRIMARY KEY,
+    ChannelCode TEXT NOT NULL,
+    Name TEXT NOT NULL,
+    Folder TEXT
+);

@@ -19,5 +19,10 @@ namespace MIDENIA.Service.Market.Services
         {
             return AppHelper.JsonSerializer(Filter(o => o.Code != "PLATFORM").OrderBy(o => o.ID).ToList());
         }
+
+        public int ModifyOpened(Opened opened)
+        {
+            return Modify(opened);
+        }
     }
 }
