@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the back office and serves it on http://127.0.0.1:PORT/ (default 8080): fastcgi-mono-server4
-# behind nginx, and the middle-platform stand-in, all in the background. "./start.sh stop" stops what it started.
+# behind nginx, and the middle-platform and WeChat API stand-ins, all in the background. "./start.sh stop" stops what it started.
 set -e
 root=$(cd "$(dirname "$0")" && pwd)
 run="$root/.run"
@@ -10,6 +10,7 @@ stop() {
     [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
     [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
     [ -f "$run/middleplatform.pid" ] && kill "$(cat "$run/middleplatform.pid")" 2>/dev/null || true
+    [ -f "$run/weixinapi.pid" ] && kill "$(cat "$run/weixinapi.pid")" 2>/dev/null || true
     rm -f "$run"/*.pid
 }
 
@@ -23,11 +24,17 @@ fcgi=$((port + 1))
 stop
 dotnet build "$root/src/MIDENIA.App.BMC.UI.csproj" -v q -nologo
 dotnet build "$root/stubs/MiddlePlatform/MiddlePlatform.csproj" -v q -nologo
+dotnet build "$root/stubs/WeiXinApi/WeiXinApi.csproj" -v q -nologo
 
 # The middle-platform stand-in listens at the address Web.config gives the program.
 middle=$(sed -n 's/.*key="MiddlePlatformUrl" value="\([^"]*\)".*/\1/p' "$root/src/Web.config")
 nohup mono "$root/stubs/MiddlePlatform/bin/Debug/net48/MiddlePlatform.exe" "$middle" "$run/middleplatform.json" > "$run/middleplatform.log" 2>&1 &
 echo $! > "$run/middleplatform.pid"
+
+# The WeChat API stand-in answers at the WeiXinApiUrl of Web.config with the followers of its data file.
+weixin=$(sed -n 's/.*key="WeiXinApiUrl" value="\([^"]*\)".*/\1/p' "$root/src/Web.config")
+nohup mono "$root/stubs/WeiXinApi/bin/Debug/net48/WeiXinApi.exe" "$weixin" "$root/stubs/WeiXinApi/followers.json" "$run/weixin-kept.json" > "$run/weixinapi.log" 2>&1 &
+echo $! > "$run/weixinapi.pid"
 
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;

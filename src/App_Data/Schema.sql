@@ -70,7 +70,8 @@ CREATE TABLE V5ESB_Market_Opened (
     ID INTEGER PRIMARY KEY,
     Code TEXT NOT NULL,
     Title TEXT,
-    TypeID INTEGER NOT NULL DEFAULT 0
+    TypeID INTEGER NOT NULL DEFAULT 0,
+    Path TEXT
 );
 
 CREATE TABLE V5ESB_Security_Contact (
@@ -341,7 +342,19 @@ CREATE TABLE V5ESB_DRP_ProductShare (
 
 CREATE TABLE V5ESB_WeiXin_UserInfo (
     WeiXinUserName TEXT NOT NULL,
-    NickName TEXT
+    NickName TEXT,
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL DEFAULT 0,
+    WeiXinOpenID TEXT,
+    WeiXinUserPwd TEXT,
+    SubscribeState INTEGER NOT NULL DEFAULT 0,
+    LoginTimes INTEGER NOT NULL DEFAULT 0,
+    UserGroupID INTEGER,
+    DrawTimes INTEGER NOT NULL DEFAULT 0,
+    DrawDate DATETIME,
+    ModifyBy TEXT,
+    rowCreatedDate DATETIME,
+    rowModifiedDate DATETIME
 );
 
 CREATE TABLE V5ESB_Delivery_OnlinePayment (
@@ -383,3 +396,222 @@ CREATE VIEW V5ESB_Delivery_ToDeliveryFee AS
 SELECT f.ID, f.DeliveryTemplateID, t.Name AS TemplateName, f.Destination, f.Area,
        f.StartStandard, f.StartFee, f.AddStandard, f.AddFee
 FROM V5ESB_Delivery_DeliveryFee f JOIN V5ESB_Delivery_DeliveryTemplate t ON t.ID = f.DeliveryTemplateID;
+
+-- WeChat account: authorisation, followers and their groups, messages and replies, lottery activities.
+CREATE TABLE V5ESB_WeiXin_Warranty (
+    ID INTEGER PRIMARY KEY,
+    AppID TEXT,
+    AppSecret TEXT,
+    Token TEXT,
+    AccessToken TEXT,
+    publicNumber TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_UserInfoDetail (
+    ID INTEGER PRIMARY KEY,
+    OpenID TEXT NOT NULL,
+    NickName TEXT,
+    Sex INTEGER NOT NULL DEFAULT 0,
+    Subscribe INTEGER NOT NULL DEFAULT 0,
+    SubscribeTime DATETIME,
+    City TEXT,
+    Province TEXT,
+    Country TEXT,
+    Language TEXT,
+    HeadImgUrl TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_UserGroup (
+    ID INTEGER PRIMARY KEY,
+    GroupName TEXT NOT NULL,
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    ModifyBy TEXT,
+    ModifyDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_LeaveMessage (
+    ID INTEGER PRIMARY KEY,
+    UserInfoID INTEGER NOT NULL,
+    Content TEXT,
+    CreateDate DATETIME,
+    IsDel INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_WeiXin_ReplyMessage (
+    ID INTEGER PRIMARY KEY,
+    LeaveMessageID INTEGER NOT NULL,
+    Content TEXT,
+    CreateDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_ActivityAwards (
+    ID INTEGER PRIMARY KEY,
+    AwardsName TEXT,
+    ActivityTypeName TEXT,
+    StartDate DATETIME,
+    FinishDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_ActivityType (
+    ID INTEGER PRIMARY KEY,
+    TypeName TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_WeiXin_ActivityRule (
+    ID INTEGER PRIMARY KEY,
+    ActivItyAwardsID INTEGER NOT NULL,
+    RuleConditionID INTEGER NOT NULL DEFAULT 0,
+    RuleID INTEGER NOT NULL DEFAULT 0,
+    RuleAmount NUMERIC NOT NULL DEFAULT 0,
+    DrawTime INTEGER NOT NULL DEFAULT 0,
+    Member INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_WeiXin_Award (
+    ID INTEGER PRIMARY KEY,
+    ActivityAwardsID INTEGER NOT NULL,
+    AwardGrade TEXT,
+    PrizeID INTEGER,
+    PrizeName TEXT,
+    CommodityName TEXT,
+    CommodityPrice NUMERIC,
+    PrizeProbability TEXT,
+    LeftAwardsNumber INTEGER,
+    StartDate TEXT,
+    FinishDate TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_AwardRecord (
+    ID INTEGER PRIMARY KEY,
+    ActivityID INTEGER NOT NULL,
+    ActivityName TEXT,
+    ActivityStartDate DATETIME,
+    ActivityEndDate DATETIME,
+    AwardGrade TEXT,
+    AwardName TEXT,
+    AwardTypeName TEXT,
+    AwardPrice NUMERIC NOT NULL DEFAULT 0,
+    AwardState INTEGER NOT NULL DEFAULT 0,
+    CustomerID INTEGER NOT NULL,
+    UseStartDate DATETIME,
+    UseEndDate DATETIME,
+    GiveOutAwardDate DATETIME,
+    Name TEXT,
+    Moblie TEXT,
+    AddressInfo TEXT,
+    Remark TEXT,
+    CreateDate DATETIME,
+    ModifyDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_DrawRecord (
+    ID INTEGER PRIMARY KEY,
+    ActivityID INTEGER NOT NULL,
+    OpenID TEXT NOT NULL,
+    DrawTimes INTEGER NOT NULL DEFAULT 0,
+    DrawDate DATETIME
+);
+
+CREATE VIEW V5ESB_WeiXin_UserGroupReport AS
+SELECT u.ID, u.WeiXinOpenID, u.NickName, u.UserGroupID, g.GroupName, d.City, d.SubscribeTime
+FROM V5ESB_WeiXin_UserInfo u LEFT JOIN V5ESB_WeiXin_UserGroup g ON g.ID = u.UserGroupID
+LEFT JOIN V5ESB_WeiXin_UserInfoDetail d ON d.OpenID = u.WeiXinOpenID
+WHERE u.SubscribeState = 1;
+
+CREATE VIEW V5ESB_WeiXin_UserGroup_UserInfo AS
+SELECT g.ID, g.GroupName, g.ModifyDate,
+       (SELECT COUNT(*) FROM V5ESB_WeiXin_UserInfo u WHERE u.UserGroupID = g.ID AND u.SubscribeState = 1) AS UserCount
+FROM V5ESB_WeiXin_UserGroup g;
+
+CREATE VIEW V5ESB_WeiXin_MessageManageReport AS
+SELECT (SELECT MAX(r.ID) FROM V5ESB_WeiXin_ReplyMessage r WHERE r.LeaveMessageID = m.ID) AS ID,
+       m.ID AS LeaveMessageID, m.UserInfoID, m.IsDel AS LeaveMessage_IsDel, m.Content, m.CreateDate, u.NickName, u.WeiXinOpenID
+FROM V5ESB_WeiXin_LeaveMessage m LEFT JOIN V5ESB_WeiXin_UserInfo u ON u.ID = m.UserInfoID;
+
+CREATE VIEW V5ESB_WeiXin_LeaveMessage_UserInfoReport AS
+SELECT m.ID AS LeaveMessageID, m.UserInfoID, m.IsDel, m.Content, m.CreateDate, u.NickName, u.WeiXinOpenID
+FROM V5ESB_WeiXin_LeaveMessage m LEFT JOIN V5ESB_WeiXin_UserInfo u ON u.ID = m.UserInfoID;
+
+CREATE VIEW V5ESB_WeiXin_AwardsManageView AS
+SELECT r.ID, r.ActivityID, r.ActivityName, r.AwardGrade, r.AwardName, r.AwardState, r.CustomerID, u.NickName,
+       r.Name, r.Moblie, r.AddressInfo, r.Remark, r.CreateDate, r.GiveOutAwardDate
+FROM V5ESB_WeiXin_AwardRecord r LEFT JOIN V5ESB_WeiXin_UserInfo u ON u.CustomerID = r.CustomerID AND r.CustomerID <> 0;
+
+-- Customers of the own shop, their addresses, accounts and coupons; orders, invoices and carts.
+CREATE TABLE V5ESB_Customer_Customer (
+    ID INTEGER PRIMARY KEY,
+    Source TEXT,
+    RoleID INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Customer_Address (
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL,
+    Name TEXT,
+    Moblie TEXT,
+    Tel TEXT,
+    Email TEXT,
+    PostCode TEXT,
+    AreaCode TEXT,
+    AddressInfo TEXT,
+    Remark TEXT,
+    IsDefault INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Customer_Account (
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL
+);
+
+CREATE TABLE V5ESB_Customer_AccountEntry (
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL,
+    Amount NUMERIC NOT NULL DEFAULT 0,
+    TradeDate DATETIME
+);
+
+CREATE TABLE V5ESB_Customer_Transaction (
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL
+);
+
+CREATE TABLE V5ESB_Customer_Coupon (
+    ID INTEGER PRIMARY KEY,
+    ChannelCode TEXT,
+    Amount NUMERIC NOT NULL DEFAULT 0,
+    CouponType TEXT,
+    SaleType INTEGER NOT NULL DEFAULT 0,
+    GradeID INTEGER NOT NULL DEFAULT 0,
+    RoleID INTEGER NOT NULL DEFAULT 0,
+    MessageID INTEGER NOT NULL DEFAULT 0,
+    Status TEXT,
+    TotalCount INTEGER NOT NULL DEFAULT 0,
+    UsedCount INTEGER NOT NULL DEFAULT 0,
+    DateStart DATETIME,
+    DateExpired DATETIME,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Order_Order (
+    ID INTEGER PRIMARY KEY,
+    OrderNumber TEXT NOT NULL,
+    Source TEXT
+);
+
+CREATE TABLE V5ESB_Order_OrderProduct (
+    ID INTEGER PRIMARY KEY,
+    OrderNumber TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Order_Invoice (
+    ID INTEGER PRIMARY KEY,
+    OrderNumber TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Order_Cart (
+    ID INTEGER PRIMARY KEY,
+    ChannelCode TEXT
+);

@@ -188,6 +188,44 @@ INSERT INTO V5ESB_Delivery_TemplateElement (TemplateID, ElementID, OffSetX, OffS
 SELECT t.ID, e.ID, 40 + ((e.ID - 1) % 2) * 420, 60 + ((e.ID - 1) / 2) * 50
 FROM V5ESB_Delivery_Template t, V5ESB_Delivery_Element e;
 
+-- WeChat account (500-599): authorisation, followers and groups, group messages, incoming messages and the
+-- prize centre. A fresh install has an empty authorisation row and the default follower group 1; the platform
+-- and the own shop are served at the start script's default address.
+UPDATE V5ESB_Market_Opened SET Path = 'http://127.0.0.1:8080/' WHERE Code IN ('PLATFORM', 'C001');
+INSERT INTO V5ESB_WeiXin_Warranty (ID, AppID, AppSecret, Token, AccessToken, publicNumber) VALUES (1, '', '', '', '', '');
+INSERT INTO V5ESB_WeiXin_UserGroup (ID, GroupName, ParentID, ModifyBy, ModifyDate) VALUES (1, '默认分组', 0, 'admin', '2014-01-01 00:00:00');
+
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(500, '微信公众号', '', 0, 'PW', ''),
+(501, '公众号授权', '/WeiXinManage/Warranty?menuID=501', 500, 'PW', '公众号授权|公众号授权|公众号授权'),
+(502, '粉丝管理', '/WeiXinManage/WeiXinUserManageList?menuID=502', 500, 'PW', '粉丝管理|粉丝管理|粉丝管理'),
+(503, '分组管理', '/WeiXinManage/UserGroupManageList?menuID=503', 500, 'PW', '分组管理|分组管理|分组管理'),
+(504, '分组群发', '/WeiXinManage/SendUserGroupMessageList?menuID=504', 500, 'PW', '分组群发|分组群发|分组群发'),
+(505, '留言管理', '/WeiXinManage/MessageManageList?menuID=505', 500, 'PW', '留言管理|留言管理|留言管理'),
+(506, '奖品中心', '/WeiXinManage/AwardsManageList?menuID=506', 500, 'PW', '奖品中心|奖品中心|奖品中心');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) VALUES
+(500, 'WeiXinManage', 'Warranty', '公众号授权'), (501, 'WeiXinManage', 'Empower', '公众号授权'),
+(502, 'WeiXinManage', 'WarrantyHelperArticle', '授权帮助'),
+(510, 'WeiXinManage', 'WeiXinUserManageList', '粉丝管理'), (511, 'WeiXinManage', 'GetUserGroupView', '粉丝列表'),
+(512, 'WeiXinManage', 'AddWeiXinUserToUserGroup', '移入分组'), (513, 'WeiXinManage', 'EditUserMessage', '更新粉丝信息'),
+(514, 'WeiXinManage', 'WeiXinUserinfoDetail', '粉丝详情'), (515, 'WeiXinManage', 'GetWeiXinUserinfoDetail', '粉丝详情'),
+(516, 'WeiXinManage', 'SendBatchMessage', '群发消息'), (517, 'WeiXinManage', 'SendSingleMessage', '发送消息'),
+(520, 'WeiXinManage', 'UserGroupManageList', '分组管理'), (521, 'WeiXinManage', 'AddWeiXinUserGroup', '添加分组'),
+(522, 'WeiXinManage', 'WeiXinUserGroupEdit', '编辑分组'), (523, 'WeiXinManage', 'UserGroupDeleteSingle', '删除分组'),
+(524, 'WeiXinManage', 'UserGroupDeleteBatch', '删除分组'),
+(525, 'WeiXinManage', 'SendUserGroupMessageList', '分组群发'), (526, 'WeiXinManage', 'SendUserGroupMessage', '分组群发'),
+(530, 'WeiXinManage', 'MessageManageList', '留言管理'), (531, 'WeiXinManage', 'GetMessageManageView', '留言列表'),
+(532, 'WeiXinManage', 'DeleteMessage', '删除留言'), (533, 'WeiXinManage', 'MessageManageDetail', '留言详情'),
+(534, 'WeiXinManage', 'ReturnReplyMsgDetail', '留言回复'), (535, 'WeiXinManage', 'ReplyMessage', '回复留言'),
+(536, 'WeiXinManage', 'ListennerMaxMessageID', '新留言'),
+(540, 'WeiXinManage', 'AwardsManageList', '奖品中心'), (541, 'WeiXinManage', 'GetAwardsManageView', '中奖记录'),
+(542, 'WeiXinManage', 'AwardsOperation', '处理中奖记录'), (543, 'WeiXinManage', 'Test', '活动预览');
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID < 510 THEN 501 WHEN ID < 520 THEN 502 WHEN ID < 525 THEN 503 WHEN ID < 530 THEN 504 WHEN ID < 540 THEN 505 ELSE 506 END, ID
+FROM V5ESB_Security_Action WHERE ID BETWEEN 500 AND 599;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using V5.Portal.WeiXin.Services;
-using V5.Service.Customer.Services;
-using V5.Service.Customer.Services.Interfaces;
-using V5.MetaData.Customer.Model;
-using V5.MetaData.WeiXin.Model;
-using V5.Portal.WeiXin.Services.Interfaces;
-using V5.Service.Market.Services;
-using V5.MetaData.Market.Model;
+using MIDENIA.Portal.WeiXin.Services;
+using MIDENIA.Service.Customer.Services;
+using MIDENIA.Service.Customer.Services.Interfaces;
+using MIDENIA.MetaData.Customer.Model;
+using MIDENIA.MetaData.WeiXin.Model;
+using MIDENIA.Portal.WeiXin.Services.Interfaces;
+using MIDENIA.Service.Market.Services;
+using MIDENIA.MetaData.Market.Model;
 using MIDENIA.Framework.Web.Enum;
 using MIDENIA.App.BMC.UI.Infrastructure;
   
@@ -74,7 +74,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 Response.End();
                 return Content("no");
             }
-            V5.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, 3);
+            MIDENIA.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, 3);
             if (customer == null)
             {
                 return this.ServerErrorPage();
@@ -483,7 +483,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 recordID = Convert.ToInt32(Request["recordID"]);
             }
 
-            V5.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, 3);
+            MIDENIA.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, 3);
             if (customer == null)
             {
                 return this.ServerErrorPage();
@@ -518,7 +518,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 //修改送货地址
                 int id = Convert.ToInt32(addressID);
-                V5.MetaData.Customer.Model.Address address = addressService.Find(x => x.ID == id);
+                MIDENIA.MetaData.Customer.Model.Address address = addressService.Find(x => x.ID == id);
                 ViewData["modifyAddress"] = address;
             }
             ViewData["logoUrl"] = GetFooterLogo();

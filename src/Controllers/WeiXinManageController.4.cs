@@ -6,37 +6,23 @@ using System.Web;
 using System.Web.Mvc;
 using MIDENIA.App.BMC.UI.Infrastructure;
 
-using MIDENIA.EAI.Taobao.Models.Response;
-
-using MIDENIA.Framework.MetaData;
-using MIDENIA.Service.Customer;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Customer.Services.Interfaces;
 using MIDENIA.Service.Order.Services;
 using MIDENIA.Service.Order.Services.Interfaces;
 using MIDENIA.Service.Product.Services;
-using MIDENIA.Service.Product.Services.Interfaces;
 using MIDENIA.Portal.Taobao.Services;
-using MIDENIA.MetaData.Order.MetaData;
 using MIDENIA.Service.Delivery.Services.Interfaces;
 using MIDENIA.Service.Delivery.Services;
 using MIDENIA.Service.Market.Services;
-using MIDENIA.Service.Market.Services.Interfaces;
-using MIDENIA.Service.Security.Service;
-using MIDENIA.Service.Security.Service.Interface;
-using MIDENIA.Service.WS;
-using MIDENIA.Service.WS.Interface;
+using MIDENIA.Service.Security.Services;
+using MIDENIA.Service.Security.Services.Interfaces;
 using MIDENIA.App.BMC.UI;
-using MIDENIA.MetaData.WeiXin.Message;
-using MIDENIA.Service.DRP.Services.Interfaces;
+using MIDENIA.MetaData.WeiXin.Messaging;
 using MIDENIA.Service.DRP.Services;
-using MIDENIA.Service.Statistics.Services;
 using MIDENIA.Portal.WeiXin.Services.Interfaces;
 using MIDENIA.Portal.WeiXin.Services;
 using MIDENIA.MetaData.WeiXin.Model;
-using MIDENIA.Utilities;
-using Quotation = MIDENIA.MetaData.WeiXin.Model.Quotation;
-using ThoughtWorks.QRCode.Codec;
 namespace MIDENIA.App.BMC.UI.Controllers
 {
     public partial class WeiXinManageController : AuthorizedController 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
 using System.Web.Mvc;
-using LitJSON;
+using LitJson;
 using MIDENIA.Framework.Web.Mvc;
 using MIDENIA.MetaData.Customer.Model;
 using MIDENIA.MetaData.WeiXin.Messaging;
@@ -18,16 +18,13 @@ using MIDENIA.App.BMC.UI.Infrastructure;
 using MIDENIA.Service.Customer.Repositories;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Customer.Services.Interfaces;
-using MIDENIA.Service.DRP.Repositories;
 using MIDENIA.Service.Order.Repositories;
 using MIDENIA.Service.Order.Services;
 using MIDENIA.Service.Order.Services.Interfaces;
 using MIDENIA.Service.Product.Services;
-using MIDENIA.Service.Product.Services.Interfaces;
 using MIDENIA.Service.Delivery.Services.Interfaces;
 using MIDENIA.Service.Delivery.Services;
 using MIDENIA.Service.Market.Services;
-using MIDENIA.Service.Market.Services.Interfaces;
 using MIDENIA.Service.Security.Repositories;
 using MIDENIA.Service.Security.Services;
 using V5ESB.Utilities;
@@ -52,7 +49,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             pagedList.CurrentPageIndex = CurrentPageIndex;
             pagedList.DataSource = awardRecordService.GetAwardManageList(Where, Groups, PageSize, CurrentPageIndex, out total);
             pagedList.TotalRecords = total;
-            pagedList.PagesNumber = pagedList.DataSource.Count;
+            pagedList.PagesNumber = (total + PageSize - 1) / PageSize;
             return PartialView("AwardsManageView", pagedList);
         }
 
@@ -110,7 +107,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 var id = idList[i];
                 var userInfo = userInfoService.Find(x => x.ID == id && x.SubscribeState == true);
-                var userInfoWX = normalService.GetWeiXinUserBaseInfo(urlAccessToken, userInfo.WeiXinOpenID, out errcode);
+                var userInfoWX = normalService.GetWeiXinUserBaseInfo(urlAccessToken, userInfo.WeiXinOpenID, ref errcode);
                 if (userInfoWX != null)
                 {
                     var userInfoDetail = userInfoDetailService.Find(x => x.OpenID == userInfo.WeiXinOpenID);

@@ -7,7 +7,6 @@ using LitJson;
 using MIDENIA.App.BMC.UI.Infrastructure;
 using MIDENIA.Framework.Const;
 using MIDENIA.Framework.Web.Mvc;
-using MIDENIA.MetaData;
 using MIDENIA.MetaData.Customer.Model;
 using MIDENIA.MetaData.Market.Model;
 using MIDENIA.MetaData.WeiXin.Messaging;
@@ -20,6 +19,8 @@ using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Customer.Services.Interfaces;
 using MIDENIA.Service.Market.Services;
 using ESBESB = V5ESB.Utilities;
+using IMessageService = MIDENIA.Portal.WeiXin.Services.Interfaces.IMessageService;
+using MessageService = MIDENIA.Portal.WeiXin.Services.MessageService;
 
 namespace MIDENIA.App.BMC.UI.Controllers
 {
@@ -110,7 +111,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
                 else
                 {
-                    msg = wxCom.GetErrorMesgByCode(msg);
+                    msg = wxCom.GetErrorMesgByCode(randomStr);
                     return false;
                 }
 
@@ -346,10 +347,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string queryStr = Request["Where"];
             string paramStr = Request["Groups"];
             IUserGroupService userGroupService = new UserGroupService();
-            var pagedList = new PagedList<UserGroupReport>() { CurrentPageIndex = pageNumber };
+            var pagedList = new PagedList<UserGroupReport>() { CurrentPageIndex = CurrentPageIndex };
             pagedList.DataSource = userGroupService.GetUserGroupList(queryStr, paramStr, pageNumber, CurrentPageIndex, out totalRecord);
             pagedList.TotalRecords = totalRecord;
-            pagedList.PagesNumber = pagedList.DataSource.Count;
+            pagedList.PagesNumber = (totalRecord + pageNumber - 1) / pageNumber;
             return PartialView("UserGroupView", pagedList);
         }
 
@@ -450,7 +451,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             List<MessageManageReport> hasReplyData = allData.Where(m => (m.ID.HasValue && m.LeaveMessage_IsDel == false)).ToList();
             ViewData["hasReplyMes"] = hasReplyData.Select(m => m.UserInfoID).ToList().Count;
             //查出最大MessageID，做新消息提示用
-            ViewData["MaxMessageID"] = allData.Max(x => x.LeaveMessageID);
+            ViewData["MaxMessageID"] = allData.Select(x => x.LeaveMessageID).DefaultIfEmpty().Max();
             return View();
         }
 
@@ -464,7 +465,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string queryStr = Request["Where"];
             string paramStr = Request["Groups"];
             ILeaveMessageService messageService = new LeaveMessageService();
-            var pagedList = new PagedList<MessageManageReport>() { CurrentPageIndex = pageNumber };
+            var pagedList = new PagedList<MessageManageReport>() { CurrentPageIndex = CurrentPageIndex };
 
             if (!string.IsNullOrEmpty(paramStr))
             {
@@ -483,7 +484,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             pagedList.DataSource = messageService.GetMessageManageList(queryStr, paramStr, pageNumber, CurrentPageIndex, out totalRecord);
             pagedList.TotalRecords = totalRecord;
-            pagedList.PagesNumber = pagedList.DataSource.Count;
+            pagedList.PagesNumber = (totalRecord + pageNumber - 1) / pageNumber;
             return PartialView("MessageManageView", pagedList);
         }
 

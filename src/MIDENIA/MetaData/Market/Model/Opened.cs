@@ -12,5 +12,10 @@ namespace MIDENIA.MetaData.Market.Model
         public string Title { get; set; }
 
         public int TypeID { get; set; }
+
+        /// <summary>
+        /// 站点地址，以"/"结尾
+        /// </summary>
+        public string Path { get; set; }
     }
 }

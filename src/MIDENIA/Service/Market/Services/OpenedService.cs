@@ -3,7 +3,7 @@ using MIDENIA.MetaData.Market.Model;
 
 namespace MIDENIA.Service.Market.Services
 {
-    public class OpenedService : Service<Opened>
+    public class OpenedService : Service<Opened>, IOpenedService
     {
         public Opened GetOpenedByCode(string code)
         {

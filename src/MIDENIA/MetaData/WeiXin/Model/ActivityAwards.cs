@@ -1,0 +1,20 @@
+using System;
+
+namespace MIDENIA.MetaData.WeiXin.Model
+{
+    /// <summary>
+    /// 抽奖活动：类型名为大转盘、砸金蛋、刮刮乐或九宫格
+    /// </summary>
+    public class ActivityAwards
+    {
+        public int ID { get; set; }
+
+        public string AwardsName { get; set; }
+
+        public string ActivityTypeName { get; set; }
+
+        public DateTime StartDate { get; set; }
+
+        public DateTime FinishDate { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.WeiXin.Model;
+
+namespace MIDENIA.Portal.WeiXin.Services.Interfaces
+{
+    /// <summary>
+    /// 活动奖项服务
+    /// </summary>
+    public interface IAwardService : IService<Award>
+    {
+        IQueryable<Award> Filters(Expression<Func<Award, bool>> predicate);
+
+        int ModifyAward(Award award);
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace MIDENIA.Portal.WeiXin.Services.Interfaces
+{
+    /// <summary>
+    /// 向关注用户发送消息
+    /// </summary>
+    public interface IMessageService
+    {
+        int SendTextMessage(string text, List<string> openIDs);
+
+        int SendTextMessage(string text, List<string> openIDs, List<int> leaveMessageIDs);
+    }
+}

@@ -1,0 +1,11 @@
+using MIDENIA.Framework.Services;
+
+namespace MIDENIA.Service.Order.Services.Interfaces
+{
+    /// <summary>
+    /// 订单服务
+    /// </summary>
+    public interface IOrderService : IService<MetaData.Order.Model.Order>
+    {
+    }
+}
