@@ -69,7 +69,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 IWarrantyService warrantyService = new WarrantyService();
                 Warranty platformWarranty = warrantyService.Find(x => true);
                 string backToUrl = platfromEntity.Path + "WeiXinManage/ActivityPortal?key=" + actType;
-                string url = "https://open.weixin.qq.com/connect/oauth2/authorize?appid=" + platformWarranty.AppID + "&redirect_uri=" + merchantEntity.Path + "/oauth/index.aspx&response_type=code&scope=snsapi_base&state=" + backToUrl + "#wechat_redirect";
+                string url = "https://open.weixin.qq.com/connect/oauth2/authorize?appid=" + platformWarranty.AppID + "&redirect_uri=" + merchantEntity.Path + "oauth/index.aspx&response_type=code&scope=snsapi_base&state=" + backToUrl + "#wechat_redirect";
                 Response.Redirect(url);
                 Response.End();
                 return Content("no");

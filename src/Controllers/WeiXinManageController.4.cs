@@ -202,7 +202,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     AddressInfo = addressinfo,
                     CustomerID = customerID,
-                    AreaCode = "",
+                    AreaCode = areaCode,
                     Email = "",
                     IsDefault = true,
                     Moblie = moblie,
