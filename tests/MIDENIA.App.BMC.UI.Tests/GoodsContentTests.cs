@@ -205,7 +205,7 @@ namespace MIDENIA.App.BMC.UI.Tests
         {
             var gif = Assert.IsType<FileContentResult>(Invoke(new DimensionCodeController(), "GetDimensionCodes", "productDetailID=7", "GET"));
             var expected = new MemoryStream();
-            new QRCodeEncoder { QRCodeScale = 4 }.Encode("http://127.0.0.1/cart.aspx?act=fastbuy&TureProductId=7&BuyNumber=1&Type=1")
+            new QRCodeEncoder { QRCodeScale = 4 }.Encode("http://127.0.0.1:8080/cart.aspx?act=fastbuy&TureProductId=7&BuyNumber=1&Type=1")
                 .Save(expected, System.Drawing.Imaging.ImageFormat.Gif);
             Assert.Equal(new object[] { "image/Gif", expected.ToArray() }, new object[] { gif.ContentType, gif.FileContents });
             Assert.NotEqual(gif.FileContents, ((FileContentResult)Invoke(new DimensionCodeController(), "GetDimensionCodesByUrl", "linkurl=http://a/", "GET")).FileContents);

@@ -5,7 +5,7 @@ using V5ESB.Utilities;
 
 namespace MIDENIA.Service.Market.Services
 {
-    public class OpenedService : Service<Opened>
+    public class OpenedService : Service<Opened>, IOpenedService
     {
         public Opened GetOpenedByCode(string code)
         {
