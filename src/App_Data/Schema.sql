@@ -75,7 +75,8 @@ CREATE TABLE V5ESB_Market_Opened (
     Icon TEXT,
     SiteTitle TEXT,
     rowCreatedDate DATETIME,
-    rowModifiedDate DATETIME
+    rowModifiedDate DATETIME,
+    AuditStatus INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE V5ESB_Security_Contact (
@@ -716,7 +717,13 @@ FROM V5ESB_WeiXin_AwardRecord r LEFT JOIN V5ESB_WeiXin_UserInfo u ON u.CustomerI
 CREATE TABLE V5ESB_Customer_Customer (
     ID INTEGER PRIMARY KEY,
     Source TEXT,
-    RoleID INTEGER NOT NULL DEFAULT 0
+    RoleID INTEGER NOT NULL DEFAULT 0,
+    Account TEXT,
+    Password TEXT,
+    Status INTEGER NOT NULL DEFAULT 0,
+    LevelID INTEGER NOT NULL DEFAULT 0,
+    Type INTEGER NOT NULL DEFAULT 0,
+    RegDate DATETIME
 );
 
 CREATE TABLE V5ESB_Customer_Address (
@@ -773,7 +780,11 @@ CREATE TABLE V5ESB_Customer_Coupon (
 CREATE TABLE V5ESB_Order_Order (
     ID INTEGER PRIMARY KEY,
     OrderNumber TEXT NOT NULL,
-    Source TEXT
+    Source TEXT,
+    CustomerID INTEGER NOT NULL DEFAULT 0,
+    DrpCustomerID INTEGER NOT NULL DEFAULT 0,
+    Amount NUMERIC NOT NULL DEFAULT 0,
+    Comment TEXT
 );
 
 CREATE TABLE V5ESB_Order_OrderProduct (
@@ -790,3 +801,71 @@ CREATE TABLE V5ESB_Order_Cart (
     ID INTEGER PRIMARY KEY,
     ChannelCode TEXT
 );
+
+-- Customer grades per channel and sale type, distributors (customers of Type 7 with their micro-shop, an
+-- Opened row of TypeID 2), their cash accounts and withdrawals, the withdrawal rules and the audit setting.
+CREATE TABLE V5ESB_Customer_Grade (
+    ID INTEGER PRIMARY KEY,
+    SaleType INTEGER NOT NULL DEFAULT 0,
+    ChannelCode TEXT,
+    Name TEXT,
+    IsDefault INTEGER NOT NULL DEFAULT 0,
+    ConsumeAmount NUMERIC NOT NULL DEFAULT 0,
+    ConsumeTimes INTEGER NOT NULL DEFAULT 0,
+    DiscountRate INTEGER NOT NULL DEFAULT 0,
+    RoleID INTEGER NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Customer_CustomerByProductLine (
+    CustomerID INTEGER NOT NULL,
+    ChannelCode TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_Customer_CustomerCashAccount (
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL,
+    Amount NUMERIC NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Customer_CustomerCashFlow (
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL,
+    Amount NUMERIC NOT NULL DEFAULT 0,
+    Status INTEGER NOT NULL DEFAULT 0,
+    AdminID INTEGER NOT NULL DEFAULT 0,
+    AdminName TEXT,
+    DateCreated DATETIME
+);
+
+CREATE TABLE V5ESB_Customer_SetCommission (
+    MinaAmountCash NUMERIC NOT NULL DEFAULT 0,
+    IntTimes INTEGER,
+    Day INTEGER
+);
+
+CREATE TABLE V5ESB_WeiXin_DistributorsAudit (
+    ID INTEGER PRIMARY KEY,
+    NeedExamine INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE VIEW V5ESB_Customer_CustomerReport AS
+SELECT c.ID, c.Account, c.Source, c.Type, c.Status, c.LevelID, g.Name AS GradeName, c.RegDate,
+       (SELECT COUNT(*) FROM V5ESB_Order_Order o WHERE o.CustomerID = c.ID) AS ConsumeTimes,
+       (SELECT IFNULL(SUM(o.Amount), 0) FROM V5ESB_Order_Order o WHERE o.CustomerID = c.ID) AS ConsumeAmount
+FROM V5ESB_Customer_Customer c LEFT JOIN V5ESB_Customer_Grade g ON g.ID = c.LevelID;
+
+CREATE VIEW V5ESB_Customer_CustomerDistributionReport AS
+SELECT c.ID, c.Account, c.Type, c.RegDate, o.Code, o.Title AS ShopName, IFNULL(o.AuditStatus, 0) AS AuditStatus
+FROM V5ESB_Customer_Customer c LEFT JOIN V5ESB_Customer_CustomerByProductLine l ON l.CustomerID = c.ID
+LEFT JOIN V5ESB_Market_Opened o ON o.Code = l.ChannelCode;
+
+CREATE VIEW V5ESB_Order_DistributionSalesReport AS
+SELECT c.ID, c.Account,
+       (SELECT o.Title FROM V5ESB_Customer_CustomerByProductLine l JOIN V5ESB_Market_Opened o ON o.Code = l.ChannelCode WHERE l.CustomerID = c.ID) AS ShopName,
+       (SELECT COUNT(*) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS OrderCount,
+       (SELECT IFNULL(SUM(d.Amount), 0) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS SalesAmount
+FROM V5ESB_Customer_Customer c WHERE c.Type = 7;

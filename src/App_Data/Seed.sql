@@ -325,6 +325,50 @@ INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
 SELECT CASE WHEN ID < 510 THEN 501 WHEN ID < 520 THEN 502 WHEN ID < 525 THEN 503 WHEN ID < 530 THEN 504 WHEN ID < 540 THEN 505 ELSE 506 END, ID
 FROM V5ESB_Security_Action WHERE ID BETWEEN 500 AND 599;
 
+-- Customers (800-899): members, grades, distributors and their audit, withdrawals and their rules,
+-- distribution orders and sales. A fresh install has the own shop's default grades (direct and distribution
+-- sale) and withdrawal rules without limits.
+INSERT INTO V5ESB_Customer_Grade (ID, SaleType, ChannelCode, Name, IsDefault, DiscountRate, CreatedBy, DateCreated, ModifiedBy, DateModified) VALUES
+(1, 1, 'C001', '默认等级', 1, 100, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'),
+(2, 7, 'C001', '默认等级', 1, 100, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00');
+INSERT INTO V5ESB_Customer_SetCommission (MinaAmountCash) VALUES (0);
+
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(800, '客户管理', '', 0, 'PW', ''),
+(801, '会员列表', '/CustomerManage/CustomerList?menuID=801', 800, 'PW', '会员列表|会员列表|会员列表'),
+(802, '会员等级', '/Customer/GradeList?menuID=802', 800, 'PW', '会员等级|会员等级|会员等级'),
+(803, '分销商', '/CustomerManage/DistributorsList?menuID=803', 800, 'PW', '分销商|分销商|分销商'),
+(804, '分销商审核', '/CustomerManage/DistributorsPendingAudit?menuID=804', 800, 'PW', '分销商审核|分销商审核|分销商审核'),
+(805, '提现管理', '/CustomerManage/WithdrawalList?menuID=805', 800, 'PW', '提现管理|提现管理|提现管理'),
+(806, '提现设置', '/CustomerManage/ShowWithdrawalList?menuID=806', 800, 'PW', '提现设置|提现设置|提现设置'),
+(807, '分销订单', '/CustomerManage/TallupList?menuID=807', 800, 'PW', '分销订单|分销订单|分销订单'),
+(808, '分销销售', '/CustomerManage/SalesTendency?menuID=808', 800, 'PW', '分销销售|分销销售|分销销售');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName) VALUES
+(800, 'Customer', 'GradeList'), (801, 'Customer', 'GetGradeView'), (802, 'Customer', 'AddGrade'), (803, 'Customer', 'EditGrade'),
+(804, 'Customer', 'GetGradeInfo'), (805, 'Customer', 'DeleteSingle'), (806, 'Customer', 'DeleteGrades'), (807, 'Customer', 'DeleteAll'),
+(808, 'Customer', 'ShopTypeChangeing'), (809, 'Customer', 'GetShopType'), (810, 'Customer', 'GetShopTypeCode'),
+(820, 'CustomerManage', 'CustomerList'), (821, 'CustomerManage', 'PageSelected'), (822, 'CustomerManage', 'GetCustomerStraight'),
+(823, 'CustomerManage', 'GetSubunderwriting'), (824, 'CustomerManage', 'Membership'), (825, 'CustomerManage', 'GetMembership'),
+(826, 'CustomerManage', 'ReSetPassword'), (827, 'CustomerManage', 'SetCustomerPassWord'), (828, 'CustomerManage', 'GetFreezeNumberOrSolveFreeze'),
+(829, 'CustomerManage', 'isFrozenOrNormal'), (830, 'CustomerManage', 'GetAllCustomerAndShopName'), (831, 'CustomerManage', 'demo'),
+(832, 'CustomerManage', 'ShowDistributorsList'), (833, 'CustomerManage', 'CurrTest'),
+(840, 'CustomerManage', 'DistributorsList'), (841, 'CustomerManage', 'GetDistributorsList'), (842, 'CustomerManage', 'GetCustomerDistributionView'),
+(843, 'CustomerManage', 'SetExamine'), (844, 'CustomerManage', 'SetReject'),
+(845, 'CustomerManage', 'DistributorsPendingAudit'), (846, 'CustomerManage', 'GetDistributorsPenList'), (847, 'CustomerManage', 'SetAuditStatus'),
+(850, 'CustomerManage', 'WithdrawalList'), (851, 'CustomerManage', 'GetWithdrawalList'), (852, 'CustomerManage', 'ModifyCashFlowsStatus'),
+(853, 'CustomerManage', 'GetCustomerCashAccount'),
+(855, 'CustomerManage', 'ShowWithdrawalList'), (856, 'CustomerManage', 'EditSetCommission'),
+(860, 'CustomerManage', 'TallupList'), (861, 'CustomerManage', 'GetTallupList'), (862, 'CustomerManage', 'ModifyComment'),
+(863, 'CustomerManage', 'GetOrderNumberAndCustomerAccount'),
+(870, 'CustomerManage', 'SalesTendency'), (871, 'CustomerManage', 'ShowDistriSaleList');
+UPDATE V5ESB_Security_Action SET Description = ControllerName || '-' || ActionName WHERE ID BETWEEN 800 AND 899;
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID < 820 THEN 802 WHEN ID < 840 THEN 801 WHEN ID < 845 THEN 803 WHEN ID < 850 THEN 804
+  WHEN ID < 855 THEN 805 WHEN ID < 860 THEN 806 WHEN ID < 870 THEN 807 ELSE 808 END, ID
+FROM V5ESB_Security_Action WHERE ID BETWEEN 800 AND 899;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

@@ -13,7 +13,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
 	using MIDENIA.App.BMC.UI.Infrastructure;
 	using MIDENIA.App.BMC.UI.ViewModels;
     using MIDENIA.MetaData.Customer.Model;
-    using MIDENIA.MetaData.Customer.Support;
     using MIDENIA.Service.Customer.Services;
     using MIDENIA.Service.Customer.Services.Interfaces;
     using MIDENIA.Service.Market.Services;

@@ -30,5 +30,10 @@ namespace MIDENIA.MetaData.Market.Model
         public DateTime rowCreatedDate { get; set; }
 
         public DateTime rowModifiedDate { get; set; }
+
+        /// <summary>
+        /// 分销商微店的审核状态：0已审核，1待审核，2已拒绝
+        /// </summary>
+        public int AuditStatus { get; set; }
     }
 }

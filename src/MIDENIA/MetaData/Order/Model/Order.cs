@@ -10,5 +10,19 @@ namespace MIDENIA.MetaData.Order.Model
         public string OrderNumber { get; set; }
 
         public string Source { get; set; }
+
+        public int CustomerID { get; set; }
+
+        /// <summary>
+        /// 经其成交的分销商（客户ID），直销订单为0
+        /// </summary>
+        public int DrpCustomerID { get; set; }
+
+        public decimal Amount { get; set; }
+
+        /// <summary>
+        /// 运费备注
+        /// </summary>
+        public string Comment { get; set; }
     }
 }

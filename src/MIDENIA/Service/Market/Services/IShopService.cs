@@ -57,5 +57,10 @@ namespace MIDENIA.Service.Market.Services
         /// 渠道中淘宝店铺的淘宝用户ID，没有店铺时为空串
         /// </summary>
         string GetThisChannelTaobaoSid(string channelCode);
+
+        /// <summary>
+        /// 做该销售类型（1直销、7分销）的渠道：自营的微商城；其他销售类型为null
+        /// </summary>
+        List<Opened> GetShopsByShopType(int saleType);
     }
 }

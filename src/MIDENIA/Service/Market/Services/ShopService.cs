@@ -143,5 +143,14 @@ namespace MIDENIA.Service.Market.Services
             Shop shop = _shopRepository.Find(s => !s.IsDel && s.ChannelCode == channelCode);
             return shop == null ? string.Empty : shop.ShopID;
         }
+
+        public List<Opened> GetShopsByShopType(int saleType)
+        {
+            if (saleType != 1 && saleType != 7)
+            {
+                return null;
+            }
+            return _openedRepository.Filter(o => o.TypeID == 1).OrderBy(o => o.ID).ToList();
+        }
     }
 }

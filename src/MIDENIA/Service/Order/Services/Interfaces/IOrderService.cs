@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MIDENIA.Framework.Services;
 
 namespace MIDENIA.Service.Order.Services.Interfaces
@@ -7,5 +8,6 @@ namespace MIDENIA.Service.Order.Services.Interfaces
     /// </summary>
     public interface IOrderService : IService<MetaData.Order.Model.Order>
     {
+        List<string> GetOrderNumberAndCustomerAccount();
     }
 }

@@ -1,0 +1,16 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.Customer.Model;
+
+namespace MIDENIA.Service.Customer.Services.Interfaces
+{
+    /// <summary>
+    /// 会员现金账户服务
+    /// </summary>
+    public interface ICustomerCashAccountService : IService<CustomerCashAccount>
+    {
+        IQueryable<CustomerCashAccount> Filters(Expression<Func<CustomerCashAccount, bool>> predicate);
+    }
+}
