@@ -115,7 +115,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 DateTime a = DateTime.Now;
                 DateTime b = customer.RegDate;
                 int time = (a.Year * 12 + a.Month) - (b.Year * 12 + b.Month);
-                ConsumptionFrequency = customer.ConsumeTimes / time;
+                ConsumptionFrequency = customer.ConsumeTimes / Math.Max(time, 1);
             }
             if (customer != null)
             {
@@ -282,7 +282,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             catch (Exception ex)
             {
                 Logger.Error(ex.ToString());
-                return new Error("-1", ex.Message).ToString();
+                return new Error("-1", ex.Message).ToJson();
 
             }
 
@@ -717,7 +717,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             OrderService service = new OrderService();
             var SalesReport = new List<DistributionSalesReport>();
             Dictionary<string, string> SortList = new Dictionary<string, string>();
-            if (SortName != "" && Direction != "")
+            if (!string.IsNullOrEmpty(SortName) && !string.IsNullOrEmpty(Direction))
             {
                 SortList.Add(SortName, Direction);
             }
