@@ -127,15 +127,6 @@ namespace MIDENIA.App.BMC.UI.Tests
             return Run("TestMessage", "", "GET");
         }
 
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         private static bool Listening(int port)
         {
             try

@@ -79,6 +79,26 @@ namespace MIDENIA.App.BMC.UI.Tests
             return invoker.Result;
         }
 
+        /// <summary>
+        /// Sets a setting that Web.config gives the program (the settings are read anew on first use of the
+        /// database and the logger, so call this after those).
+        /// </summary>
+        protected static void SetAppSetting(string key, string value)
+        {
+            NameValueCollection settings = System.Configuration.ConfigurationManager.AppSettings;
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(settings, false, null);
+            settings[key] = value;
+        }
+
+        protected static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
         protected static string Text(ActionResult result)
         {
             return Assert.IsType<ContentResult>(result).Content;

@@ -140,10 +140,8 @@ namespace MIDENIA.App.BMC.UI.Tests
         public void ActionScriptsAreWrittenToTheConfiguredFile()
         {
             // The settings Web.config gives the program, here pointing into the test's MapPath folder.
-            var settings = System.Configuration.ConfigurationManager.AppSettings;
-            typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(settings, false, null);
-            settings["ActionScriptFile"] = "~/action.txt";
-            settings["ReflectAssembly"] = "~/MIDENIA.App.BMC.UI.dll";
+            SetAppSetting("ActionScriptFile", "~/action.txt");
+            SetAppSetting("ReflectAssembly", "~/MIDENIA.App.BMC.UI.dll");
             string file = Path.Combine(Path.GetTempPath(), "action.txt");
             File.Delete(file);
             Assert.Equal("ok", Text(Invoke(new RoleController(), "insertAction", "", "GET")));

@@ -100,7 +100,7 @@ namespace MIDENIA.App.BMC.UI.Tests
         [Fact]
         public void ImportWritesDownloadedItemsAsProductsAndFailedItemsCanBeRetried()
         {
-            SetMiddlePlatform(StartMiddlePlatform());
+            SetAppSetting("MiddlePlatformUrl", StartMiddlePlatform());
             try
             {
                 string nick = "n" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -130,7 +130,7 @@ namespace MIDENIA.App.BMC.UI.Tests
             }
             finally
             {
-                SetMiddlePlatform(null);
+                SetAppSetting("MiddlePlatformUrl", null);
             }
         }
 
@@ -179,25 +179,12 @@ namespace MIDENIA.App.BMC.UI.Tests
         {
             if (_middlePlatform == null)
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                _middlePlatform = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-                probe.Stop();
+                _middlePlatform = "http://127.0.0.1:" + FreePort() + "/";
                 string state = Path.Combine(Path.GetTempPath(), "middleplatform-" + Guid.NewGuid().ToString("N") + ".json");
                 new Thread(() => MiddlePlatform.Program.Main(new[] { _middlePlatform, state })) { IsBackground = true }.Start();
                 Thread.Sleep(500);
             }
             return _middlePlatform;
-        }
-
-        /// <summary>
-        /// The tests have no Web.config: the stand-in's address is set for one test and taken away after it.
-        /// </summary>
-        private static void SetMiddlePlatform(string url)
-        {
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false, null);
-            settings["MiddlePlatformUrl"] = url;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace MIDENIA.App.BMC.UI.Tests
         private const string Na = "oQ8kVt6pNs2j4eUqYv0rT8wK1xHc";
         private static readonly string Kept = Path.Combine(Path.GetTempPath(), "weixin-kept-" + Guid.NewGuid().ToString("N") + ".json");
 
-        private const string Url = "http://127.0.0.1:8618/";
+        private static readonly string Url = "http://127.0.0.1:" + FreePort() + "/";
 
         static WeiXinAccountTests()
         {
@@ -45,9 +45,7 @@ namespace MIDENIA.App.BMC.UI.Tests
             // The setting Web.config gives the program, here pointing at the stand-in started above; set once the
             // settings are loaded (the first database use and log4net's configuration load them anew).
             LoggingFactory.GetLogger();
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false, null);
-            settings["WeiXinApiUrl"] = Url;
+            SetAppSetting("WeiXinApiUrl", Url);
         }
 
         private ActionResult Do(string action, string values = "", string method = "POST")
