@@ -26,9 +26,9 @@ dotnet build "$root/src/MIDENIA.App.BMC.UI.csproj" -v q -nologo
 dotnet build "$root/stubs/MiddlePlatform/MiddlePlatform.csproj" -v q -nologo
 dotnet build "$root/stubs/WeiXinApi/WeiXinApi.csproj" -v q -nologo
 
-# The middle-platform stand-in listens at the address Web.config gives the program.
+# The middle-platform stand-in listens at the address Web.config gives the program, with the shops' trades of its data file.
 middle=$(sed -n 's/.*key="MiddlePlatformUrl" value="\([^"]*\)".*/\1/p' "$root/src/Web.config")
-nohup mono "$root/stubs/MiddlePlatform/bin/Debug/net48/MiddlePlatform.exe" "$middle" "$run/middleplatform.json" > "$run/middleplatform.log" 2>&1 &
+nohup mono "$root/stubs/MiddlePlatform/bin/Debug/net48/MiddlePlatform.exe" "$middle" "$run/middleplatform.json" "$root/stubs/MiddlePlatform/trades.json" > "$run/middleplatform.log" 2>&1 &
 echo $! > "$run/middleplatform.pid"
 
 # The WeChat API stand-in answers at the WeiXinApiUrl of Web.config with the followers of its data file.

@@ -773,20 +773,123 @@ CREATE TABLE V5ESB_Customer_Coupon (
 CREATE TABLE V5ESB_Order_Order (
     ID INTEGER PRIMARY KEY,
     OrderNumber TEXT NOT NULL,
-    Source TEXT
+    Source TEXT,
+    AppCode TEXT,
+    Code TEXT,
+    CustomerID INTEGER NOT NULL DEFAULT 0,
+    BuyerNick TEXT,
+    IsDRP INTEGER NOT NULL DEFAULT 0,
+    Amount NUMERIC NOT NULL DEFAULT 0,
+    Payment TEXT,
+    PaymentStatusID INTEGER NOT NULL DEFAULT 1,
+    StatusID INTEGER NOT NULL DEFAULT 1,
+    PrintStatusID INTEGER NOT NULL DEFAULT 1,
+    TagID INTEGER NOT NULL DEFAULT 0,
+    ExpressName TEXT,
+    ExpressNumber TEXT,
+    Remark TEXT,
+    DateCreated DATETIME,
+    DateSend DATETIME,
+    DateReceiveEnd DATETIME
 );
 
 CREATE TABLE V5ESB_Order_OrderProduct (
     ID INTEGER PRIMARY KEY,
-    OrderNumber TEXT NOT NULL
+    OrderNumber TEXT NOT NULL,
+    ProductName TEXT,
+    OuterCode TEXT,
+    Price NUMERIC NOT NULL DEFAULT 0,
+    Quantity INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE V5ESB_Order_Invoice (
     ID INTEGER PRIMARY KEY,
-    OrderNumber TEXT NOT NULL
+    OrderNumber TEXT NOT NULL,
+    OrderCode TEXT,
+    Code TEXT,
+    ReceivingName TEXT,
+    ReceivingMobilePhone TEXT,
+    ReceivingPostCode TEXT,
+    ReceivingAddress TEXT,
+    Remark TEXT
 );
 
 CREATE TABLE V5ESB_Order_Cart (
     ID INTEGER PRIMARY KEY,
     ChannelCode TEXT
 );
+
+-- Orders: their operation log, price changes, custom tags, problem-order condition groups and values,
+-- the suspicious-order setting and the Taobao download settings; the order grid and customer reports.
+CREATE TABLE V5ESB_Order_OrderLog (
+    ID INTEGER PRIMARY KEY,
+    OrderNumber TEXT NOT NULL,
+    Content TEXT,
+    CreatedBy TEXT,
+    DateCreated DATETIME
+);
+
+CREATE TABLE V5ESB_Order_OrderPrice (
+    ID INTEGER PRIMARY KEY,
+    OrderNumber TEXT,
+    Type INTEGER NOT NULL DEFAULT 0,
+    Price NUMERIC NOT NULL DEFAULT 0,
+    PaymentType INTEGER NOT NULL DEFAULT 0,
+    Remark TEXT,
+    CreatedBy TEXT,
+    rowCreatedDate DATETIME,
+    rowModifiedDate DATETIME
+);
+
+CREATE TABLE V5ESB_Order_OrderTag (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Color TEXT,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Order_Group (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Status TEXT,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Order_GroupValue (
+    ID INTEGER PRIMARY KEY,
+    GroupID INTEGER NOT NULL DEFAULT 0,
+    ConditionTagID INTEGER NOT NULL DEFAULT 0,
+    ConditionID INTEGER NOT NULL DEFAULT 0,
+    Value TEXT,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Order_Suspicious (
+    ID INTEGER PRIMARY KEY,
+    IsAutoCancel INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_Order_DownloadSetting (
+    ID INTEGER PRIMARY KEY,
+    ChannelCode TEXT,
+    IsAuto INTEGER NOT NULL DEFAULT 0,
+    Interval INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE VIEW V5ESB_Order_OrderReport AS
+SELECT o.ID, o.OrderNumber, o.Code, o.AppCode, o.Source, o.BuyerNick AS Customer, i.ReceivingName, i.ReceivingMobilePhone,
+       o.Amount, o.Payment, o.PaymentStatusID, o.StatusID, o.PrintStatusID, o.TagID, o.IsDRP, o.ExpressName, o.ExpressNumber,
+       o.Remark, o.DateCreated
+FROM V5ESB_Order_Order o LEFT JOIN V5ESB_Order_Invoice i ON i.OrderNumber = o.OrderNumber;
+
+CREATE VIEW V5ESB_Customer_CustomerReport AS
+SELECT c.ID, c.Source, c.RoleID, COUNT(o.ID) AS ConsumeTimes, IFNULL(SUM(o.Amount), 0) AS ConsumeAmount
+FROM V5ESB_Customer_Customer c LEFT JOIN V5ESB_Order_Order o ON o.CustomerID = c.ID AND o.StatusID <> 6
+GROUP BY c.ID, c.Source, c.RoleID;

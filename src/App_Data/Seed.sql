@@ -325,6 +325,51 @@ INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
 SELECT CASE WHEN ID < 510 THEN 501 WHEN ID < 520 THEN 502 WHEN ID < 525 THEN 503 WHEN ID < 530 THEN 504 WHEN ID < 540 THEN 505 ELSE 506 END, ID
 FROM V5ESB_Security_Action WHERE ID BETWEEN 500 AND 599;
 
+-- Orders (600-699): the order lists with shipping, batch edits, price changes, export, waybill printing and the
+-- Taobao order download; the order settings (constants, problem-order conditions, tags, suspicious orders,
+-- download settings, customer-service tags). Suspicious orders are not cancelled automatically at first.
+INSERT INTO V5ESB_Order_Suspicious (ID, IsAutoCancel) VALUES (1, 0);
+
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(600, '订单管理', '', 0, 'PWT', ''),
+(601, '订单列表', '/OrderForm/OrderList?menuID=601', 600, 'PWT', '订单列表|订单列表|订单列表'),
+(602, '分销订单', '/OrderForm/OrderList1?menuID=602', 600, 'PW', '分销订单|分销订单|分销订单'),
+(603, '异常订单', '/OrderForm/OrderAlert?menuID=603', 600, 'PWT', '异常订单|异常订单|异常订单'),
+(610, '订单设置', '', 0, 'P', ''),
+(611, '常规设置', '/OrderSet/Routine?menuID=611', 610, 'P', '常规设置|常规设置|常规设置'),
+(612, '问题订单', '/OrderSet/QuestionOrder?menuID=612', 610, 'P', '问题订单|问题订单|问题订单'),
+(613, '自定义标签', '/OrderSet/OrderTag?menuID=613', 610, 'P', '自定义标签|自定义标签|自定义标签'),
+(614, '疑似订单', '/OrderSet/SuspiciousSetting?menuID=614', 610, 'P', '疑似订单|疑似订单|疑似订单'),
+(615, '下载设置', '/OrderSet/DownloadSetting?menuID=615', 610, 'P', '下载设置|下载设置|下载设置'),
+(616, '客服标签', '/OrderSet/OrderGroup?menuID=616', 610, 'P', '客服标签|客服标签|客服标签');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) VALUES
+(600, 'OrderForm', 'Index', '订单查看'), (601, 'OrderForm', 'OrderList', '订单列表'), (602, 'OrderForm', 'OrderList1', '分销订单'),
+(603, 'OrderForm', 'OrderAlert', '异常订单'), (604, 'OrderForm', 'OrderTableList', '订单分页'), (605, 'OrderForm', 'DistributorList', '分销订单分页'),
+(606, 'OrderForm', 'GetOrdelView', '订单详情'), (607, 'OrderForm', 'GetOrderCustomer', '订单客户'), (608, 'OrderForm', 'GetOrderLog', '订单操作轨迹'),
+(609, 'OrderForm', 'CustomerConsume', '客户消费'), (610, 'OrderForm', 'CustomerShopPath', '客户门店'), (611, 'OrderForm', 'IsOutOfDate', '店铺授权过期'),
+(612, 'OrderForm', 'StartDownloadOrder', '下载淘宝订单'), (613, 'OrderForm', 'GetDownloadOrderStatus', '下载进度'),
+(614, 'OrderForm', 'ClearDownloadOrder', '结束下载'), (615, 'OrderForm', 'UpdateLogistics', '修改物流'), (616, 'OrderForm', 'BatchSend', '批量发货'),
+(617, 'OrderForm', 'GetOrderLogistics', '物流公司'), (618, 'OrderForm', 'CheckSend', '发货'), (619, 'OrderForm', 'DelayReceiveTime', '延长收货时间'),
+(620, 'OrderForm', 'ChangeRemark', '修改备注'), (621, 'OrderForm', 'GetDivide', '分单'), (622, 'OrderForm', 'ExportOrder', '导出订单'),
+(623, 'OrderForm', 'PrintPreview', '打印预览'), (624, 'OrderForm', 'ExpressPrintTemplate', '打印面单'),
+(625, 'OrderForm', 'ChangeOrderPrintState', '标记已打印'), (626, 'OrderForm', 'JudgeIsCanPrint', '能否打印'),
+(627, 'OrderForm', 'ModifyOrderTagId', '标记标签'), (628, 'OrderForm', 'ChangePrice', '修改价格'),
+(650, 'OrderSet', 'Routine', '常规设置'), (651, 'OrderSet', 'QuestionOrder', '问题订单'), (652, 'OrderSet', 'GetGroupAll', '条件分组'),
+(653, 'OrderSet', 'AddGroups', '新增条件分组'), (654, 'OrderSet', 'GroupDelete', '删除条件分组'), (655, 'OrderSet', 'GetGroupValue', '保存条件'),
+(656, 'OrderSet', 'GetAreaList', '下级地区'), (657, 'OrderSet', 'OrderTag', '自定义标签'), (658, 'OrderSet', 'AddOrderTag', '新增标签'),
+(659, 'OrderSet', 'ModifyOrderTag', '修改标签'), (660, 'OrderSet', 'RemoveOrderTag', '删除标签'), (661, 'OrderSet', 'TagAddUpdate', '保存标签'),
+(662, 'OrderSet', 'TagDelete', '删除标签'), (663, 'OrderSet', 'SuspiciousSetting', '疑似订单'),
+(664, 'OrderSet', 'GetSuspiciousUpdataTrue', '开启自动取消'), (665, 'OrderSet', 'GetSuspiciousUpdataFales', '关闭自动取消'),
+(666, 'OrderSet', 'DownloadSetting', '下载设置'), (667, 'OrderSet', 'SaveDownloadSetting', '保存下载设置'),
+(668, 'OrderSet', 'OrderGroup', '客服标签'), (669, 'OrderSet', 'AddOrderGroup', '新增客服标签'),
+(670, 'OrderSet', 'ModifyOrderGroup', '修改客服标签'), (671, 'OrderSet', 'RemoveOrderGroup', '删除客服标签');
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID IN (602, 605) THEN 602 WHEN ID = 603 THEN 603 WHEN ID < 650 THEN 601 WHEN ID = 650 THEN 611
+  WHEN ID < 657 THEN 612 WHEN ID < 663 THEN 613 WHEN ID < 666 THEN 614 WHEN ID < 668 THEN 615 ELSE 616 END, ID
+FROM V5ESB_Security_Action WHERE ID BETWEEN 600 AND 699;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

@@ -8,45 +8,28 @@ using System.Web.Mvc;
 using System.Web.Script.Serialization;
 using LitJson;
 using MIDENIA.App.BMC.UI.Infrastructure;
-using MIDENIA.EAI.Taobao.Requests;
-using MIDENIA.EAI.Taobao.Requests.Mapper;
 using MIDENIA.Framework;
-using MIDENIA.Framework.Data.Configuration;
 using MIDENIA.Framework.MetaData.Messaging;
-using MIDENIA.Framework.MetaData.Query;
-using MIDENIA.Framework.MetaData.View;
-using MIDENIA.Framework.Service.Exceptions;
 using MIDENIA.Framework.Web.Mvc;
-using MIDENIA.MetaData.Customer.Custom;
-using MIDENIA.MetaData.Customer.Messaging;
 using MIDENIA.MetaData.Custom.Filter;
 using MIDENIA.MetaData.Delivery.Messaging;
 using MIDENIA.MetaData.Order.Messaging;
 using MIDENIA.MetaData.Order.Model;
 using MIDENIA.MetaData.Order.Status;
 using MIDENIA.MetaData.Order.View;
-using MIDENIA.Portal.Taobao.Contracts;
 using MIDENIA.Service.Customer;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Customer.Services.Interfaces;
-using MIDENIA.Service.Delivery.Mapper;
-using MIDENIA.Service.Delivery.Messaging;
 using MIDENIA.Service.Delivery.Services;
 using MIDENIA.Service.Order.Mapper;
 using MIDENIA.Service.Order.Messaging;
 using MIDENIA.Service.Order.Services;
-using MIDENIA.Service.Statistics.Messaging;
-using MIDENIA.Service.Statistics.Services;
 using MIDENIA.Service.WS;
 using V5ESB.Utilities;
-using MIDENIA.MetaData.Custom.Custom_Container;
-using MIDENIA.MetaData.Custom.Enum;
 using System.Web.Script.Serialization;
 using MIDENIA.Service.Product.Services;
-using MIDENIA.Framework.MetaData.Utils;
 using MIDENIA.Service.Security.Services;
 using MIDENIA.Service.Order.Repositories;
-using MIDENIA.Service.Security.Messaging;
 using MIDENIA.Service.Security.Services.Interfaces;
 using MIDENIA.MetaData.Security;
 using MIDENIA.Service.Delivery.Repositories;
@@ -60,8 +43,6 @@ using MIDENIA.Excel;
 using MIDENIA.Framework.MetaData;
 using MIDENIA.Excel.Columns;
 using MIDENIA.Excel.SheetModel;
-using MIDENIA.Service.Web.Controllers;
-using MIDENIA.MetaData.Order.Custom;
 
 namespace MIDENIA.App.BMC.UI.Controllers
 {
@@ -212,7 +193,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             try
             {
                 string taskId = Session[orderTaskKey].ToString();
-                var result = _orderService.GetTaobaoDownloadStatus(taskId);
+                var result = _orderService.ClearTaobaoDownload(taskId);
                 return result.ToJson();
             }
             catch (Exception ex)
@@ -236,13 +217,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
                 var effectiveOrder = orderReportservice.GetPaged(ref total, x => string.IsNullOrEmpty(name) || x.OrderNumber == name || x.Code == name || x.Customer == name || x.ReceivingName == name || x.ReceivingMobilePhone == name, x => x.OrderByDescending(o => o.ID), string.Empty, pageIndex, ok).ToList();
 
-                if (orderReport.Count != 0)
+                if (effectiveOrder.Count != 0)
                 {
 
                     foreach (var item in effectiveOrder)
                     {
-                        OrderReport order = new OrderReport();
-                        orderReport.Add(order);
+                        orderReport.Add(item);
                     }
                 }
 
@@ -276,8 +256,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     return "";
                 }
+                var result = _orderService.GetOrederBatchSend(send, GetCurrentUser());
                 WxBatchSend(send.OrderSendLists);
-                return _orderService.GetOrederBatchSend(send, GetCurrentUser());
+                return result;
             }
             catch (Exception ex)
             {

@@ -1,9 +1,10 @@
 // Stand-in for the middle-platform server: the outside server through which the back office commands its
 // Taobao shops (publishing items, putting them on and off sale, changing price and title, deleting) and
-// downloads their items. It answers only the calls the back office's MiddlePlatformClient makes, from its
-// own state: the items of each shop (by nick) and the download tasks it was asked for, kept in a file so that
-// they outlive a restart as Taobao's do. Calls are form POSTs to <prefix><method>; answers are JSON,
-// {"error": reason} when it refuses, as Taobao would. Arguments: the URL prefix and the state file.
+// downloads their items and orders (trades). It answers only the calls the back office's MiddlePlatformClient
+// makes, from its own state: the items of each shop (by nick) and the download tasks it was asked for, kept in a
+// file so that they outlive a restart as Taobao's do; the shops' trades come from its data file trades.json (read
+// at each download). Calls are form POSTs to <prefix><method>; answers are JSON, {"error": reason} when it
+// refuses, as Taobao would. Arguments: the URL prefix, the state file and the trades file.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -14,12 +15,15 @@ using System.Net;
 using System.Text;
 using System.Web;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace MiddlePlatform
 {
     public class Program
     {
         private static State _state = new State();
+
+        private static string _tradesFile;
 
         /// <summary>
         /// Items downloaded per status call, as Taobao pages the items of a shop.
@@ -30,6 +34,7 @@ namespace MiddlePlatform
         {
             string prefix = args.Length > 0 ? args[0] : "http://127.0.0.1:8210/";
             string file = args.Length > 1 ? args[1] : "middleplatform.json";
+            _tradesFile = args.Length > 2 ? args[2] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "trades.json");
             if (File.Exists(file))
             {
                 _state = JsonConvert.DeserializeObject<State>(File.ReadAllText(file));
@@ -84,6 +89,19 @@ namespace MiddlePlatform
                     task.Pending.RemoveRange(0, page.Count);
                     task.Items.AddRange(page);
                     return new { key = values["key"], code = task.Code, success = task.Items.Count, fail = task.Failed.Count, finished = task.Pending.Count == 0, items = page };
+                case "trade/start":
+                    Items(values);
+                    var trades = new DownloadTask { Code = values["code"] };
+                    JToken shopTrades = JObject.Parse(File.ReadAllText(_tradesFile))["shops"][values["nick"]] ?? new JArray();
+                    trades.Trades.AddRange(shopTrades.Children<JObject>());
+                    string tradeKey = Guid.NewGuid().ToString("N");
+                    _state.Tasks[tradeKey] = trades;
+                    return new { key = tradeKey };
+                case "trade/status":
+                    DownloadTask tradeTask = Task(values);
+                    List<JObject> tradePage = tradeTask.Trades.Skip(tradeTask.TradesDone).Take(PageSize).ToList();
+                    tradeTask.TradesDone += tradePage.Count;
+                    return new { key = values["key"], code = tradeTask.Code, success = tradeTask.TradesDone, finished = tradeTask.TradesDone == tradeTask.Trades.Count, trades = tradePage };
                 case "download/clear":
                     DownloadTask cleared = Task(values);
                     _state.Tasks.Remove(values["key"]);
@@ -219,6 +237,8 @@ namespace MiddlePlatform
             public List<Item> Pending = new List<Item>();
             public List<Item> Items = new List<Item>();
             public List<string> Failed = new List<string>();
+            public List<JObject> Trades = new List<JObject>();
+            public int TradesDone;
         }
 
         private class State

@@ -7,8 +7,6 @@ using MIDENIA.Service.Order;
 using MIDENIA.Service.Market;
 using MIDENIA.Service.Delivery;
 using MIDENIA.Service.Customer;
-using MIDENIA.Service.Statistics;
-using MIDENIA.ErrorCode;
 
 namespace MIDENIA.App.BMC.UI.ViewModels.Order
 {

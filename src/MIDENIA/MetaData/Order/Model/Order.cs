@@ -1,3 +1,5 @@
+using System;
+
 namespace MIDENIA.MetaData.Order.Model
 {
     /// <summary>
@@ -10,5 +12,58 @@ namespace MIDENIA.MetaData.Order.Model
         public string OrderNumber { get; set; }
 
         public string Source { get; set; }
+
+        /// <summary>
+        /// 处理订单的渠道（分单后可与Source不同）；Code为外部单号（淘宝交易号、微信支付交易单号）；
+        /// StatusID见OrderStatus，PaymentStatusID 1未付款 2已付款，PrintStatusID 1未打印 2已打印
+        /// </summary>
+        public string AppCode { get; set; }
+
+        public string Code { get; set; }
+
+        public int CustomerID { get; set; }
+
+        public string BuyerNick { get; set; }
+
+        /// <summary>
+        /// 分销订单（否则为直销）
+        /// </summary>
+        public bool IsDRP { get; set; }
+
+        public decimal Amount { get; set; }
+
+        /// <summary>
+        /// 支付方式，如WxPay、Alipay
+        /// </summary>
+        public string Payment { get; set; }
+
+        public int PaymentStatusID { get; set; }
+
+        public int StatusID { get; set; }
+
+        public int PrintStatusID { get; set; }
+
+        /// <summary>
+        /// 标记的自定义标签（OrderTag），0为未标记
+        /// </summary>
+        public int TagID { get; set; }
+
+        public string ExpressName { get; set; }
+
+        public string ExpressNumber { get; set; }
+
+        /// <summary>
+        /// 卖家备注
+        /// </summary>
+        public string Remark { get; set; }
+
+        public DateTime DateCreated { get; set; }
+
+        public DateTime? DateSend { get; set; }
+
+        /// <summary>
+        /// 自动确认收货的时间
+        /// </summary>
+        public DateTime? DateReceiveEnd { get; set; }
     }
 }

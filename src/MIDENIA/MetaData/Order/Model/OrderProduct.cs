@@ -8,5 +8,16 @@ namespace MIDENIA.MetaData.Order.Model
         public int ID { get; set; }
 
         public string OrderNumber { get; set; }
+
+        public string ProductName { get; set; }
+
+        /// <summary>
+        /// 商家编码
+        /// </summary>
+        public string OuterCode { get; set; }
+
+        public decimal Price { get; set; }
+
+        public int Quantity { get; set; }
     }
 }

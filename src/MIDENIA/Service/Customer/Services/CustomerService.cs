@@ -1,4 +1,6 @@
+using MIDENIA.Framework.Data;
 using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.Customer.Report;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.Portal.WeiXin.Repositories;
 using MIDENIA.Service.Customer.Services.Interfaces;
@@ -17,6 +19,14 @@ namespace MIDENIA.Service.Customer.Services
         {
             UserInfo user = new UserInfoRepository().Find(x => x.WeiXinOpenID == openID);
             return user == null ? null : Find(x => x.ID == user.CustomerID && x.RoleID == roleID);
+        }
+
+        /// <summary>
+        /// 客户及其消费，没有该客户时为null
+        /// </summary>
+        public CustomerReport GetCustomerReportID(int id)
+        {
+            return new Repository<CustomerReport>().Find(x => x.ID == id);
         }
     }
 }

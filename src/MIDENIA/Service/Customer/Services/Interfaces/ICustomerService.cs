@@ -1,4 +1,5 @@
 using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.Customer.Report;
 
 namespace MIDENIA.Service.Customer.Services.Interfaces
 {
@@ -8,5 +9,7 @@ namespace MIDENIA.Service.Customer.Services.Interfaces
     public interface ICustomerService : IService<MetaData.Customer.Model.Customer>
     {
         MetaData.Customer.Model.Customer GetCustomerByOpendID(string openID, int roleID);
+
+        CustomerReport GetCustomerReportID(int id);
     }
 }
