@@ -1,0 +1,12 @@
+<%@ Page Language="C#" MasterPageFile="~/Views/Shared/BootstrapSite.Master" Inherits="System.Web.Mvc.ViewPage" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+<% Html.RenderPartial("Ajax"); %>
+<h2>异常订单</h2>
+<div id="grid"></div>
+<script type="text/javascript">
+    function load(page) {
+        return grid("/OrderForm/OrderTableList?orderPageIndex=" + page + "&Groups=AppCode-PLATFORM,X1,Y2");
+    }
+    load(1);
+</script>
+</asp:Content>
