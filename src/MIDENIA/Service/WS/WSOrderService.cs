@@ -4,6 +4,7 @@ using MIDENIA.MetaData.Custom;
 using MIDENIA.MetaData.Custom.Filter;
 using MIDENIA.MetaData.Market.Model;
 using MIDENIA.MetaData.Order.View;
+using MIDENIA.Service.Order.Services;
 
 namespace MIDENIA.Service.WS
 {
@@ -30,6 +31,11 @@ namespace MIDENIA.Service.WS
                     ShopName = filter.IsLoadShopName ? openeds.Where(s => s.Code == o.Source).Select(s => s.Title).FirstOrDefault() : null
                 });
             return new OrderViewListResponse { RowsCount = found.Count(), Entities = page.ToList() };
+        }
+
+        public OrderView GetOrderView(int id)
+        {
+            return new OrderService().GetOrderView(id);
         }
     }
 }
