@@ -869,3 +869,78 @@ SELECT c.ID, c.Account,
        (SELECT COUNT(*) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS OrderCount,
        (SELECT IFNULL(SUM(d.Amount), 0) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS SalesAmount
 FROM V5ESB_Customer_Customer c WHERE c.Type = 7;
+
+-- Promotions (Type C discount, D reduction; ItemScope A whole shop, P the products in PromotionItem),
+-- their SMS templates, and coupons issued to customers.
+CREATE TABLE V5ESB_Customer_Promotion (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Type TEXT,
+    ItemScope TEXT,
+    ChannelCode TEXT,
+    SaleType INTEGER NOT NULL DEFAULT 0,
+    GradeID INTEGER NOT NULL DEFAULT 0,
+    RoleID INTEGER NOT NULL DEFAULT 0,
+    Discount NUMERIC NOT NULL DEFAULT 0,
+    Reduction NUMERIC NOT NULL DEFAULT 0,
+    Tag TEXT,
+    MessageID INTEGER NOT NULL DEFAULT 0,
+    Status TEXT,
+    DateStart DATETIME,
+    DateEnd DATETIME,
+    DateClosed DATETIME,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Customer_PromotionItem (
+    PromotionID INTEGER NOT NULL,
+    ProductID INTEGER NOT NULL,
+    OriginalPrice NUMERIC NOT NULL DEFAULT 0,
+    Discount NUMERIC NOT NULL DEFAULT 0,
+    Reduction NUMERIC NOT NULL DEFAULT 0,
+    CurrentPrice NUMERIC NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_Customer_Message (
+    ID INTEGER PRIMARY KEY,
+    Code TEXT,
+    Title TEXT,
+    Content TEXT,
+    Type TEXT,
+    Source INTEGER NOT NULL DEFAULT 0,
+    SendUserIP TEXT,
+    CreateDate DATETIME,
+    ModifyDate DATETIME
+);
+
+CREATE TABLE V5ESB_Customer_CustomerCoupon (
+    CouponID INTEGER NOT NULL,
+    CustomerID INTEGER NOT NULL,
+    CouponCode TEXT,
+    Status TEXT,
+    CreatedBy TEXT,
+    DateCreated DATETIME,
+    ModifiedBy TEXT,
+    DateModified DATETIME
+);
+
+CREATE VIEW V5ESB_Customer_PromotionReport AS
+SELECT p.ID, p.Name, p.Type, p.ItemScope, p.ChannelCode, o.Title AS ChannelName, p.SaleType, p.Status, p.DateStart, p.DateEnd
+FROM V5ESB_Customer_Promotion p LEFT JOIN V5ESB_Market_Opened o ON o.Code = p.ChannelCode;
+
+CREATE VIEW V5ESB_Customer_PromotionItemReport AS
+SELECT i.PromotionID, i.ProductID, p.Name, p.OuterCode, i.OriginalPrice, i.Discount, i.Reduction, i.CurrentPrice
+FROM V5ESB_Customer_PromotionItem i LEFT JOIN V5ESB_Product_Product p ON p.ID = i.ProductID AND p.IsDel = 0;
+
+CREATE VIEW V5ESB_Customer_CouponReport AS
+SELECT c.ID, c.ChannelCode, c.Amount, c.SaleType, c.GradeID, c.RoleID, c.Status, c.TotalCount, c.UsedCount,
+       (SELECT COUNT(*) FROM V5ESB_Customer_CustomerCoupon cc WHERE cc.CouponID = c.ID) AS CustomerCount,
+       c.DateStart, c.DateExpired, c.DateCreated
+FROM V5ESB_Customer_Coupon c;

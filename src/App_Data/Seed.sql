@@ -369,6 +369,35 @@ SELECT CASE WHEN ID < 820 THEN 802 WHEN ID < 840 THEN 801 WHEN ID < 845 THEN 803
   WHEN ID < 855 THEN 805 WHEN ID < 860 THEN 806 WHEN ID < 870 THEN 807 ELSE 808 END, ID
 FROM V5ESB_Security_Action WHERE ID BETWEEN 800 AND 899;
 
+-- Promotions (1000-1099): discount and reduction promotions (list, detail, adding with the product search,
+-- editing, closing and deleting) and coupons (list, voiding, issuing to members or grades).
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(1000, '促销管理', '', 0, 'PW', ''),
+(1001, '折扣促销', '/Promotion/PromotionList?menuID=1001&type=C', 1000, 'PW', '折扣促销|折扣促销|折扣促销'),
+(1002, '减价促销', '/Promotion/PromotionList?menuID=1002&type=D', 1000, 'PW', '减价促销|减价促销|减价促销'),
+(1003, '优惠券', '/Promotion/CouponList?menuID=1003', 1000, 'PW', '优惠券|优惠券|优惠券');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName) VALUES
+(1000, 'Promotion', 'PromotionList'), (1001, 'Promotion', 'GetShowPromotionView'), (1002, 'Promotion', 'GetChangingCount'),
+(1003, 'Promotion', 'PromotionDetail'), (1004, 'Promotion', 'GetPromotionDetail'), (1005, 'Promotion', 'CheckProductIsDelete'),
+(1006, 'Promotion', 'AddPromotion'), (1007, 'Promotion', 'checkPromotionNameRepeat'), (1008, 'Promotion', 'AddPromotion_Discount'),
+(1009, 'Promotion', 'AddPromotion_Reduction'), (1010, 'Promotion', 'GetTableList'), (1011, 'Promotion', 'ShopTypeChangeing'),
+(1012, 'Promotion', 'TypeCodeChangeing'), (1013, 'Promotion', 'SelectBy'), (1014, 'Promotion', 'CheckCanEdit'),
+(1015, 'Promotion', 'PromotionEdit'), (1016, 'Promotion', 'PromotionEdit_BatchProduct'), (1017, 'Promotion', 'PromotionEdit_AllProduct'),
+(1018, 'Promotion', 'PromotionEdit_ReductionNoQuery'), (1019, 'Promotion', 'PromotionEdit_ReductionHasQuery'),
+(1020, 'Promotion', 'PromotionEdit_DiscountNoQuery'), (1021, 'Promotion', 'PromotionEdit_DiscountHasQuery'),
+(1022, 'Promotion', 'PromotionEdit_Message'), (1023, 'Promotion', 'DeletePromotionSingle'), (1024, 'Promotion', 'ClosePromotions'),
+(1025, 'Promotion', 'ClosePromotionSingle'),
+(1050, 'Promotion', 'CouponList'), (1051, 'Promotion', 'GetShowCouponView'), (1052, 'Promotion', 'SetCancel'),
+(1053, 'Promotion', 'SetSingleCancel'), (1054, 'Promotion', 'AddCoupon'), (1055, 'Promotion', 'GetAssociator'),
+(1056, 'Promotion', 'GetMember');
+UPDATE V5ESB_Security_Action SET Description = ControllerName || '-' || ActionName WHERE ID BETWEEN 1000 AND 1099;
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT m.ID, a.ID FROM V5ESB_Security_Action a JOIN V5ESB_Security_Menu m
+  ON (a.ID < 1050 AND m.ID IN (1001, 1002)) OR (a.ID >= 1050 AND m.ID = 1003)
+WHERE a.ID BETWEEN 1000 AND 1099;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

@@ -13,6 +13,9 @@ using MIDENIA.MetaData.Market.Model;
 using MIDENIA.Service.Market.Services;
 using MIDENIA.Service.Customer.Repositories;
 using MIDENIA.MetaData.Order.Model;
+using MIDENIA.MetaData.Security.Model;
+using MIDENIA.Service.Security.Services;
+using MIDENIA.Service.Security.Services.Interfaces;
 
 namespace MIDENIA.App.BMC.UI.Controllers
 {
@@ -314,7 +317,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
             promotion.Status = "N";
             promotion.Tag = "";
             promotion.Type = Type;
-            promotion.MessageID = 0;
             ipromotion.Modify(promotion);
             return Content("ok");
         }
@@ -379,7 +381,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
             promotion.Status = "N";
             promotion.Tag = "";
             promotion.Type = Type;
-            promotion.MessageID = 0;
             ipromotion.Modify(promotion);
             return Content("ok");
         }

@@ -3,23 +3,14 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using MIDENIA.MetaData.Customer.Model;
-using MIDENIA.MetaData.Interface;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Customer.Services.Interfaces; 
-using MIDENIA.Service.Statistics.Services;
 using MIDENIA.Service.Product.Services;
 using MIDENIA.Service.Market.Services;
 using MIDENIA.Service.Product.Services.Interfaces;
-using MIDENIA.Service.Market.Services.Interface;
-using MIDENIA.Framework.Extension;
 using MIDENIA.App.BMC.UI.Infrastructure;
-using MIDENIA.MetaData.Customer.Model.Promotion;
 using MIDENIA.MetaData.Product.Model;
 using MIDENIA.MetaData.Market.Model;
-using MIDENIA.MetaData.Statistics.Model;
-using MIDENIA.Framework.Filters;
-using MIDENIA.Framework.Security;
-using MIDENIA.MetaData.Model.Sys;
 using System.Linq.Expressions;
 
 namespace MIDENIA.App.BMC.UI.Controllers

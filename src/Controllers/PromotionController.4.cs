@@ -51,10 +51,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 Product model = productService.Find(p => p.ID == promotionID);
                 PromotionItem promotionItem = new PromotionItem();
                 promotionItem.CreatedBy = string.Empty;
-                // The value is the percentage of the sales price that remains, not the amount
-                // taken off. For example, a price of 200 with a value of 80 gives 200 * (80 / 100)
-                // = 160.
-                promotionItem.CurrentPrice = model.SalesPrice * (reductValue / 100);
+                // The value is the discount in tenths (折) of the sales price that remains, as the
+                // edit actions read it. For example, a price of 200 with a value of 8 gives
+                // 200 * (8 / 10) = 160.
+                promotionItem.CurrentPrice = model.SalesPrice * (reductValue / 10);
                 promotionItem.DateCreated = DateTime.Now;
                 promotionItem.DateModified = DateTime.Now;
                 promotionItem.Discount = reductValue;
@@ -173,6 +173,30 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
 
         #region 添加促销活动
+        /// <summary>
+        /// 提交添加促销活动：ItemScope为"A"时整单(全部商品)，否则单品，单品的促销商品随表单提交(sendDiscountDatas或sendReductDatas)；
+        /// 勾选messCheckbox时保存短信模板
+        /// </summary>
+        [System.Web.Mvc.HttpPost]
+        public ActionResult AddPromotion(FormCollection formCollection)
+        {
+            if (Request["ItemScope"] == "A")
+            {
+                return AddPromotion_AllProduct();
+            }
+            Promotion promotion = new Promotion();
+            var result = (ContentResult)AddPromotion_BatchProduct(promotion);
+            if (result.Content == "ok")
+            {
+                result = (ContentResult)(promotion.Type == "C" ? AddPromotion_Discount(promotion.ID) : AddPromotion_Reduction(promotion.ID));
+                if (result.Content == "ok" && Request["messCheckbox"] == "messCheckbox")
+                {
+                    AddPromotion_AllProduct_Message(promotion);
+                }
+            }
+            return result;
+        }
+
         /// <summary>
         /// 批量商品全店铺添加促销活动
         /// </summary>
@@ -374,6 +398,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             #endregion 存储促销活动
             if (num > 0)
             {
+                if (Request["messCheckbox"] == "messCheckbox")
+                {
+                    AddPromotion_AllProduct_Message(promotion);
+                }
                 return Content("ok");
 
             }
@@ -753,16 +781,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         var cusTemp2 = customers.Where(x => x.Type == 1 && x.Source == typeCode && gradeId == 0).ToList();
                         if (gradeId == 0) //AllGrade
                         {
-                            // Type 1 passes an empty channel code to AddCouponAndCustomerCoupon
-                            // even though the customers were filtered by shop. Type 7 passes
-                            // typeCode.
-                            return Content(AddCouponAndCustomerCoupon(string.Empty, 0, shopType, dateStart, dateEnd, Amount, cusTemp2));
+                            return Content(AddCouponAndCustomerCoupon(typeCode, 0, shopType, dateStart, dateEnd, Amount, cusTemp2));
                         }
 
                         //获取已经指定的会员等级
                         var cusTemp3 = customers.Where(x => x.Type == 1 && x.Source == typeCode && x.LevelID == gradeId).ToList();
 
-                        return Content(AddCouponAndCustomerCoupon(string.Empty, gradeId, shopType, dateStart, dateEnd, Amount, cusTemp3));
+                        return Content(AddCouponAndCustomerCoupon(typeCode, gradeId, shopType, dateStart, dateEnd, Amount, cusTemp3));
 
                     }
                     if (shopType == 7)

@@ -13,7 +13,7 @@ using MIDENIA.MetaData.Product.Model;
 using MIDENIA.Service.Customer.Repositories;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Customer.Services.Interfaces;
-using MIDENIA.Service.Customeer.Const;
+using MIDENIA.Service.Order.Const;
 using MIDENIA.Service.Market.Repositories;
 using MIDENIA.Service.Market.Services;
 using MIDENIA.Service.Product.Services;
@@ -66,7 +66,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 coupon.MessageID = 1;
                 coupon.DateExpired = dateFinish;
                 coupon.DateStart = dateStart;
-                coupon.TotalCount = amount;
+                coupon.TotalCount = list.Count;
                 coupon.SaleType = saleType;
                 coupon.UsedCount = 0;
                 couponRepository.Add(coupon);//添加优惠劵

@@ -64,6 +64,11 @@ namespace MIDENIA.Framework.Data
             return Rows.AsQueryable();
         }
 
+        public IQueryable<T> Get()
+        {
+            return Rows.AsQueryable();
+        }
+
         public T Get(int id)
         {
             return Rows.FirstOrDefault(e => Convert.ToInt64(Key.GetValue(e, null)) == id);

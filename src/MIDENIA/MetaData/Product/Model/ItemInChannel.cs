@@ -24,5 +24,13 @@ namespace MIDENIA.MetaData.Product.Model
         public bool IsRecommend { get; set; }
 
         public long NumIID { get; set; }
+
+        /// <summary>
+        /// 商品在外部渠道中的编号(NumIID)，未发布到外部渠道时为"0"
+        /// </summary>
+        public string OuterNo
+        {
+            get { return NumIID.ToString(); }
+        }
     }
 }

@@ -1,0 +1,9 @@
+using MIDENIA.Framework.Data;
+using MIDENIA.MetaData.Customer.Model;
+
+namespace MIDENIA.Service.Customer.Repositories
+{
+    public class CustomerCouponRepository : Repository<CustomerCoupon>
+    {
+    }
+}
