@@ -965,3 +965,77 @@ SELECT c.ID, c.Account,
        (SELECT COUNT(*) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS OrderCount,
        (SELECT IFNULL(SUM(d.Amount), 0) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS SalesAmount
 FROM V5ESB_Customer_Customer c WHERE c.Type = 7;
+
+-- WeChat content: customer cards with their self-defined fields, and the WeChat-life category properties.
+CREATE TABLE V5ESB_WeiXin_CustomerCardType (
+    ID INTEGER PRIMARY KEY,
+    CardName TEXT,
+    CardFrontNumer TEXT,
+    CardStartNumber TEXT,
+    CreateNum INTEGER NOT NULL DEFAULT 0,
+    RemoveEndNumber TEXT,
+    CardImgUrl TEXT,
+    CardType TEXT,
+    DefalutAmount NUMERIC NOT NULL DEFAULT 0,
+    DefaultIntegral INTEGER NOT NULL DEFAULT 0,
+    HandOutNum INTEGER NOT NULL DEFAULT 0,
+    ExpriedDate DATETIME,
+    IsBound INTEGER NOT NULL DEFAULT 0,
+    IsDel INTEGER NOT NULL DEFAULT 0,
+    OpenWay TEXT,
+    UseInstructions TEXT,
+    CreateBy TEXT,
+    CreateDate DATETIME,
+    ModifyBy TEXT,
+    ModifyDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_SelfTableType (
+    ID INTEGER PRIMARY KEY,
+    TableType TEXT NOT NULL
+);
+
+CREATE TABLE V5ESB_WeiXin_SelfFieldType (
+    ID INTEGER PRIMARY KEY,
+    FieldTypeKey TEXT,
+    FieldTypeValue TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_SelfTextInputType (
+    ID INTEGER PRIMARY KEY,
+    TextInputKey TEXT,
+    TextInputValue TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_SelfFieldName (
+    ID INTEGER PRIMARY KEY,
+    SelfTableTypeID INTEGER NOT NULL,
+    FieldName TEXT,
+    FieldTypeKey TEXT,
+    FieldTypeValue TEXT,
+    TextInputKey TEXT,
+    TextInputValue TEXT,
+    IsAllowNull INTEGER NOT NULL DEFAULT 0,
+    CreateBy TEXT,
+    CreateDate DATETIME,
+    ModifyBy TEXT,
+    ModifyDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_WXLifeProperty (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    ParentID INTEGER NOT NULL DEFAULT 0,
+    SortOrder INTEGER NOT NULL DEFAULT 0,
+    Unit TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_WXLifeCatByProperty (
+    CategoryID INTEGER NOT NULL,
+    PropertyID INTEGER NOT NULL,
+    IsMust INTEGER NOT NULL DEFAULT 0,
+    IsMulti INTEGER NOT NULL DEFAULT 0,
+    IsItemProp INTEGER NOT NULL DEFAULT 0,
+    IsInput INTEGER NOT NULL DEFAULT 0,
+    IsEnum INTEGER NOT NULL DEFAULT 0
+);

@@ -413,6 +413,26 @@ SELECT CASE WHEN ID IN (602, 605) THEN 602 WHEN ID = 603 THEN 603 WHEN ID < 650 
   WHEN ID < 657 THEN 612 WHEN ID < 663 THEN 613 WHEN ID < 666 THEN 614 WHEN ID < 668 THEN 615 ELSE 616 END, ID
 FROM V5ESB_Security_Action WHERE ID BETWEEN 600 AND 699;
 
+-- Customer cards (1150-1199): the one card type with its self-defined fields, under the WeChat account menu;
+-- the WeChat-life category property form belongs to publishing a product. The card's fields belong to the
+-- table type TableType.CustomerCard (1); the input types are the kinds of input a field can take.
+INSERT INTO V5ESB_WeiXin_SelfTableType (ID, TableType) VALUES (1, '1');
+INSERT INTO V5ESB_WeiXin_SelfTextInputType (ID, TextInputKey, TextInputValue) VALUES
+(1, 'text', '文本'), (2, 'number', '数字'), (3, 'tel', '手机号码'), (4, 'email', '邮箱'), (5, 'date', '日期');
+
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(1150, '会员卡', '/WeiXinCustomerCardType/CustomerCardTypeList?menuID=1150', 500, 'PW', '会员卡|会员卡|会员卡');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName) VALUES
+(1150, 'WeiXinCustomerCardType', 'CustomerCardTypeList'), (1151, 'WeiXinCustomerCardType', 'AddCustomerCardType'),
+(1152, 'WeiXinCustomerCardType', 'CustomerCardTypeEdit'), (1153, 'WeiXinCustomerCardType', 'CustomerCardTypeDel'),
+(1154, 'WeiXinCustomerCardType', 'CheckCanEdit'), (1155, 'WeiXinCustomerCardType', 'CheckCanDel'),
+(1156, 'WeiXinCustomerCardType', 'UploadImage'), (1160, 'WXLife', 'Index');
+UPDATE V5ESB_Security_Action SET Description = ControllerName || '-' || ActionName WHERE ID BETWEEN 1150 AND 1199;
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID < 1160 THEN 1150 ELSE 202 END, ID FROM V5ESB_Security_Action WHERE ID BETWEEN 1150 AND 1199;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

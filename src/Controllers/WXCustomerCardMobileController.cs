@@ -7,22 +7,16 @@ using MIDENIA.Service.Market.IServices.Interfaces;
 using MIDENIA.Framework.Web.Mvc;
 using MIDENIA.Service.Customer.Repositories;
 using MIDENIA.Service.WS;
-using MIDENIA.Service.Customer.ServiceInterface;
 
 
 using MIDENIA.Portal.WeiXin.Services;
 using MIDENIA.Portal.WeiXin.Services.Interfaces;
 using MIDENIA.MetaData.WeiXin.Model;
 using System.Linq.Expressions;
-using MIDENIA.Service.Customer.Repositories.Interfaces;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Framework.Web.Enum;
-using MIDENIA.Service.Customer.Data;
-using MIDENIA.Service.Customer.ESBServices;
-using MIDENIA.Service.Customer.ServiceInterface;
 using MIDENIA.MetaData.Market.Model;
 using MIDENIA.Service.Customer.Services.Interfaces;
-using MIDENIA.Service.Customer.Specification;
 
 
 namespace MIDENIA.App.BMC.UI.Controllers
@@ -58,7 +52,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		/// </summary>
 		private int GetTableTypeID()
 		{
-			var tableType = TableType.customertable.ToString();
+			var tableType = ((int)TableType.CustomerCard).ToString();
 			ISelfTableTypeService customerCardTypeBiz = new SelfTableTypeService();
 			var entity = customerCardTypeBiz.Find(x => x.TableType == tableType);
 			if (entity == null)

@@ -1,0 +1,12 @@
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.WeiXin.Model;
+
+namespace MIDENIA.Portal.WeiXin.Services.Interfaces
+{
+    /// <summary>
+    /// 自定义字段表类型服务
+    /// </summary>
+    public interface ISelfTableTypeService : IService<SelfTableType>
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.WeiXin.Model;
+using MIDENIA.Portal.WeiXin.Services.Interfaces;
+
+namespace MIDENIA.Portal.WeiXin.Services
+{
+    /// <summary>
+    /// 自定义字段表单类型服务
+    /// </summary>
+    public class SelfFieldTypeService : Service<SelfFieldType>, ISelfFieldTypeService
+    {
+        public IQueryable<SelfFieldType> Filters(Expression<Func<SelfFieldType, bool>> predicate)
+        {
+            return Filter(predicate);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using MIDENIA.Framework.Services;
+using MIDENIA.MetaData.WeiXin.Model;
+using MIDENIA.Portal.WeiXin.Services.Interfaces;
+
+namespace MIDENIA.Portal.WeiXin.Services
+{
+    /// <summary>
+    /// 自定义字段表类型服务
+    /// </summary>
+    public class SelfTableTypeService : Service<SelfTableType>, ISelfTableTypeService
+    {
+    }
+}
