@@ -580,7 +580,8 @@ CREATE TABLE V5ESB_WeiXin_Warranty (
     AppSecret TEXT,
     Token TEXT,
     AccessToken TEXT,
-    publicNumber TEXT
+    publicNumber TEXT,
+    PublicImgUrl TEXT
 );
 
 CREATE TABLE V5ESB_WeiXin_UserInfoDetail (
@@ -625,7 +626,9 @@ CREATE TABLE V5ESB_WeiXin_ActivityAwards (
     AwardsName TEXT,
     ActivityTypeName TEXT,
     StartDate DATETIME,
-    FinishDate DATETIME
+    FinishDate DATETIME,
+    AwardContentName TEXT,
+    MaterialManageID INTEGER
 );
 
 CREATE TABLE V5ESB_WeiXin_ActivityType (
@@ -808,7 +811,8 @@ CREATE TABLE V5ESB_Order_OrderProduct (
     ProductName TEXT,
     OuterCode TEXT,
     Price NUMERIC NOT NULL DEFAULT 0,
-    Quantity INTEGER NOT NULL DEFAULT 0
+    Quantity INTEGER NOT NULL DEFAULT 0,
+    CommissionAmount NUMERIC NOT NULL DEFAULT 0
 );
 
 CREATE TABLE V5ESB_Order_Invoice (
@@ -965,3 +969,106 @@ SELECT c.ID, c.Account,
        (SELECT COUNT(*) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS OrderCount,
        (SELECT IFNULL(SUM(d.Amount), 0) FROM V5ESB_Order_Order d WHERE d.DrpCustomerID = c.ID) AS SalesAmount
 FROM V5ESB_Customer_Customer c WHERE c.Type = 7;
+
+-- WeChat content: the custom menu, materials (text and image-text), auto-reply rules and their keywords, the
+-- functions menus link to, the picture library, share text, posters, the recruit banner, the sales ranking.
+CREATE TABLE V5ESB_WeiXin_Menu (
+    ID INTEGER PRIMARY KEY,
+    ParentID INTEGER,
+    SortOrder INTEGER,
+    Name TEXT,
+    type TEXT,
+    Key TEXT,
+    Url TEXT,
+    ClickTime INTEGER,
+    MaterialManageID INTEGER,
+    DateCreated DATETIME,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_MaterialManage (
+    ID INTEGER PRIMARY KEY,
+    SonId INTEGER NOT NULL DEFAULT 0,
+    MessageType INTEGER,
+    Title TEXT,
+    ImgUrl TEXT,
+    Abstract TEXT,
+    Text TEXT,
+    Url TEXT,
+    CreateDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_AutoresponderSettings (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    Conditions INTEGER NOT NULL,
+    MaterialManageID INTEGER NOT NULL DEFAULT 0,
+    IsDisabled INTEGER NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    ModifiedBy TEXT,
+    rowCreatedDate DATETIME,
+    rowModifiedDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_MaterialPlus (
+    ID INTEGER PRIMARY KEY,
+    AutoresponderID INTEGER NOT NULL DEFAULT 0,
+    MenuKey TEXT,
+    KeyOrUrl TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_Function (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT NOT NULL,
+    Url TEXT,
+    FunctionType INTEGER NOT NULL DEFAULT 1,
+    IsDisabled INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE V5ESB_WeiXin_ImageText (
+    ID INTEGER PRIMARY KEY,
+    Name TEXT,
+    ImgesUrl TEXT,
+    ChainedUrl TEXT,
+    Describe TEXT,
+    SonID INTEGER NOT NULL DEFAULT 0,
+    CreatedBy TEXT,
+    ModifiedBy TEXT,
+    DateCreated DATETIME,
+    DateModified DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_DRPShare (
+    ID INTEGER PRIMARY KEY,
+    Title TEXT,
+    Content TEXT
+);
+
+CREATE TABLE V5ESB_WeiXin_FriendsCircle (
+    ID INTEGER PRIMARY KEY,
+    Description TEXT,
+    CircleImg TEXT,
+    CreateUser TEXT,
+    ModifyUser TEXT,
+    CreateDate DATETIME,
+    ModifyDate DATETIME
+);
+
+CREATE TABLE V5ESB_WeiXin_CustomerFriends (
+    ID INTEGER PRIMARY KEY,
+    CustomerID INTEGER NOT NULL,
+    FriendsID INTEGER NOT NULL
+);
+
+CREATE TABLE V5ESB_WeiXin_Recruit (
+    ID INTEGER PRIMARY KEY,
+    ImgUrl TEXT,
+    IsEnable INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE VIEW V5ESB_WeiXin_OrderReportProduct AS
+SELECT p.ProductName, p.OuterCode, SUM(p.Quantity) AS SaleCount, SUM(p.Price * p.Quantity) AS SaleAmount,
+       COUNT(DISTINCT p.OrderNumber) AS OrderCount
+FROM V5ESB_Order_OrderProduct p JOIN V5ESB_Order_Order o ON o.OrderNumber = p.OrderNumber
+WHERE o.PaymentStatusID = 2
+GROUP BY p.ProductName, p.OuterCode;

@@ -413,6 +413,80 @@ SELECT CASE WHEN ID IN (602, 605) THEN 602 WHEN ID = 603 THEN 603 WHEN ID < 650 
   WHEN ID < 657 THEN 612 WHEN ID < 663 THEN 613 WHEN ID < 666 THEN 614 WHEN ID < 668 THEN 615 ELSE 616 END, ID
 FROM V5ESB_Security_Action WHERE ID BETWEEN 600 AND 699;
 
+-- WeChat content (1100-1199): the custom menu and its publishing, auto-replies, functions, materials, the picture
+-- library, award activities, share text, the account's QR image, posters, the recruit banner, the distributor-audit
+-- switch and the sales pages. A fresh install has the activity types and the functions menus link to.
+INSERT INTO V5ESB_WeiXin_ActivityType (ID, TypeName) VALUES (1, '大转盘'), (2, '砸金蛋'), (3, '刮刮乐'), (4, '九宫格');
+INSERT INTO V5ESB_WeiXin_Function (ID, Name, Url, FunctionType, IsDisabled) VALUES
+(1, '微商城首页', 'http://127.0.0.1:8080/', 1, 0),
+(2, '大转盘', 'http://127.0.0.1:8080/WeiXinManage/ActivityPortal?key=BigWheel', 1, 0),
+(3, '砸金蛋', 'http://127.0.0.1:8080/WeiXinManage/ActivityPortal?key=HitGoldenEgg', 1, 0),
+(4, '刮刮乐', 'http://127.0.0.1:8080/WeiXinManage/ActivityPortal?key=ScratchFunny', 1, 0);
+
+INSERT INTO V5ESB_Security_Menu (ID, MenuName, MenuUrl, ParentID, MenuType, NickName) VALUES
+(1100, '微信内容', '', 0, 'PW', ''),
+(1101, '自定义菜单', '/WeiXinManage/WeiXinMenuList?menuID=1101', 1100, 'PW', '自定义菜单|自定义菜单|自定义菜单'),
+(1102, '自动回复', '/WeiXinManage/AutoReply?menuID=1102', 1100, 'PW', '自动回复|自动回复|自动回复'),
+(1103, '功能管理', '/WeiXinManage/WeiXinFunctionList?menuID=1103', 1100, 'PW', '功能管理|功能管理|功能管理'),
+(1104, '素材管理', '/WeiXinManage/MaterialManage?menuID=1104', 1100, 'PW', '素材管理|素材管理|素材管理'),
+(1105, '图片库', '/WeiXinManage/PictureClassify?menuID=1105', 1100, 'PW', '图片库|图片库|图片库'),
+(1106, '活动管理', '/WeiXinManage/ActivityControl?menuID=1106', 1100, 'PW', '活动管理|活动管理|活动管理'),
+(1107, '分享文案', '/WeiXinManage/Share?menuID=1107', 1100, 'PW', '分享文案|分享文案|分享文案'),
+(1108, '公众号二维码', '/WeiXinManage/OneKey?menuID=1108', 1100, 'PW', '公众号二维码|公众号二维码|公众号二维码'),
+(1109, '海报', '/WeiXinManage/Spread?menuID=1109', 1100, 'PW', '海报|海报|海报'),
+(1110, '分销商招募', '/WeiXinManage/Recruit?menuID=1110', 1100, 'PW', '分销商招募|分销商招募|分销商招募'),
+(1111, '分销商审核', '/WeiXinManage/Audit?menuID=1111', 1100, 'PW', '分销商审核|分销商审核|分销商审核'),
+(1112, '销售排行', '/WeiXinManage/salesRank?menuID=1112', 1100, 'PW', '销售排行|销售排行|销售排行'),
+(1113, '销售概况', '/WeiXinManage/SalesSummary?menuID=1113', 1100, 'PW', '销售概况|销售概况|销售概况');
+
+INSERT INTO V5ESB_Security_Action (ID, ControllerName, ActionName, Description) VALUES
+(1100, 'WeiXinManage', 'WeiXinMenuList', '自定义菜单'), (1101, 'WeiXinManage', 'WeiXinMenuListPartial', '菜单列表'),
+(1102, 'WeiXinManage', 'AddMenu', '添加菜单'), (1103, 'WeiXinManage', 'UpdateMenu', '修改菜单'),
+(1104, 'WeiXinManage', 'AddMenus', '保存菜单'), (1105, 'WeiXinManage', 'GetMenuByID', '菜单'),
+(1106, 'WeiXinManage', 'EditMenu', '编辑菜单'), (1107, 'WeiXinManage', 'DelMenu', '删除菜单'),
+(1108, 'WeiXinManage', 'GetParentMenu', '一级菜单'), (1109, 'WeiXinManage', 'IsChildMenuFull', '子菜单已满'),
+(1110, 'WeiXinManage', 'GetParentMenuOrder', '一级菜单排序'), (1111, 'WeiXinManage', 'GetChildMenuByID', '子菜单排序'),
+(1112, 'WeiXinManage', 'GetFunction', '菜单功能'), (1113, 'WeiXinManage', 'GetMaterialList', '菜单素材'),
+(1114, 'WeiXinManage', 'GetMaterialManageId', '选择图文'), (1115, 'WeiXinManage', 'UpdateMenuToWeiXin', '发布菜单'),
+(1120, 'WeiXinManage', 'AutoReply', '自动回复'), (1121, 'WeiXinManage', 'GetAutoReply', '规则列表'),
+(1122, 'WeiXinManage', 'ADDAutoReply', '添加规则'), (1123, 'WeiXinManage', 'EditText', '编辑规则'),
+(1124, 'WeiXinManage', 'UpdateAutoReply', '保存规则'), (1125, 'WeiXinManage', 'ChangeAutoReply', '启用停用规则'),
+(1126, 'WeiXinManage', 'GetConditions', '规则类型'),
+(1130, 'WeiXinManage', 'WeiXinFunctionList', '功能管理'), (1131, 'WeiXinManage', 'WeiXinFunctionTable', '功能列表'),
+(1132, 'WeiXinManage', 'SetEnabled', '开启关闭功能'),
+(1135, 'WeiXinManage', 'MaterialManage', '素材管理'), (1136, 'WeiXinManage', 'SeleteMaterialManage', '选择素材'),
+(1137, 'WeiXinManage', 'GetMaterialManage', '素材列表'), (1138, 'WeiXinManage', 'GetSingleMaterialManage', '素材列表'),
+(1139, 'WeiXinManage', 'AddMaterialManages', '添加素材'), (1140, 'WeiXinManage', 'UpdateMaterialManages', '修改素材'),
+(1141, 'WeiXinManage', 'AddMaterial', '添加素材'), (1142, 'WeiXinManage', 'AddMaterialManage', '保存素材'),
+(1143, 'WeiXinManage', 'EditMaterialManage', '保存素材'), (1144, 'WeiXinManage', 'AllDelectMaterial', '删除素材'),
+(1145, 'WeiXinManage', 'DelectMaterial', '删除素材'), (1146, 'WeiXinManage', 'GetViews', '素材'),
+(1147, 'WeiXinManage', 'GetImaText', '图文'), (1148, 'WeiXinManage', 'UploadImage', '上传图片'),
+(1149, 'WeiXinManage', 'UploadImageNone', '上传图片'), (1150, 'WeiXinManage', 'WeiXinHelp01', '帮助'),
+(1151, 'WeiXinManage', 'WeiXinHelp02', '帮助'),
+(1155, 'WeiXinManage', 'PictureClassify', '图片库'), (1156, 'WeiXinManage', 'GetPictureClassify', '图片列表'),
+(1157, 'WeiXinManage', 'AddOddImageText', '添加图片'), (1158, 'WeiXinManage', 'AddEvenImageText', '添加图片'),
+(1159, 'WeiXinManage', 'AddOddImage', '保存图片'),
+(1160, 'WeiXinManage', 'ActivityControl', '活动管理'), (1161, 'WeiXinManage', 'GetActivity', '活动列表'),
+(1162, 'WeiXinManage', 'AddActivityControl', '添加活动'), (1163, 'WeiXinManage', 'AddActivity', '保存活动'),
+(1164, 'WeiXinManage', 'UpdateActivityControl', '修改活动'), (1165, 'WeiXinManage', 'UpadateActivity', '保存活动'),
+(1166, 'WeiXinManage', 'GetActivityType', '活动类型'), (1167, 'WeiXinManage', 'SetDeteleActivity', '删除活动'),
+(1168, 'WeiXinManage', 'SetStopActivity', '停止活动'), (1169, 'WeiXinManage', 'UpdateAward', '奖品发放'),
+(1170, 'WeiXinManage', 'Share', '分享文案'), (1171, 'WeiXinManage', 'EditShare', '保存分享文案'),
+(1172, 'WeiXinManage', 'OneKey', '公众号二维码'), (1173, 'WeiXinManage', 'setOneKey', '保存公众号二维码'),
+(1175, 'WeiXinManage', 'Spread', '海报'), (1176, 'WeiXinManage', 'GetFriendView', '海报列表'),
+(1177, 'WeiXinManage', 'SaveSpread', '保存海报'), (1178, 'WeiXinManage', 'GetFriendsCircle', '海报'),
+(1179, 'WeiXinManage', 'DeleteFriendsCircle', '删除海报'), (1180, 'WeiXinManage', 'BatchDelRow', '删除海报'),
+(1181, 'WeiXinManage', 'Recruit', '分销商招募'), (1182, 'WeiXinManage', 'SaveRecruit', '保存招募'),
+(1183, 'WeiXinManage', 'Audit', '分销商审核'), (1184, 'WeiXinManage', 'SaveAudit', '保存审核设置'),
+(1185, 'WeiXinManage', 'salesRank', '销售排行'), (1186, 'WeiXinManage', 'GetOrderReportList', '销售排行列表'),
+(1187, 'WeiXinManage', 'GetProduct', '微名片'), (1188, 'WeiXinManage', 'SalesSummary', '销售概况');
+
+INSERT INTO V5ESB_Security_MenuAction (MenuID, ActionID)
+SELECT CASE WHEN ID < 1120 THEN 1101 WHEN ID < 1130 THEN 1102 WHEN ID < 1135 THEN 1103 WHEN ID < 1155 THEN 1104
+  WHEN ID < 1160 THEN 1105 WHEN ID < 1170 THEN 1106 WHEN ID < 1172 THEN 1107 WHEN ID < 1175 THEN 1108 WHEN ID < 1181 THEN 1109
+  WHEN ID < 1183 THEN 1110 WHEN ID < 1185 THEN 1111 WHEN ID < 1188 THEN 1112 ELSE 1113 END, ID
+FROM V5ESB_Security_Action WHERE ID BETWEEN 1100 AND 1199;
+
 -- Role 1 gets every menu, in the platform and in each channel whose type the menu serves.
 INSERT INTO V5ESB_Security_RoleMenu (RoleID, MenuID, AppCode, CreatedBy, DateCreated, ModifiedBy, DateModified)
 SELECT 1, m.ID, o.Code, 'admin', '2014-01-01 00:00:00', 'admin', '2014-01-01 00:00:00'

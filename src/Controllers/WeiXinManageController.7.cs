@@ -5,34 +5,24 @@ using System.Web;
 using System.Web.Mvc;
 using System.Text;
 using MIDENIA.Framework.Web.Mvc;
-using MIDENIA.Framework.Web.Mvc.Grid;
 
 
 
 using V5ESB.Utilities;
 using MIDENIA.App.BMC.UI.Infrastructure;
-using MIDENIA.Framework.MetaData.Model;
 using MIDENIA.Framework.MetaData.Messaging;
 using MIDENIA.Portal.WeiXin.Services.Interfaces;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.Portal.WeiXin.Services;
 using MIDENIA.MetaData.WeiXin.Report;
-using MIDENIA.Framework.Web.Mvc.HtmlHelpers;
-using MIDENIA.MetaData.Common.Model;
 
 
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Util;
-using MIDENIA.Portal.WeiXin.Services.Actions.Common;
-using MIDENIA.Portal.WeiXin.Services.Actions.User;
-using MIDENIA.MetaData.WeiXin.Model.CloudOffice;
 using Newtonsoft.Json.Linq;
 using Combres;
 using System.Web.UI;
 
-using MIDENIA.Service.Product.Interfaces;
 using MIDENIA.Service.Product.Services;
-using MIDENIA.Service.Order.Interfaces;
 using MIDENIA.Service.Order.Services;
 
 namespace MIDENIA.App.BMC.UI.Controllers

@@ -6,14 +6,9 @@ using System.Web.Mvc;
 using MIDENIA.Framework.Web.Mvc;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.MetaData.WeiXin.Report;
-using MIDENIA.Service.Customer.Data;
 using MIDENIA.Service.Customer.Repositories;
-using MIDENIA.Service.Customer.Repositories.Interfaces;
 using MIDENIA.Service.Customer.Services.Interfaces;
-using MIDENIA.Service.Customer.Specification;
-using MIDENIA.Service.Market.Repositories;
 using MIDENIA.Service.Order.Repositories;
-using MIDENIA.Service.Order.Repositories.Interfaces;
 using MIDENIA.Portal.WeiXin.Services;
 using MIDENIA.Service.Product.Repositories;
 using MIDENIA.Framework.Web.Mvc;
@@ -25,10 +20,9 @@ using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Imaging;
 using System.Net.Sockets;
 using System.Xml.Serialization;
-using LitJSON;
+using LitJson;
 using MIDENIA.Service.Product.Services;
 using Newtonsoft.Json;
-using V5Portal.WeiXin.Util;
 using MIDENIA.Framework;
 using MIDENIA.Service.Order.Data;
 using MIDENIA.MetaData.Order.Model;
@@ -36,7 +30,6 @@ using MIDENIA.Portal.WeiXin.Services.Interfaces;
 using System.Web.Configuration;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Order.Services;
-using MIDENIA.Service.Product.Data;
 using MIDENIA.MetaData.Product.Model;
 using MIDENIA.MetaData.Market.Model;
 using MIDENIA.Portal.WeiXin;
@@ -45,30 +38,12 @@ using MIDENIA.Service.Delivery.Repositories;
 using MIDENIA.MetaData.Customer.Model;
 using MIDENIA.Service.Delivery.Services.Interfaces;
 using MIDENIA.Service.Delivery.Services;
-using MIDENIA.Service.City.Repositories;
-using MIDENIA.MetaData.City.Model;
 using MIDENIA.Service.Security.Repositories;
-using MIDENIA.MetaData.Market.ViewModel;
-using MIDENIA.Framework.JsTree;
-using MIDENIA.Service.Statistics.Repositories;
-using MIDENIA.MetaData.Statistics.Model;
-using MIDENIA.Service.Product.Repositories.Interfaces;
-using MIDENIA.Service.Order.Specification;
-using MIDENIA.Service.Customer.ESBServices;
-using MIDENIA.Service.Customer.ESBClients;
 using MIDENIA.App.BMC.UI.Infrastructure;
 using MIDENIA.App.BMC.UI.Mapping;
-using MIDENIA.App.BMC.UI.Mapping.Marketing;
 using MIDENIA.App.BMC.UI.ViewModels;
-using MIDENIA.App.BMC.UI.ViewModels.Marketing;
 using MIDENIA.App.BMC.UI.ViewModels.WeiXin;
-using MIDENIA.App.BMC.UI.ViewModel.Product;
-using MIDENIA.App.BMC.UI.ViewModel.Authorization;
-using V5ESB.Utilities.Tools;
 using V5ESB.Utilities;
-using V5Portal.WeiXin.Util.Common;
-using MIDENIA.Service.DRP.Repositories;
-using MIDENIA.Service.Customer.ESB;
 using System.Linq.Expressions;
 
 namespace MIDENIA.App.BMC.UI.Controllers
@@ -92,7 +67,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			// below counts every distributor created up to toDate, with no lower bound.
 			salessummaryreport.NewDistributors = tempOpenList.FindAll(x => (x.rowCreatedDate >= fromDate) && (x.rowCreatedDate <= toDate)).Count;
 			salessummaryreport.DistributorsCount = tempOpenList.FindAll(x => (x.rowCreatedDate <= toDate)).Count;
-			var salelist = tempList.FindAll(x => (x.rowCreatedDate >= fromDate) && (x.rowCreatedDate <= toDate));
+			var salelist = tempList.FindAll(x => (x.DateCreated >= fromDate) && (x.DateCreated <= toDate));
 			if (salelist.Count > 0)
 			{
 				salessummaryreport.OrderCount = salelist.Count;
@@ -100,10 +75,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				var orderNumberList = salelist.Select(x => x.OrderNumber).ToList();
 				// Units sold are summed from order products across every order in the range,
 				// whatever its status.
-				salessummaryreport.SaleCount = productsRepository.Filter(x => orderNumberList.Contains(x.OrderNumber)).Sum(x => x.Count);
-				// Commission counts only orders whose OrderStatusID is 8, so it can be lower than
+				salessummaryreport.SaleCount = productsRepository.Filter(x => orderNumberList.Contains(x.OrderNumber)).Sum(x => x.Quantity);
+				// Commission counts only orders whose StatusID is 8, so it can be lower than
 				// the sales figures for the same range.
-				var tempOrderNumberList = salelist.FindAll(x => x.OrderStatusID == 8).Select(x => x.OrderNumber).ToList();
+				var tempOrderNumberList = salelist.FindAll(x => x.StatusID == 8).Select(x => x.OrderNumber).ToList();
 				var temporderproduct = productsRepository.Filter(x => tempOrderNumberList.Contains(x.OrderNumber));
 				// Sum runs only when at least one matching product row exists; otherwise the
 				// commission is set to 0 explicitly.

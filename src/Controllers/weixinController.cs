@@ -30,7 +30,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             if (Request.HttpMethod.ToLower() == "post")
             {
-                Stream stream = System.Web.HttpContext.Current.Request.InputStream;
+                Stream stream = Request.InputStream;
                 byte[] postBytes = new byte[stream.Length];
                 stream.Read(postBytes, 0, (int)stream.Length);
                 postStr = System.Text.Encoding.UTF8.GetString(postBytes);
@@ -139,7 +139,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 Logger.Debug("signature->" + signature);
                 Logger.Debug("timestamp->" + timestamp);
                 Logger.Debug("nonce->" + nonce);
-                string token = "TOKEN";
+                string token = new WarrantyService().Find(x => true).Token;
               
                 string[] ArrTmp = { token, timestamp, nonce };
 

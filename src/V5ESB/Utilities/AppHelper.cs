@@ -4,7 +4,7 @@ namespace V5ESB.Utilities
 {
     public static class AppHelper
     {
-        public static string JsonSerializer<T>(T value)
+        public static string JsonSerializer<T>(this T value)
         {
             return JsonConvert.SerializeObject(value);
         }

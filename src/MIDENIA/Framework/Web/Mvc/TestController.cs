@@ -33,7 +33,7 @@ namespace MIDENIA.Framework.Web.Mvc
             List<TemplateElement> Elements = _Service.Filter(x => true).ToList();
             string tableName = "V5ESB_Delivery_TemplateElement";
             bool autoSort = true;
-            string fileName = "F:\\insetSql.txt";
+            string fileName = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["InsertSqlFile"]);
             this.CreateInsertSql<TemplateElement>(Elements, tableName, autoSort, fileName);
             return Content("ok");
         }

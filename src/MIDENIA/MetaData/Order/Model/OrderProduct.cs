@@ -19,5 +19,10 @@ namespace MIDENIA.MetaData.Order.Model
         public decimal Price { get; set; }
 
         public int Quantity { get; set; }
+
+        /// <summary>
+        /// 分销商的佣金
+        /// </summary>
+        public decimal CommissionAmount { get; set; }
     }
 }

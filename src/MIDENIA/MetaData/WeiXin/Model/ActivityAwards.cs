@@ -16,5 +16,15 @@ namespace MIDENIA.MetaData.WeiXin.Model
         public DateTime StartDate { get; set; }
 
         public DateTime FinishDate { get; set; }
+
+        /// <summary>
+        /// 活动说明
+        /// </summary>
+        public string AwardContentName { get; set; }
+
+        /// <summary>
+        /// 活动的图文素材
+        /// </summary>
+        public int? MaterialManageID { get; set; }
     }
 }

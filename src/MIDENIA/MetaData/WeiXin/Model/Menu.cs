@@ -26,5 +26,10 @@ namespace MIDENIA.MetaData.WeiXin.Model
         public DateTime? DateCreated { get; set; }
 
         public DateTime? DateModified { get; set; }
+
+        /// <summary>
+        /// 点击菜单时回复的素材
+        /// </summary>
+        public int? MaterialManageID { get; set; }
     }
 }

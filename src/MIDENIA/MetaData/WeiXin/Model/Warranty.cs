@@ -16,5 +16,10 @@ namespace MIDENIA.MetaData.WeiXin.Model
         public string AccessToken { get; set; }
 
         public string publicNumber { get; set; }
+
+        /// <summary>
+        /// 公众号的二维码图片
+        /// </summary>
+        public string PublicImgUrl { get; set; }
     }
 }

@@ -8,5 +8,14 @@ namespace MIDENIA.Portal.WeiXin.Services
     /// </summary>
     public class DistributorsAuditService : Service<DistributorsAudit>
     {
+        public int AddDistributorsAudit(DistributorsAudit audit)
+        {
+            return Add(audit);
+        }
+
+        public int ModifyDistributorsAudit(DistributorsAudit audit)
+        {
+            return Modify(audit);
+        }
     }
 }

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using LitJson;
 using MIDENIA.Framework.Logging;
+using MIDENIA.MetaData.WeiXin.Messaging;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.Portal.WeiXin.Repositories;
 using MIDENIA.Portal.WeiXin.Services.Interfaces;
 using MIDENIA.Portal.WeiXin.WeiXinCommon;
+using MIDENIA.Service.Market.Services;
 
 namespace MIDENIA.Portal.WeiXin.Services
 {
@@ -50,6 +53,60 @@ namespace MIDENIA.Portal.WeiXin.Services
             }
             replies.SaveChanges();
             return sent;
+        }
+
+        /// <summary>
+        /// 按自动回复规则回答微信推送的消息：关注事件回复被添加自动回复，点击菜单回复菜单的素材，
+        /// 文本按关键词回复，其余消息回复消息自动回复；无可回复时为空串
+        /// </summary>
+        public string ResponseMsg(RequestXML request)
+        {
+            var rules = new AutoresponderSettingsService();
+            AutoresponderSettings rule = null;
+            int? materialID = null;
+            if (request.MsgType == "event" && request.Event == "subscribe")
+            {
+                rule = rules.Find(x => x.Conditions == 1 && !x.IsDisabled);
+            }
+            else if (request.MsgType == "event" && request.Event == "CLICK")
+            {
+                var menus = new CreateMenuService();
+                Menu menu = menus.Find(x => x.Key == request.EventKey);
+                if (menu != null)
+                {
+                    menu.ClickTime = (menu.ClickTime ?? 0) + 1;
+                    menus.Modify(menu);
+                    materialID = menu.MaterialManageID;
+                }
+            }
+            else
+            {
+                string content = (request.Content ?? "").Trim();
+                MaterialPlus keyword = new MaterialPlusService().Find(x => x.AutoresponderID != 0 && x.KeyOrUrl == content);
+                rule = keyword == null ? null : rules.Find(x => x.ID == keyword.AutoresponderID && x.Conditions == 2 && !x.IsDisabled);
+                rule = rule ?? rules.Find(x => x.Conditions == 3 && !x.IsDisabled);
+            }
+            materialID = rule == null ? materialID : rule.MaterialManageID;
+            List<MaterialManage> materials = materialID == null ? new List<MaterialManage>() : new MaterialManageService().GetMaterialList(materialID.Value).materialManageList;
+            if (materials.Count == 0)
+            {
+                return "";
+            }
+            string head = "<xml><ToUserName><![CDATA[" + request.FromUserName + "]]></ToUserName><FromUserName><![CDATA[" + request.ToUserName
+                + "]]></FromUserName><CreateTime>" + (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds + "</CreateTime>";
+            if (materials[0].MessageType == 1)
+            {
+                return head + "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + materials[0].Text + "]]></Content></xml>";
+            }
+            string site = new OpenedService().GetOpenedByCode("PLATFORM").Path;
+            var articles = new StringBuilder();
+            foreach (MaterialManage material in materials)
+            {
+                articles.Append("<item><Title><![CDATA[" + material.Title + "]]></Title><Description><![CDATA[" + material.Abstract + "]]></Description><PicUrl><![CDATA["
+                    + site + "UploadFile/WeiXin/" + material.ImgUrl + "]]></PicUrl><Url><![CDATA["
+                    + (string.IsNullOrEmpty(material.Url) ? site + "WeiXinManage/WeiXinParticular?ID=" + material.ID : material.Url) + "]]></Url></item>");
+            }
+            return head + "<MsgType><![CDATA[news]]></MsgType><ArticleCount>" + materials.Count + "</ArticleCount><Articles>" + articles + "</Articles></xml>";
         }
     }
 }

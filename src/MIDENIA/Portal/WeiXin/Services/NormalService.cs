@@ -66,5 +66,15 @@ namespace MIDENIA.Portal.WeiXin.Services
             string errcode = "";
             return GetWeiXinUserBaseInfo(GetAccessToken(), openID, ref errcode) != null;
         }
+
+        /// <summary>
+        /// 按字典序排好后连成一串（微信签名的原文）
+        /// </summary>
+        public string BubbleString(string[] values)
+        {
+            string[] sorted = (string[])values.Clone();
+            Array.Sort(sorted, StringComparer.Ordinal);
+            return string.Concat(sorted);
+        }
     }
 }

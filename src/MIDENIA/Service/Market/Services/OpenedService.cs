@@ -24,5 +24,17 @@ namespace MIDENIA.Service.Market.Services
         {
             return Modify(opened);
         }
+
+        /// <summary>
+        /// 待审核的分销商微店全部通过审核，返回写入的行数
+        /// </summary>
+        public int ModifyOpenedByAuditStatusPass()
+        {
+            foreach (Opened opened in Filter(o => o.AuditStatus == 1))
+            {
+                opened.AuditStatus = 0;
+            }
+            return Repository.SaveChanges();
+        }
     }
 }

@@ -11,10 +11,12 @@ using MIDENIA.MetaData.Custom.Filter;
 using MIDENIA.MetaData.DRP.Model;
 using MIDENIA.MetaData.Order.Messaging;
 using MIDENIA.MetaData.Order.Model;
+using MIDENIA.MetaData.Order.Report;
 using MIDENIA.MetaData.Order.Status;
 using MIDENIA.MetaData.Order.View;
 using MIDENIA.MetaData.Security.Model;
 using MIDENIA.MetaData.WeiXin.Model;
+using MIDENIA.MetaData.WeiXin.Report;
 using MIDENIA.Portal.WeiXin.Repositories;
 using MIDENIA.Portal.WeiXin.WeiXinCommon;
 using MIDENIA.Service.Customer.Services;
@@ -537,6 +539,55 @@ namespace MIDENIA.Service.Order.Services
             }
             count = sales.Count();
             return sales.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
+        }
+
+        /// <summary>
+        /// 一段日期内每天已付款订单的金额（有订单的日子）
+        /// </summary>
+        public List<OrderAmountByDay> GetOrderAmountByDay(DateTime fromDate, DateTime toDate)
+        {
+            return PaidOrdersByDay(fromDate, toDate).Select(g => new OrderAmountByDay { rowCreatedDate = g.Key.ToString("yyyy-MM-dd"), Amount = g.Sum(o => o.Amount) }).ToList();
+        }
+
+        /// <summary>
+        /// 一段日期内每天已付款订单的商品件数，与GetOrderAmountByDay的日子一一对应
+        /// </summary>
+        public List<OrderProductCountByDay> GetOrderProductCountByDay(DateTime fromDate, DateTime toDate)
+        {
+            var products = new Repository<OrderProduct>().GetAll().ToList();
+            return PaidOrdersByDay(fromDate, toDate).Select(g => new OrderProductCountByDay
+            {
+                rowCreatedDate = g.Key.ToString("yyyy-MM-dd"),
+                ProductCount = products.Where(p => g.Any(o => o.OrderNumber == p.OrderNumber)).Sum(p => p.Quantity)
+            }).ToList();
+        }
+
+        private IEnumerable<IGrouping<DateTime, OrderEntity>> PaidOrdersByDay(DateTime fromDate, DateTime toDate)
+        {
+            DateTime end = toDate.Date.AddDays(1);
+            return Filter(o => o.PaymentStatusID == 2 && o.DateCreated >= fromDate.Date && o.DateCreated < end).ToList()
+                .GroupBy(o => o.DateCreated.Date).OrderBy(g => g.Key);
+        }
+
+        /// <summary>
+        /// 商品名称含query的一页销售排行；sort为列名和方向(asc/desc)，未知的列不排序，默认按销量从高到低，pageIndex从1起
+        /// </summary>
+        public List<OrderReportProduct> GetOrderSales(string query, Dictionary<string, string> sort, int pageSize, int pageIndex, out int total)
+        {
+            query = query ?? string.Empty;
+            IEnumerable<OrderReportProduct> sales = new Repository<OrderReportProduct>()
+                .Filter(s => (s.ProductName ?? "").Contains(query)).OrderByDescending(s => s.SaleCount).ToList();
+            foreach (var pair in sort)
+            {
+                var column = typeof(OrderReportProduct).GetProperty(pair.Key);
+                if (column != null)
+                {
+                    Func<OrderReportProduct, object> key = s => column.GetValue(s, null);
+                    sales = string.Equals(pair.Value, "desc", StringComparison.OrdinalIgnoreCase) ? sales.OrderByDescending(key) : sales.OrderBy(key);
+                }
+            }
+            total = sales.Count();
+            return sales.Skip((Math.Max(pageIndex, 1) - 1) * pageSize).Take(pageSize).ToList();
         }
     }
 }

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
+using MIDENIA.MetaData.WeiXin.Report;
+using MIDENIA.MetaData.Security.Model;
 
 namespace MIDENIA.Portal.WeiXin.Services.Interfaces
 {
@@ -8,5 +11,18 @@ namespace MIDENIA.Portal.WeiXin.Services.Interfaces
     /// </summary>
     public interface IActivityAwardsService : IService<ActivityAwards>
     {
+        string AddActivity(AwardReport awardReport, MaterialManage materialManage, User user);
+
+        string UpdateActivity(AwardReport awardReport, MaterialManage materialManage, User user);
+
+        AwardReport GetActivityAwardsList(int id);
+
+        string GetActivityType();
+
+        List<ActivityAwards> GetActivityAwards(string where, string groups, int pageSize, int pageIndex, out int total);
+
+        string SetDeteleActivity(IList<string> ids);
+
+        string SetStopActivity(IList<string> ids);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MIDENIA.MetaData.WeiXin.Messaging;
 
 namespace MIDENIA.Portal.WeiXin.Services.Interfaces
 {
@@ -10,5 +11,7 @@ namespace MIDENIA.Portal.WeiXin.Services.Interfaces
         int SendTextMessage(string text, List<string> openIDs);
 
         int SendTextMessage(string text, List<string> openIDs, List<int> leaveMessageIDs);
+
+        string ResponseMsg(RequestXML request);
     }
 }

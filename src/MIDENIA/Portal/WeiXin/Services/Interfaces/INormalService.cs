@@ -20,5 +20,7 @@ namespace MIDENIA.Portal.WeiXin.Services.Interfaces
         DateTime ConvertUnixTimeToDateTime(long time);
 
         bool WeiXinUserValidate(string openID);
+
+        string BubbleString(string[] values);
     }
 }
