@@ -1003,7 +1003,6 @@ CREATE TABLE V5ESB_WeiXin_AutoresponderSettings (
     Name TEXT,
     Conditions INTEGER NOT NULL,
     MaterialManageID INTEGER NOT NULL DEFAULT 0,
-    IsDisabled INTEGER NOT NULL DEFAULT 0,
     CreatedBy TEXT,
     ModifiedBy TEXT,
     rowCreatedDate DATETIME,

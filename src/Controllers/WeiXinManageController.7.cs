@@ -472,7 +472,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     if (item.Abstract.Contains("\"") || item.Abstract.Contains("'"))
                     {
-                        item.Abstract = item.Abstract.Replace("\"", "\\\"").Replace("'", "\"");
+                        item.Abstract = item.Abstract.Replace("'", "\"").Replace("\"", "\\\"");
                     }
                 }
             }

@@ -3,7 +3,7 @@ using System;
 namespace MIDENIA.MetaData.WeiXin.Model
 {
     /// <summary>
-    /// 自动回复规则：Conditions 1被添加自动回复、2关键词自动回复（关键词为其MaterialPlus）、3消息自动回复；回复MaterialManageID的素材，IsDisabled为停用
+    /// 自动回复规则：Conditions 1被添加自动回复、2关键词自动回复（关键词为其MaterialPlus）、3消息自动回复；回复MaterialManageID的素材
     /// </summary>
     public class AutoresponderSettings
     {
@@ -14,8 +14,6 @@ namespace MIDENIA.MetaData.WeiXin.Model
         public int Conditions { get; set; }
 
         public int MaterialManageID { get; set; }
-
-        public bool IsDisabled { get; set; }
 
         public string CreatedBy { get; set; }
 

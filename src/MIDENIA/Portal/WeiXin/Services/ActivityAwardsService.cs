@@ -93,11 +93,14 @@ namespace MIDENIA.Portal.WeiXin.Services
             rules.SaveChanges();
         }
 
+        /// <summary>
+        /// 活动及其奖项和规则，每次读出新的对象
+        /// </summary>
         public AwardReport GetActivityAwardsList(int id)
         {
             return new AwardReport
             {
-                activityAwards = Find(x => x.ID == id),
+                activityAwards = new Repository<ActivityAwards>().Find(x => x.ID == id),
                 awardList = new Repository<Award>().Filter(x => x.ActivityAwardsID == id).ToList(),
                 activityRule = new Repository<ActivityRule>().Filter(x => x.ActivItyAwardsID == id).ToList()
             };

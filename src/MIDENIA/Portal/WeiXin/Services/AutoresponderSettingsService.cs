@@ -29,15 +29,17 @@ namespace MIDENIA.Portal.WeiXin.Services
         }
 
         /// <summary>
-        /// 启用停用的规则，停用启用的规则
+        /// 删除规则及其关键词
         /// </summary>
         public void AllChangeAutoReply(IList<string> ids)
         {
-            foreach (AutoresponderSettings rule in Repository.Filter(x => ids.Contains(x.ID.ToString())))
-            {
-                rule.IsDisabled = !rule.IsDisabled;
-            }
+            Repository.Remove(x => ids.Contains(x.ID.ToString()));
             Repository.SaveChanges();
+            var keywords = new MaterialPlusService();
+            foreach (string id in ids)
+            {
+                keywords.DeleteMaterialPlusByAutoresponderID(int.Parse(id));
+            }
         }
 
         /// <summary>

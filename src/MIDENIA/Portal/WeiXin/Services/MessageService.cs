@@ -66,7 +66,7 @@ namespace MIDENIA.Portal.WeiXin.Services
             int? materialID = null;
             if (request.MsgType == "event" && request.Event == "subscribe")
             {
-                rule = rules.Find(x => x.Conditions == 1 && !x.IsDisabled);
+                rule = rules.Find(x => x.Conditions == 1);
             }
             else if (request.MsgType == "event" && request.Event == "CLICK")
             {
@@ -83,8 +83,8 @@ namespace MIDENIA.Portal.WeiXin.Services
             {
                 string content = (request.Content ?? "").Trim();
                 MaterialPlus keyword = new MaterialPlusService().Find(x => x.AutoresponderID != 0 && x.KeyOrUrl == content);
-                rule = keyword == null ? null : rules.Find(x => x.ID == keyword.AutoresponderID && x.Conditions == 2 && !x.IsDisabled);
-                rule = rule ?? rules.Find(x => x.Conditions == 3 && !x.IsDisabled);
+                rule = keyword == null ? null : rules.Find(x => x.ID == keyword.AutoresponderID && x.Conditions == 2);
+                rule = rule ?? rules.Find(x => x.Conditions == 3);
             }
             materialID = rule == null ? materialID : rule.MaterialManageID;
             List<MaterialManage> materials = materialID == null ? new List<MaterialManage>() : new MaterialManageService().GetMaterialList(materialID.Value).materialManageList;

@@ -14,6 +14,7 @@ namespace MIDENIA.Portal.WeiXin.WeiXinCommon
             { "40002", "不合法的凭证类型" },
             { "40003", "不合法的OpenID" },
             { "40013", "不合法的AppID" },
+            { "40016", "不合法的按钮个数" },
             { "42001", "access_token超时" },
             { "44004", "文本消息内容为空" },
             { "48001", "api功能未授权" }

@@ -1,0 +1,5 @@
+<%@ Page Language="C#" MasterPageFile="~/Views/Shared/BootstrapSite.Master" Inherits="System.Web.Mvc.ViewPage" %>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+<h2>添加素材</h2>
+<% Html.RenderPartial("MaterialForm", "AddMaterialManage"); %>
+</asp:Content>
