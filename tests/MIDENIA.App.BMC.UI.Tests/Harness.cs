@@ -26,6 +26,11 @@ namespace MIDENIA.App.BMC.UI.Tests
         /// </summary>
         protected Action<Mock<HttpRequestBase>> SetupRequest = request => { };
 
+        /// <summary>
+        /// Adds to the next responses' setup, e.g. to capture what an action writes or redirects to.
+        /// </summary>
+        protected Action<Mock<HttpResponseBase>> SetupResponse = response => { };
+
         protected Harness()
         {
             string directory = Path.Combine(Path.GetTempPath(), "bmc-test-" + Guid.NewGuid().ToString("N"));
@@ -61,7 +66,9 @@ namespace MIDENIA.App.BMC.UI.Tests
             SetupRequest(request);
             var context = new Mock<HttpContextBase>();
             context.SetupGet(c => c.Request).Returns(request.Object);
-            context.SetupGet(c => c.Response).Returns(new Mock<HttpResponseBase>().Object);
+            var response = new Mock<HttpResponseBase>();
+            SetupResponse(response);
+            context.SetupGet(c => c.Response).Returns(response.Object);
             context.SetupGet(c => c.Session).Returns(Session);
             context.SetupGet(c => c.Items).Returns(new Hashtable());
             var server = new Mock<HttpServerUtilityBase>();
