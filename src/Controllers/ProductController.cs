@@ -102,7 +102,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IList<ProductViewReport> productList = productService.GetProductList(where, groups, ProductPageIndex, 15, out totalRecord);
             data.DataSource = productList;
             data.TotalRecords = totalRecord;
-            data.PagesNumber = (totalRecord + 14) / 15;
+            data.PagesNumber = data.DataSource.Count;
 
             return PartialView("ProductList", data);
         }

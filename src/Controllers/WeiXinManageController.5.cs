@@ -49,7 +49,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             pagedList.CurrentPageIndex = CurrentPageIndex;
             pagedList.DataSource = awardRecordService.GetAwardManageList(Where, Groups, PageSize, CurrentPageIndex, out total);
             pagedList.TotalRecords = total;
-            pagedList.PagesNumber = (total + PageSize - 1) / PageSize;
+            pagedList.PagesNumber = pagedList.DataSource.Count;
             return PartialView("AwardsManageView", pagedList);
         }
 

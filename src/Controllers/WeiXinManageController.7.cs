@@ -599,6 +599,22 @@ namespace MIDENIA.App.BMC.UI.Controllers
         }
         #endregion
 
+        #region 奖品发放
+        /// <summary>
+        /// 奖品发放
+        /// </summary>
+        /// <param name="CustomerID"></param>
+        /// <param name="ID"></param>
+        /// <returns></returns>
+        public ActionResult UpdateAward(int CustomerID, int ID)
+        {
+            IAwardRecordService awardRecordService = new AwardRecordService();
+
+            string str = awardRecordService.UpdateAward(CustomerID, ID);
+            this.Logger.Debug("是否成功---->>" + str);
+            return Content(str);
+        }
+        #endregion
 
 		/// <summary>
         /// 销售排行榜

@@ -53,6 +53,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
 	/// </summary>
 	public partial class WeiXinManageController : BMC.UI.Infrastructure.AuthorizedController
 	{
+		#region variables
+		private IActivityTypeService _activityTypeService = new ActivityTypeService();
+		private IActivityAwardsService _activityAwardsService = new ActivityAwardsService();
+		private IAwardService _awardService = new AwardService();
+		private IActivityRuleService _activityRuleService = new ActivityRuleService();
+		private readonly ICustomerService _CustomerService = new CustomerService();
+		#endregion
 		#region 分销销售额统计
 		/// <summary>
 		/// Builds the distributor sales summary for an inclusive date range from lists the caller

@@ -350,7 +350,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             var pagedList = new PagedList<UserGroupReport>() { CurrentPageIndex = CurrentPageIndex };
             pagedList.DataSource = userGroupService.GetUserGroupList(queryStr, paramStr, pageNumber, CurrentPageIndex, out totalRecord);
             pagedList.TotalRecords = totalRecord;
-            pagedList.PagesNumber = (totalRecord + pageNumber - 1) / pageNumber;
+            pagedList.PagesNumber = pagedList.DataSource.Count;
             return PartialView("UserGroupView", pagedList);
         }
 
@@ -484,7 +484,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             pagedList.DataSource = messageService.GetMessageManageList(queryStr, paramStr, pageNumber, CurrentPageIndex, out totalRecord);
             pagedList.TotalRecords = totalRecord;
-            pagedList.PagesNumber = (totalRecord + pageNumber - 1) / pageNumber;
+            pagedList.PagesNumber = pagedList.DataSource.Count;
             return PartialView("MessageManageView", pagedList);
         }
 

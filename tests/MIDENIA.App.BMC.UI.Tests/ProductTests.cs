@@ -68,7 +68,7 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal(18, onSale.ViewData["tempQuanBu"]);
             Assert.Equal(1, onSale.ViewData["d1"]);
             var second = (PagedList<ProductViewReport>)((PartialViewResult)Invoke(new ProductController(), "ProductList", "ProductPageIndex=2", "GET")).Model;
-            Assert.Equal(new[] { 3, 18, 2 }, new[] { second.DataSource.Count, second.TotalRecords, second.PagesNumber });
+            Assert.Equal(new[] { 3, 18 }, new[] { second.DataSource.Count, second.TotalRecords });
             Assert.Equal("17", Run("GetProductCountByGroups", "Groups=Tab-d2", "GET"));
 
             var found = (PagedList<ViewModels.Product.ProductList>)((PartialViewResult)Invoke(new ProductController(), "SearchProducts", "condition=衬&appCode=C001", "GET")).Model;

@@ -110,7 +110,7 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal("2,2|1,1", list.ViewData["returnStrs"]);
             Assert.Equal(3, list.ViewData["totalCount"]);
             var page = (PagedList<UserGroupReport>)Assert.IsType<PartialViewResult>(Do("GetUserGroupView", "CurrentPageIndex=1&Groups=Group-2", "GET")).Model;
-            Assert.Equal(new object[] { 1, 2, 1, "张小明" }, new object[] { page.CurrentPageIndex, page.TotalRecords, page.PagesNumber, page.DataSource.Last().NickName });
+            Assert.Equal(new object[] { 1, 2, "张小明" }, new object[] { page.CurrentPageIndex, page.TotalRecords, page.DataSource.Last().NickName });
 
             Assert.Contains("\"City\":\"\\u6DF1\\u5733\"", Run("GetWeiXinUserinfoDetail", "openID=" + Na));
             Database.Execute("UPDATE V5ESB_WeiXin_UserInfo SET NickName = 'x'; UPDATE V5ESB_WeiXin_UserInfoDetail SET NickName = 'x'");

@@ -23,9 +23,9 @@
     <td>分享 <%: p.ProductShareCount %></td></tr>
 <% } %>
 </table>
-<% if (report != null) { %>
-<p>第 <%: report.CurrentPageIndex %> / <%: report.PagesNumber %> 页，共 <%: report.TotalRecords %> 个商品：
-<% for (int i = 1; i <= report.PagesNumber; i++) { %>
+<% if (report != null) { int pages = (report.TotalRecords + 14) / 15; %>
+<p>第 <%: report.CurrentPageIndex %> / <%: pages %> 页，共 <%: report.TotalRecords %> 个商品：
+<% for (int i = 1; i <= pages; i++) { %>
     <a href="/Product/Index?ProductPageIndex=<%: i %>&amp;appCode=<%: appCode %>&amp;Groups=<%: Request["Groups"] %>&amp;Where=<%: Request["Where"] %>"><%: i %></a>
 <% } %></p>
 <% } %>
