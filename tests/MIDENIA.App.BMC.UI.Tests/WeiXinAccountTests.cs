@@ -24,39 +24,12 @@ namespace MIDENIA.App.BMC.UI.Tests
     /// <summary>
     /// The WeChat account jobs, against the WeChat API stand-in (stubs/WeiXinApi) started here with its followers.
     /// </summary>
-    public class WeiXinAccountTests : Harness
+    public class WeiXinAccountTests : WeiXinHarness
     {
         private const string AppID = "wx3c9d2a7e51f80b64";
         private const string Secret = "5e1f0a9c7b3d2e8f4a6c1b0d9e7f3a2c";
         private const string Ming = "oQ8kVt1hLxR3m9dZ0aB7cW2yF5gE";
         private const string Na = "oQ8kVt6pNs2j4eUqYv0rT8wK1xHc";
-        private static readonly string Kept = Path.Combine(Path.GetTempPath(), "weixin-kept-" + Guid.NewGuid().ToString("N") + ".json");
-
-        private static readonly string Url = "http://127.0.0.1:" + FreePort() + "/";
-
-        static WeiXinAccountTests()
-        {
-            WeiXinApi.Program.Start(Url, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "followers.json"), Kept);
-        }
-
-        public WeiXinAccountTests()
-        {
-            Invoke(new LoginController(), "ProcessUserLogin", "UserName=admin&UserPwd=123456");
-            // The setting Web.config gives the program, here pointing at the stand-in started above; set once the
-            // settings are loaded (the first database use and log4net's configuration load them anew).
-            LoggingFactory.GetLogger();
-            SetAppSetting("WeiXinApiUrl", Url);
-        }
-
-        private ActionResult Do(string action, string values = "", string method = "POST")
-        {
-            return Invoke(new WeiXinManageController(), action, values, method);
-        }
-
-        private string Run(string action, string values = "")
-        {
-            return Text(Do(action, values));
-        }
 
         private string Authorise(string secret = Secret)
         {

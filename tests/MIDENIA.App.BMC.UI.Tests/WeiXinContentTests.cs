@@ -26,34 +26,8 @@ namespace MIDENIA.App.BMC.UI.Tests
     /// The WeChat content jobs: menus (published to the WeChat API stand-in started here), auto-replies, functions,
     /// materials, activities, share text and posters, sales, the WeChat callback and the test pages.
     /// </summary>
-    public class WeiXinContentTests : Harness
+    public class WeiXinContentTests : WeiXinHarness
     {
-        private static readonly string Kept = Path.Combine(Path.GetTempPath(), "weixin-content-kept-" + Guid.NewGuid().ToString("N") + ".json");
-
-        private static readonly string Url = "http://127.0.0.1:" + FreePort() + "/";
-
-        static WeiXinContentTests()
-        {
-            WeiXinApi.Program.Start(Url, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "followers.json"), Kept);
-        }
-
-        public WeiXinContentTests()
-        {
-            Invoke(new LoginController(), "ProcessUserLogin", "UserName=admin&UserPwd=123456");
-            LoggingFactory.GetLogger();
-            SetAppSetting("WeiXinApiUrl", Url);
-        }
-
-        private ActionResult Do(string action, string values = "", string method = "POST")
-        {
-            return Invoke(new WeiXinManageController(), action, values, method);
-        }
-
-        private string Run(string action, string values = "")
-        {
-            return Text(Do(action, values));
-        }
-
         private static T Model<T>(ActionResult result)
         {
             return (T)Assert.IsAssignableFrom<ViewResultBase>(result).Model;

@@ -13,6 +13,11 @@ namespace MIDENIA.Framework.Services
 
         IQueryable<T> Filter(Expression<Func<T, bool>> predicate);
 
+        /// <summary>
+        /// Filter的另一个名称，部分调用方用它
+        /// </summary>
+        IQueryable<T> Filters(Expression<Func<T, bool>> predicate);
+
         IQueryable<T> GetAll();
 
         int Add(T entity);

@@ -32,6 +32,11 @@ namespace MIDENIA.Framework.Services
             return Repository.Filter(predicate);
         }
 
+        public IQueryable<T> Filters(Expression<Func<T, bool>> predicate)
+        {
+            return Repository.Filter(predicate);
+        }
+
         public IQueryable<T> GetAll()
         {
             return Repository.GetAll();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Data;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Enums;
@@ -23,11 +22,6 @@ namespace MIDENIA.Portal.WeiXin.Services
         public int AddAwardRecord(AwardRecord record)
         {
             return Add(record);
-        }
-
-        public IQueryable<AwardRecord> Filters(Expression<Func<AwardRecord, bool>> predicate)
-        {
-            return Filter(predicate);
         }
 
         /// <summary>

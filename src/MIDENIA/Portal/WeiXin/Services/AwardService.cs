@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.Portal.WeiXin.Services.Interfaces;
@@ -12,11 +9,6 @@ namespace MIDENIA.Portal.WeiXin.Services
     /// </summary>
     public class AwardService : Service<Award>, IAwardService
     {
-        public IQueryable<Award> Filters(Expression<Func<Award, bool>> predicate)
-        {
-            return Filter(predicate);
-        }
-
         public int ModifyAward(Award award)
         {
             return Modify(award);

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Data;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
@@ -14,11 +11,6 @@ namespace MIDENIA.Portal.WeiXin.Services
     /// </summary>
     public class CustomerCardTypeService : Service<CustomerCardType>, ICustomerCardTypeService
     {
-        public IQueryable<CustomerCardType> Filters(Expression<Func<CustomerCardType, bool>> predicate)
-        {
-            return Filter(predicate);
-        }
-
         public int AddCustomerCardType(CustomerCardType customerCardType, List<SelfFieldName> selfFieldNames, int tableTypeId)
         {
             Repository.Add(customerCardType);

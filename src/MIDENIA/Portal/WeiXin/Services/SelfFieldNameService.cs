@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.Portal.WeiXin.Services.Interfaces;
@@ -12,9 +9,5 @@ namespace MIDENIA.Portal.WeiXin.Services
     /// </summary>
     public class SelfFieldNameService : Service<SelfFieldName>, ISelfFieldNameService
     {
-        public IQueryable<SelfFieldName> Filters(Expression<Func<SelfFieldName, bool>> predicate)
-        {
-            return Filter(predicate);
-        }
     }
 }

@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
 using MIDENIA.Portal.WeiXin.Services.Interfaces;
@@ -12,9 +9,5 @@ namespace MIDENIA.Portal.WeiXin.Services
     /// </summary>
     public class SelfFieldTypeService : Service<SelfFieldType>, ISelfFieldTypeService
     {
-        public IQueryable<SelfFieldType> Filters(Expression<Func<SelfFieldType, bool>> predicate)
-        {
-            return Filter(predicate);
-        }
     }
 }

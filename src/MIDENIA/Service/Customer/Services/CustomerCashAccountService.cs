@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.Customer.Model;
 using MIDENIA.Service.Customer.Services.Interfaces;
@@ -12,9 +9,5 @@ namespace MIDENIA.Service.Customer.Services
     /// </summary>
     public class CustomerCashAccountService : Service<CustomerCashAccount>, ICustomerCashAccountService
     {
-        public IQueryable<CustomerCashAccount> Filters(Expression<Func<CustomerCashAccount, bool>> predicate)
-        {
-            return Filter(predicate);
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.DRP.Model;
 
@@ -12,11 +11,6 @@ namespace MIDENIA.Service.DRP.Services
     /// </summary>
     public class ProductShareService : Service<ProductShare>
     {
-        public IEnumerable<ProductShare> Filters(Expression<Func<ProductShare, bool>> predicate)
-        {
-            return Filter(predicate);
-        }
-
         /// <summary>
         /// 转发了某个分享的下一级分享数
         /// </summary>

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
 
@@ -15,8 +12,6 @@ namespace MIDENIA.Portal.WeiXin.Services.Interfaces
         int ModifyAwardRecord(AwardRecord record);
 
         int AddAwardRecord(AwardRecord record);
-
-        IQueryable<AwardRecord> Filters(Expression<Func<AwardRecord, bool>> predicate);
 
         List<AwardsManageView> GetAwardManageList(string where, string groups, int pageSize, int pageIndex, out int total);
 

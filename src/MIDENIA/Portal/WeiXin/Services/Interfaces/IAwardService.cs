@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
 
@@ -11,8 +8,6 @@ namespace MIDENIA.Portal.WeiXin.Services.Interfaces
     /// </summary>
     public interface IAwardService : IService<Award>
     {
-        IQueryable<Award> Filters(Expression<Func<Award, bool>> predicate);
-
         int ModifyAward(Award award);
     }
 }

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
 
@@ -12,8 +9,6 @@ namespace MIDENIA.Portal.WeiXin.Services.Interfaces
     /// </summary>
     public interface ICustomerCardTypeService : IService<CustomerCardType>
     {
-        IQueryable<CustomerCardType> Filters(Expression<Func<CustomerCardType, bool>> predicate);
-
         int AddCustomerCardType(CustomerCardType customerCardType, List<SelfFieldName> selfFieldNames, int tableTypeId);
 
         int EditCustomerCardType(CustomerCardType customerCardType, List<SelfFieldName> selfFieldNames, int tableTypeId);

@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.WeiXin.Model;
 
@@ -11,6 +8,5 @@ namespace MIDENIA.Portal.WeiXin.Services.Interfaces
     /// </summary>
     public interface ISelfFieldNameService : IService<SelfFieldName>
     {
-        IQueryable<SelfFieldName> Filters(Expression<Func<SelfFieldName, bool>> predicate);
     }
 }

@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Linq.Expressions;
 using MIDENIA.Framework.Services;
 using MIDENIA.MetaData.Customer.Model;
 
@@ -11,6 +8,5 @@ namespace MIDENIA.Service.Customer.Services.Interfaces
     /// </summary>
     public interface ICustomerCashAccountService : IService<CustomerCashAccount>
     {
-        IQueryable<CustomerCashAccount> Filters(Expression<Func<CustomerCashAccount, bool>> predicate);
     }
 }
