@@ -2,7 +2,7 @@
 -- columns are the entity's properties.
 
 CREATE TABLE V5ESB_Security_User (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     UserCode TEXT NOT NULL,
     Password TEXT,
     RoleID INTEGER NOT NULL DEFAULT 0,
@@ -21,7 +21,7 @@ CREATE TABLE V5ESB_Security_UserRole (
 );
 
 CREATE TABLE V5ESB_Security_Role (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     RoleName TEXT NOT NULL,
     Status TEXT,
     CreatedBy TEXT,
@@ -31,7 +31,7 @@ CREATE TABLE V5ESB_Security_Role (
 );
 
 CREATE TABLE V5ESB_Security_RoleMenu (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     RoleID INTEGER NOT NULL,
     MenuID INTEGER NOT NULL,
     AppCode TEXT NOT NULL,
@@ -42,7 +42,7 @@ CREATE TABLE V5ESB_Security_RoleMenu (
 );
 
 CREATE TABLE V5ESB_Security_Menu (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     MenuName TEXT NOT NULL,
     MenuUrl TEXT,
     ParentID INTEGER NOT NULL DEFAULT 0,
@@ -56,7 +56,7 @@ CREATE TABLE V5ESB_Security_MenuAction (
 );
 
 CREATE TABLE V5ESB_Security_Action (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ControllerName TEXT NOT NULL,
     ActionName TEXT NOT NULL,
     Description TEXT,
@@ -67,7 +67,7 @@ CREATE TABLE V5ESB_Security_Action (
 );
 
 CREATE TABLE V5ESB_Market_Opened (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Code TEXT NOT NULL,
     Title TEXT,
     TypeID INTEGER NOT NULL DEFAULT 0,
@@ -80,7 +80,7 @@ CREATE TABLE V5ESB_Market_Opened (
 );
 
 CREATE TABLE V5ESB_Security_Contact (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CompanyName TEXT,
     Contacts TEXT,
     Tel TEXT,
@@ -110,7 +110,7 @@ CREATE TABLE V5ESB_Market_Shop (
     Session TEXT,
     ExpiresIn INTEGER NOT NULL DEFAULT 0,
     CreateData DATETIME,
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ShopID TEXT,
     AppKey INTEGER NOT NULL DEFAULT 0,
     AppSecret TEXT,
@@ -158,7 +158,7 @@ WHERE s.IsDel = 0;
 -- Products: a product has one or more details (SKUs); ItemInChannel and ProductInChannel hold it and its
 -- details in each channel (Status 1 on sale, 0 in stock; NumIID the item's ID in a Taobao shop).
 CREATE TABLE V5ESB_Product_Product (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT NOT NULL,
     OuterCode TEXT,
     TBCID INTEGER NOT NULL DEFAULT 0,
@@ -176,7 +176,7 @@ CREATE TABLE V5ESB_Product_Product (
 );
 
 CREATE TABLE V5ESB_Product_ProductDetail (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ProductID INTEGER NOT NULL,
     GoodsNo TEXT,
     Specification TEXT,
@@ -186,7 +186,7 @@ CREATE TABLE V5ESB_Product_ProductDetail (
 );
 
 CREATE TABLE V5ESB_Product_ProductLine (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT NOT NULL,
     SalesPriceRateMin NUMERIC NOT NULL DEFAULT 0,
     SalesPriceRateMax NUMERIC NOT NULL DEFAULT 0,
@@ -199,7 +199,7 @@ CREATE TABLE V5ESB_Product_ProductLine (
 );
 
 CREATE TABLE V5ESB_Product_ProductCategory (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ChannelCode TEXT NOT NULL,
     Name TEXT NOT NULL,
     ParentID INTEGER NOT NULL DEFAULT 0,
@@ -232,7 +232,7 @@ CREATE TABLE V5ESB_Product_ProductFoodSecurityInfo (
 );
 
 CREATE TABLE V5ESB_Product_ItemInChannel (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ProductID INTEGER NOT NULL,
     ChannelCode TEXT NOT NULL,
     ProductName TEXT,
@@ -245,7 +245,7 @@ CREATE TABLE V5ESB_Product_ItemInChannel (
 );
 
 CREATE TABLE V5ESB_Product_ProductInChannel (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ProductID INTEGER NOT NULL,
     ProductDetailID INTEGER NOT NULL,
     ChannelCode TEXT NOT NULL,
@@ -264,7 +264,7 @@ WHERE p.IsDel = 0;
 
 -- Taobao categories (ID is the Taobao cid), their properties, property values and sales specs.
 CREATE TABLE V5ESB_Category_Category (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ParentID INTEGER NOT NULL DEFAULT 0,
     Name TEXT NOT NULL,
     IsParent INTEGER NOT NULL DEFAULT 0
@@ -285,7 +285,7 @@ CREATE TABLE V5ESB_Category_CategoryByProperty (
 );
 
 CREATE TABLE V5ESB_Category_Property (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT NOT NULL,
     ParentID INTEGER NOT NULL DEFAULT 0,
     ParentVID INTEGER NOT NULL DEFAULT 0
@@ -313,25 +313,25 @@ CREATE TABLE V5ESB_Category_CategoryBySpecValue (
 );
 
 CREATE TABLE V5ESB_Category_Spec (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT NOT NULL,
     IsMulti INTEGER NOT NULL DEFAULT 0,
     IsMust INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE V5ESB_Category_SpecValue (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Value TEXT NOT NULL
 );
 
 CREATE TABLE V5ESB_Area_Area (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ParentID INTEGER NOT NULL DEFAULT 0,
     Name TEXT NOT NULL
 );
 
 CREATE TABLE V5ESB_Delivery_LogisticsCompany (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT NOT NULL,
     JaneSpell TEXT,
     Status TEXT,
@@ -345,7 +345,7 @@ CREATE TABLE V5ESB_Delivery_LogisticsCompany (
 );
 
 CREATE TABLE V5ESB_Delivery_LogisticsAddress (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Contacts TEXT,
     CompanyName TEXT,
     ProvinceID INTEGER NOT NULL DEFAULT 0,
@@ -368,7 +368,7 @@ CREATE TABLE V5ESB_Delivery_LogisticsAddress (
 );
 
 CREATE TABLE V5ESB_Delivery_DeliveryTemplate (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT NOT NULL,
     Status TEXT NOT NULL DEFAULT 'N',
     ExpressID INTEGER NOT NULL DEFAULT 0,
@@ -390,7 +390,7 @@ CREATE TABLE V5ESB_Delivery_DeliveryTemplate (
 );
 
 CREATE TABLE V5ESB_Delivery_DeliveryFee (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     DeliveryTemplateID INTEGER NOT NULL,
     ServiceType TEXT,
     Destination TEXT,
@@ -406,7 +406,7 @@ CREATE TABLE V5ESB_Delivery_DeliveryFee (
 );
 
 CREATE TABLE V5ESB_DRP_ProductShare (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ProductID INTEGER NOT NULL,
     ParentID INTEGER NOT NULL DEFAULT 0,
     LoginName TEXT
@@ -415,7 +415,7 @@ CREATE TABLE V5ESB_DRP_ProductShare (
 CREATE TABLE V5ESB_WeiXin_UserInfo (
     WeiXinUserName TEXT NOT NULL,
     NickName TEXT,
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL DEFAULT 0,
     WeiXinOpenID TEXT,
     WeiXinUserPwd TEXT,
@@ -430,13 +430,13 @@ CREATE TABLE V5ESB_WeiXin_UserInfo (
 );
 
 CREATE TABLE V5ESB_Delivery_OnlinePayment (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Code TEXT NOT NULL,
     Name TEXT NOT NULL
 );
 
 CREATE TABLE V5ESB_Delivery_Template (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     TemplateName TEXT,
     TemplateType TEXT NOT NULL DEFAULT 'C',
     ExpressID INTEGER NOT NULL DEFAULT 0,
@@ -449,11 +449,12 @@ CREATE TABLE V5ESB_Delivery_Template (
 );
 
 CREATE TABLE V5ESB_Delivery_Element (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ElementName TEXT NOT NULL
 );
 
 CREATE TABLE V5ESB_Delivery_TemplateElement (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     TemplateID INTEGER NOT NULL,
     ElementID INTEGER NOT NULL,
     OffSetX NUMERIC NOT NULL DEFAULT 0,
@@ -472,7 +473,7 @@ FROM V5ESB_Delivery_DeliveryFee f JOIN V5ESB_Delivery_DeliveryTemplate t ON t.ID
 -- Goods content: system groups (Type I item groups, P picture groups, B brands, L help center; ParentID 0
 -- is a channel's root group), the articles, images and products in them, and the help article list.
 CREATE TABLE V5ESB_DRP_SysGroup (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Type TEXT NOT NULL,
     ChannelCode TEXT,
     ParentID INTEGER NOT NULL DEFAULT 0,
@@ -482,7 +483,7 @@ CREATE TABLE V5ESB_DRP_SysGroup (
 );
 
 CREATE TABLE V5ESB_DRP_Article (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Title TEXT,
     Summary TEXT,
     Content TEXT,
@@ -495,7 +496,7 @@ CREATE TABLE V5ESB_DRP_Article (
 );
 
 CREATE TABLE V5ESB_DRP_ArticleGroup (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ArticleID INTEGER NOT NULL,
     SysGroupID INTEGER NOT NULL,
     Title TEXT,
@@ -510,7 +511,7 @@ CREATE TABLE V5ESB_DRP_ArticleGroup (
 );
 
 CREATE TABLE V5ESB_DRP_ImageGroup (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     SysGroupID INTEGER NOT NULL,
     Title TEXT,
     ImageUrl TEXT,
@@ -538,7 +539,7 @@ JOIN V5ESB_DRP_SysGroup s ON s.ID = g.SysGroupID
 WHERE s.Type = 'L';
 -- Shop settings: payment methods (Alipay and WeChat Pay), mail servers and the store front's templates.
 CREATE TABLE V5ESB_DRP_Payment (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT,
     DllName TEXT NOT NULL,
     QueryArray TEXT,
@@ -553,7 +554,7 @@ CREATE TABLE V5ESB_DRP_Payment (
 );
 
 CREATE TABLE V5ESB_DRP_EmailConfig (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Smtp TEXT,
     Port INTEGER NOT NULL DEFAULT 25,
     Name TEXT,
@@ -567,7 +568,7 @@ CREATE TABLE V5ESB_DRP_EmailConfig (
 );
 
 CREATE TABLE V5ESB_DRP_Template (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ChannelCode TEXT NOT NULL,
     Name TEXT NOT NULL,
     Folder TEXT
@@ -575,7 +576,7 @@ CREATE TABLE V5ESB_DRP_Template (
 
 -- WeChat account: authorisation, followers and their groups, messages and replies, lottery activities.
 CREATE TABLE V5ESB_WeiXin_Warranty (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     AppID TEXT,
     AppSecret TEXT,
     Token TEXT,
@@ -585,7 +586,7 @@ CREATE TABLE V5ESB_WeiXin_Warranty (
 );
 
 CREATE TABLE V5ESB_WeiXin_UserInfoDetail (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     OpenID TEXT NOT NULL,
     NickName TEXT,
     Sex INTEGER NOT NULL DEFAULT 0,
@@ -599,7 +600,7 @@ CREATE TABLE V5ESB_WeiXin_UserInfoDetail (
 );
 
 CREATE TABLE V5ESB_WeiXin_UserGroup (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     GroupName TEXT NOT NULL,
     ParentID INTEGER NOT NULL DEFAULT 0,
     ModifyBy TEXT,
@@ -607,7 +608,7 @@ CREATE TABLE V5ESB_WeiXin_UserGroup (
 );
 
 CREATE TABLE V5ESB_WeiXin_LeaveMessage (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     UserInfoID INTEGER NOT NULL,
     Content TEXT,
     CreateDate DATETIME,
@@ -615,14 +616,14 @@ CREATE TABLE V5ESB_WeiXin_LeaveMessage (
 );
 
 CREATE TABLE V5ESB_WeiXin_ReplyMessage (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     LeaveMessageID INTEGER NOT NULL,
     Content TEXT,
     CreateDate DATETIME
 );
 
 CREATE TABLE V5ESB_WeiXin_ActivityAwards (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     AwardsName TEXT,
     ActivityTypeName TEXT,
     StartDate DATETIME,
@@ -632,12 +633,12 @@ CREATE TABLE V5ESB_WeiXin_ActivityAwards (
 );
 
 CREATE TABLE V5ESB_WeiXin_ActivityType (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     TypeName TEXT NOT NULL
 );
 
 CREATE TABLE V5ESB_WeiXin_ActivityRule (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ActivItyAwardsID INTEGER NOT NULL,
     RuleConditionID INTEGER NOT NULL DEFAULT 0,
     RuleID INTEGER NOT NULL DEFAULT 0,
@@ -647,7 +648,7 @@ CREATE TABLE V5ESB_WeiXin_ActivityRule (
 );
 
 CREATE TABLE V5ESB_WeiXin_Award (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ActivityAwardsID INTEGER NOT NULL,
     AwardGrade TEXT,
     PrizeID INTEGER,
@@ -661,7 +662,7 @@ CREATE TABLE V5ESB_WeiXin_Award (
 );
 
 CREATE TABLE V5ESB_WeiXin_AwardRecord (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ActivityID INTEGER NOT NULL,
     ActivityName TEXT,
     ActivityStartDate DATETIME,
@@ -684,7 +685,7 @@ CREATE TABLE V5ESB_WeiXin_AwardRecord (
 );
 
 CREATE TABLE V5ESB_WeiXin_DrawRecord (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ActivityID INTEGER NOT NULL,
     OpenID TEXT NOT NULL,
     DrawTimes INTEGER NOT NULL DEFAULT 0,
@@ -718,7 +719,7 @@ FROM V5ESB_WeiXin_AwardRecord r LEFT JOIN V5ESB_WeiXin_UserInfo u ON u.CustomerI
 
 -- Customers of the own shop, their addresses, accounts and coupons; orders, invoices and carts.
 CREATE TABLE V5ESB_Customer_Customer (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Source TEXT,
     RoleID INTEGER NOT NULL DEFAULT 0,
     Account TEXT,
@@ -730,7 +731,7 @@ CREATE TABLE V5ESB_Customer_Customer (
 );
 
 CREATE TABLE V5ESB_Customer_Address (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL,
     Name TEXT,
     Moblie TEXT,
@@ -744,24 +745,24 @@ CREATE TABLE V5ESB_Customer_Address (
 );
 
 CREATE TABLE V5ESB_Customer_Account (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL
 );
 
 CREATE TABLE V5ESB_Customer_AccountEntry (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL,
     Amount NUMERIC NOT NULL DEFAULT 0,
     TradeDate DATETIME
 );
 
 CREATE TABLE V5ESB_Customer_Transaction (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL
 );
 
 CREATE TABLE V5ESB_Customer_Coupon (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ChannelCode TEXT,
     Amount NUMERIC NOT NULL DEFAULT 0,
     CouponType TEXT,
@@ -781,7 +782,7 @@ CREATE TABLE V5ESB_Customer_Coupon (
 );
 
 CREATE TABLE V5ESB_Order_Order (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     OrderNumber TEXT NOT NULL,
     Source TEXT,
     AppCode TEXT,
@@ -806,7 +807,7 @@ CREATE TABLE V5ESB_Order_Order (
 );
 
 CREATE TABLE V5ESB_Order_OrderProduct (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     OrderNumber TEXT NOT NULL,
     ProductName TEXT,
     OuterCode TEXT,
@@ -816,7 +817,7 @@ CREATE TABLE V5ESB_Order_OrderProduct (
 );
 
 CREATE TABLE V5ESB_Order_Invoice (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     OrderNumber TEXT NOT NULL,
     OrderCode TEXT,
     Code TEXT,
@@ -828,14 +829,14 @@ CREATE TABLE V5ESB_Order_Invoice (
 );
 
 CREATE TABLE V5ESB_Order_Cart (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ChannelCode TEXT
 );
 
 -- Orders: their operation log, price changes, custom tags, problem-order condition groups and values,
 -- the suspicious-order setting and the Taobao download settings; the order grid and customer reports.
 CREATE TABLE V5ESB_Order_OrderLog (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     OrderNumber TEXT NOT NULL,
     Content TEXT,
     CreatedBy TEXT,
@@ -843,7 +844,7 @@ CREATE TABLE V5ESB_Order_OrderLog (
 );
 
 CREATE TABLE V5ESB_Order_OrderPrice (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     OrderNumber TEXT,
     Type INTEGER NOT NULL DEFAULT 0,
     Price NUMERIC NOT NULL DEFAULT 0,
@@ -855,7 +856,7 @@ CREATE TABLE V5ESB_Order_OrderPrice (
 );
 
 CREATE TABLE V5ESB_Order_OrderTag (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT,
     Color TEXT,
     CreatedBy TEXT,
@@ -865,7 +866,7 @@ CREATE TABLE V5ESB_Order_OrderTag (
 );
 
 CREATE TABLE V5ESB_Order_Group (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT,
     Status TEXT,
     CreatedBy TEXT,
@@ -875,7 +876,7 @@ CREATE TABLE V5ESB_Order_Group (
 );
 
 CREATE TABLE V5ESB_Order_GroupValue (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     GroupID INTEGER NOT NULL DEFAULT 0,
     ConditionTagID INTEGER NOT NULL DEFAULT 0,
     ConditionID INTEGER NOT NULL DEFAULT 0,
@@ -885,12 +886,12 @@ CREATE TABLE V5ESB_Order_GroupValue (
 );
 
 CREATE TABLE V5ESB_Order_Suspicious (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     IsAutoCancel INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE V5ESB_Order_DownloadSetting (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ChannelCode TEXT,
     IsAuto INTEGER NOT NULL DEFAULT 0,
     Interval INTEGER NOT NULL DEFAULT 0
@@ -905,7 +906,7 @@ FROM V5ESB_Order_Order o LEFT JOIN V5ESB_Order_Invoice i ON i.OrderNumber = o.Or
 -- Customer grades per channel and sale type, distributors (customers of Type 7 with their micro-shop, an
 -- Opened row of TypeID 2), their cash accounts and withdrawals, the withdrawal rules and the audit setting.
 CREATE TABLE V5ESB_Customer_Grade (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     SaleType INTEGER NOT NULL DEFAULT 0,
     ChannelCode TEXT,
     Name TEXT,
@@ -926,13 +927,13 @@ CREATE TABLE V5ESB_Customer_CustomerByProductLine (
 );
 
 CREATE TABLE V5ESB_Customer_CustomerCashAccount (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL,
     Amount NUMERIC NOT NULL DEFAULT 0
 );
 
 CREATE TABLE V5ESB_Customer_CustomerCashFlow (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL,
     Amount NUMERIC NOT NULL DEFAULT 0,
     Status INTEGER NOT NULL DEFAULT 0,
@@ -948,7 +949,7 @@ CREATE TABLE V5ESB_Customer_SetCommission (
 );
 
 CREATE TABLE V5ESB_WeiXin_DistributorsAudit (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     NeedExamine INTEGER NOT NULL DEFAULT 0
 );
 
@@ -973,7 +974,7 @@ FROM V5ESB_Customer_Customer c WHERE c.Type = 7;
 -- Promotions (Type C discount, D reduction; ItemScope A whole shop, P the products in PromotionItem),
 -- their SMS templates, and coupons issued to customers.
 CREATE TABLE V5ESB_Customer_Promotion (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT,
     Type TEXT,
     ItemScope TEXT,
@@ -1009,7 +1010,7 @@ CREATE TABLE V5ESB_Customer_PromotionItem (
 );
 
 CREATE TABLE V5ESB_Customer_Message (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Code TEXT,
     Title TEXT,
     Content TEXT,
@@ -1046,7 +1047,7 @@ SELECT c.ID, c.ChannelCode, c.Amount, c.SaleType, c.GradeID, c.RoleID, c.Status,
 FROM V5ESB_Customer_Coupon c;
 -- WeChat content: customer cards with their self-defined fields, and the WeChat-life category properties.
 CREATE TABLE V5ESB_WeiXin_CustomerCardType (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CardName TEXT,
     CardFrontNumer TEXT,
     CardStartNumber TEXT,
@@ -1069,24 +1070,24 @@ CREATE TABLE V5ESB_WeiXin_CustomerCardType (
 );
 
 CREATE TABLE V5ESB_WeiXin_SelfTableType (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     TableType TEXT NOT NULL
 );
 
 CREATE TABLE V5ESB_WeiXin_SelfFieldType (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     FieldTypeKey TEXT,
     FieldTypeValue TEXT
 );
 
 CREATE TABLE V5ESB_WeiXin_SelfTextInputType (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     TextInputKey TEXT,
     TextInputValue TEXT
 );
 
 CREATE TABLE V5ESB_WeiXin_SelfFieldName (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     SelfTableTypeID INTEGER NOT NULL,
     FieldName TEXT,
     FieldTypeKey TEXT,
@@ -1101,7 +1102,7 @@ CREATE TABLE V5ESB_WeiXin_SelfFieldName (
 );
 
 CREATE TABLE V5ESB_WeiXin_WXLifeProperty (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT,
     ParentID INTEGER NOT NULL DEFAULT 0,
     SortOrder INTEGER NOT NULL DEFAULT 0,
@@ -1120,7 +1121,7 @@ CREATE TABLE V5ESB_WeiXin_WXLifeCatByProperty (
 -- WeChat content: the custom menu, materials (text and image-text), auto-reply rules and their keywords, the
 -- functions menus link to, the picture library, share text, posters, the recruit banner, the sales ranking.
 CREATE TABLE V5ESB_WeiXin_Menu (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ParentID INTEGER,
     SortOrder INTEGER,
     Name TEXT,
@@ -1134,7 +1135,7 @@ CREATE TABLE V5ESB_WeiXin_Menu (
 );
 
 CREATE TABLE V5ESB_WeiXin_MaterialManage (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     SonId INTEGER NOT NULL DEFAULT 0,
     MessageType INTEGER,
     Title TEXT,
@@ -1146,7 +1147,7 @@ CREATE TABLE V5ESB_WeiXin_MaterialManage (
 );
 
 CREATE TABLE V5ESB_WeiXin_AutoresponderSettings (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT,
     Conditions INTEGER NOT NULL,
     MaterialManageID INTEGER NOT NULL DEFAULT 0,
@@ -1157,14 +1158,14 @@ CREATE TABLE V5ESB_WeiXin_AutoresponderSettings (
 );
 
 CREATE TABLE V5ESB_WeiXin_MaterialPlus (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     AutoresponderID INTEGER NOT NULL DEFAULT 0,
     MenuKey TEXT,
     KeyOrUrl TEXT
 );
 
 CREATE TABLE V5ESB_WeiXin_Function (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT NOT NULL,
     Url TEXT,
     FunctionType INTEGER NOT NULL DEFAULT 1,
@@ -1172,7 +1173,7 @@ CREATE TABLE V5ESB_WeiXin_Function (
 );
 
 CREATE TABLE V5ESB_WeiXin_ImageText (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Name TEXT,
     ImgesUrl TEXT,
     ChainedUrl TEXT,
@@ -1185,13 +1186,13 @@ CREATE TABLE V5ESB_WeiXin_ImageText (
 );
 
 CREATE TABLE V5ESB_WeiXin_DRPShare (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Title TEXT,
     Content TEXT
 );
 
 CREATE TABLE V5ESB_WeiXin_FriendsCircle (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Description TEXT,
     CircleImg TEXT,
     CreateUser TEXT,
@@ -1201,13 +1202,13 @@ CREATE TABLE V5ESB_WeiXin_FriendsCircle (
 );
 
 CREATE TABLE V5ESB_WeiXin_CustomerFriends (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomerID INTEGER NOT NULL,
     FriendsID INTEGER NOT NULL
 );
 
 CREATE TABLE V5ESB_WeiXin_Recruit (
-    ID INTEGER PRIMARY KEY,
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
     ImgUrl TEXT,
     IsEnable INTEGER NOT NULL DEFAULT 0
 );

@@ -168,6 +168,17 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void APromotionAddedAfterTheNewestIsDeletedShowsOnlyItsOwnItems()
+        {
+            const string header = "DateStart=2099-01-01&DateEnd=2099-12-31&shopType=1&shopTypeCode=C001&gradeTypeID=所有会员等级&ItemScope=P&cuxiaoCheck=Discount";
+            Assert.Equal("ok", Run("AddPromotion", header + "&PromotionName=旧&sendDiscountDatas=1_8"));
+            Assert.Equal("ok", Run("DeletePromotionSingle", "PromotionID=" + new Repository<Promotion>().Find(p => p.Name == "旧").ID));
+            Assert.Equal("ok", Run("AddPromotion", header + "&PromotionName=新&sendDiscountDatas=2_9"));
+            var data = Page("PromotionDetail", "PromotionID=" + new Repository<Promotion>().Find(p => p.Name == "新").ID);
+            Assert.Equal("茶壶", ((List<PromotionItemReport>)data["promotionItemReports"]).Single().Name);
+        }
+
+        [Fact]
         public void CouponsAreIssuedToMembersOrGradesListedAndVoided()
         {
             const string coupon = "DateStart=2014-01-01&DateFinish=2099-12-31&Amount=20&";
