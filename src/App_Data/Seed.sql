@@ -8,10 +8,10 @@ VALUES (1, 'admin', 'E10ADC3949BA59ABBE56E057F20F883E', 1, 'N', 0, '2014-01-01 0
 
 INSERT INTO V5ESB_Security_UserRole (UserID, RoleID) VALUES (1, 1);
 
--- Channels: the platform itself, the own web/WeChat shop and two Taobao shops.
+-- Channels: the platform itself, the own web/WeChat shop, the whole-network distribution channel and a Taobao shop.
 INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (1, 'PLATFORM', '平台', 0);
 INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (2, 'C001', '微商城', 1);
-INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (3, 'C002', '淘宝店铺一', 6);
+INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (3, 'C002', '全网分销', 2);
 INSERT INTO V5ESB_Market_Opened (ID, Code, Title, TypeID) VALUES (4, 'C003', '淘宝店铺二', 6);
 
 -- Menus, actions and menu actions of each area's pages, in ID ranges: 1-199 users and roles

@@ -177,7 +177,7 @@ namespace MIDENIA.App.BMC.UI.Tests
         [Fact]
         public void LookupsListMembersShopsOrderNumbersAndCashAccounts()
         {
-            Assert.Equal("[\"zhang\",\"li\",\"wang\",\"李的微店\",\"王的微店\"]", Manage("GetAllCustomerAndShopName"));
+            Assert.Equal("[\"zhang\",\"li\",\"wang\",\"全网分销\",\"李的微店\",\"王的微店\"]", Manage("GetAllCustomerAndShopName"));
             Assert.Equal("[\"N1001\",\"N1002\",\"N1003\",\"N1004\",\"zhang\",\"li\",\"wang\"]", Manage("GetOrderNumberAndCustomerAccount"));
             Assert.Equal("[{\"ID\":1,\"CustomerID\":2,\"Amount\":100.0}]", Manage("GetCustomerCashAccount"));
         }

@@ -116,8 +116,12 @@ namespace MIDENIA.App.BMC.UI.Tests
         [Fact]
         public void ItemGroupsListEditAndSaveTheirProductsAndThePickerSearches()
         {
-            Database.Execute("INSERT INTO V5ESB_Product_Product (ID, Name, OuterCode) VALUES (7, '衬衫', 'S-7'), (8, '裤子', 'K-8');"
-                + "INSERT INTO V5ESB_Product_ItemInChannel (ProductID, ChannelCode, Status) VALUES (7, 'C002', 1), (8, 'C002', 0)");
+            // Shirt 7 is published to the distribution channel C002; trousers 8 are there, off sale.
+            Database.Execute("INSERT INTO V5ESB_Product_Product (ID, Name, OuterCode, SalesPrice) VALUES (7, '衬衫', 'S-7', 10), (8, '裤子', 'K-8', 10);"
+                + "INSERT INTO V5ESB_Product_ProductDetail (ID, ProductID, SalesPrice) VALUES (70, 7, 10);"
+                + "INSERT INTO V5ESB_Product_ItemInChannel (ProductID, ChannelCode, Status) VALUES (8, 'C002', 0)");
+            const string ok = "{\"Code\":\"0\",\"Message\":\"\"}";
+            Assert.Equal(ok, Run(new ProductController(), "PublishProductForAdd", "setOnSaleRequestStr={\"MultiProductID\":[7],\"ChannelPriceRates\":[{\"ChannelCode\":\"C002\",\"Rate\":1}]}"));
             Assert.Equal(2, ((List<SysGroup>)Page(new ItemGroupController(), "ItemGroupList")["SysGroups"]).Count);
             Assert.Equal("主推", Page(new ItemGroupController(), "ItemGroupEdit", "SysGroupID=1")["SysGroupName"]);
             Assert.Equal("error", Run(new ItemGroupController(), "ItemGroupEdit", "", "GET"));
@@ -126,10 +130,14 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal("ok", Run(new ItemGroupController(), "ItemGroupEdit", "SysGroupID=1&sendDatas=7|5,8|-1"));
             Assert.Equal("7,5,admin", Scalar("SELECT group_concat(ProductID || ',' || Value || ',' || CreatedBy) FROM V5ESB_DRP_ItemGroup"));
 
-            var found = (PartialViewResult)Invoke(new ItemGroupController(), "GetItemGroupView", "categoryID=商品分类&txtSearch=S-7");
+            var found = (PartialViewResult)Invoke(new ItemGroupController(), "GetItemGroupView", "categoryID=商品分类&txtSearch=衬衫");
             Assert.Equal("衬衫", ((PagedList<MetaData.Product.Model.Product>)found.Model).DataSource.Single().Name);
             Assert.Empty(((PagedList<MetaData.Product.Model.Product>)((PartialViewResult)Invoke(new ItemGroupController(), "GetItemGroupView", "categoryID=商品分类&txtSearch=K-8")).Model).DataSource);
             Assert.Equal("no result", Run(new ItemGroupController(), "GetItemGroupView", "categoryID=商品分类&txtSearch=请输入商品名称或商家编码"));
+
+            Assert.Equal(ok, Run(new ProductController(), "PublishToSingleChannel", "channelItemViewObjStr={\"ChannelItem\":{\"ProductID\":7,\"ChannelCode\":\"C002\",\"SalesPrice\":12}}"
+                + "&destributionPriceStr={\"Prices\":{\"70\":8.5}}&productInCategoryCategoryIDsStr=[]"));
+            Assert.Equal("12,8.5", Scalar("SELECT i.SalesPrice || ',' || p.SalesPrice FROM V5ESB_Product_ItemInChannel i, V5ESB_Product_ProductInChannel p WHERE i.ProductID = 7 AND p.ProductDetailID = 70"));
         }
 
         [Fact]

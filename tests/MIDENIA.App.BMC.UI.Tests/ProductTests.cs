@@ -94,18 +94,18 @@ namespace MIDENIA.App.BMC.UI.Tests
         {
             int id = Save("衬衫");
             Database.Execute("INSERT INTO V5ESB_Market_Shop (ChannelCode, Title, Account, Session, ExpiresIn, CreateData) VALUES "
-                + "('C002', '淘宝店铺一', 'one', 's1', 86400, @p0), ('C003', '淘宝店铺二', 'two', 's2', 86400, @p1)", DateTime.Now, DateTime.Now.AddDays(-2));
+                + "('C003', '淘宝店铺二', 'two', 's2', 86400, @p0), ('C004', '淘宝店铺三', 'three', 's3', 86400, @p1)", DateTime.Now, DateTime.Now.AddDays(-2));
 
             // The middle platform is not reached (another test class may have pointed the setting at its stand-in), so
             // the Taobao shop fails; the own shop is written.
             SetAppSetting("MiddlePlatformUrl", "http://127.0.0.1:" + FreePort() + "/");
-            string answer = Run("PublishProductForAdd", "setOnSaleRequestStr={\"MultiProductID\":[" + id + "],\"ChannelPriceRates\":[{\"ChannelCode\":\"C001\",\"Rate\":1.5},{\"ChannelCode\":\"C002\",\"Rate\":1}]}");
-            Assert.StartsWith("{\"Code\":\"-2\",\"Message\":\"商品[衬衫]同步到渠道[淘宝店铺一]失败：", answer);
+            string answer = Run("PublishProductForAdd", "setOnSaleRequestStr={\"MultiProductID\":[" + id + "],\"ChannelPriceRates\":[{\"ChannelCode\":\"C001\",\"Rate\":1.5},{\"ChannelCode\":\"C003\",\"Rate\":1}]}");
+            Assert.StartsWith("{\"Code\":\"-2\",\"Message\":\"商品[衬衫]同步到渠道[淘宝店铺二]失败：", answer);
             Assert.Equal(15m, new ItemInChannelRepository().Filter(i => i.ProductID == id).Single().SalesPrice);
             Assert.Equal(1, Load(id).Status);
 
-            Assert.Equal("淘宝店铺二", Run("IsOutOfDate", "channelCode=C003&multiIDStr=[" + id + "]", "GET"));
-            Assert.Equal("0", Run("IsOutOfDate", "channelCode=C002&multiIDStr=[" + id + "]", "GET"));
+            Assert.Equal("淘宝店铺三", Run("IsOutOfDate", "channelCode=C004&multiIDStr=[" + id + "]", "GET"));
+            Assert.Equal("0", Run("IsOutOfDate", "channelCode=C003&multiIDStr=[" + id + "]", "GET"));
 
             Assert.Equal(Ok, Run("SetProductInStock", "multiIDStr=[" + id + "]&multiCodeStr=[\"C001\"]", "GET"));
             Assert.Equal(0, Load(id).Status);
