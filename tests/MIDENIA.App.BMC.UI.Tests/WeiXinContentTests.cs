@@ -288,6 +288,16 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void AFollowersSignedTextMessageReachesTheMessageList()
+        {
+            Database.Execute("UPDATE V5ESB_WeiXin_Warranty SET Token = 't1'; INSERT INTO V5ESB_WeiXin_UserInfo (ID, WeiXinUserName, NickName, WeiXinOpenID) VALUES (5, 'WX5', '小明', 'o1')");
+            Callback("POST", Signed("t1"), Message("text", "<Content>在吗</Content>"));
+            var grid = Assert.IsType<PartialViewResult>(Do("GetMessageManageView", "CurrentPageIndex=1&Groups=Tab-n,Date1", "GET"));
+            var message = ((PagedList<MessageManageReport>)grid.Model).DataSource.Single();
+            Assert.Equal(new object[] { "在吗", "小明", 5 }, new object[] { message.Content, message.NickName, message.UserInfoID });
+        }
+
+        [Fact]
         public void TestPagesRenderCreatePortalWritesTheConfiguredFileAndRepeatedFollowerRequestsAreToldApart()
         {
             Assert.IsType<ViewResult>(Invoke(new TestController(), "TestPrint", "", "GET"));
@@ -295,7 +305,9 @@ namespace MIDENIA.App.BMC.UI.Tests
             string name = "insert-" + Guid.NewGuid().ToString("N") + ".sql";
             SetAppSetting("InsertSqlFile", "~/" + name);
             Assert.Equal("ok", Text(Invoke(new TestController(), "CreatePortal", "", "GET")));
-            Assert.Equal("INSERT INTO V5ESB_Delivery_TemplateElement(TemplateID,ElementID,OffSetX,OffSetY) VALUES (1,1,40,60)", File.ReadAllLines(Path.Combine(Path.GetTempPath(), name))[2]);
+            string[] script = File.ReadAllLines(Path.Combine(Path.GetTempPath(), name));
+            Assert.Equal("INSERT INTO V5ESB_Delivery_TemplateElement(ID,TemplateID,ElementID,OffSetX,OffSetY) VALUES (1,1,1,40,60)", script[2]);
+            Assert.Equal("INSERT INTO V5ESB_Delivery_TemplateElement(ID,TemplateID,ElementID,OffSetX,OffSetY) VALUES (2,1,2,460,60)", script[3]);
 
             Assert.Equal("True", Text(Invoke(new TestController(), "DealUserRepeat", "openID=o1", "GET")));
             Assert.Equal("False", Text(Invoke(new TestController(), "DealUserRepeat", "openID=o1", "GET")));

@@ -5,6 +5,8 @@ namespace MIDENIA.MetaData.Delivery.Model
     /// </summary>
     public class TemplateElement
     {
+        public int ID { get; set; }
+
         public int TemplateID { get; set; }
 
         public int ElementID { get; set; }

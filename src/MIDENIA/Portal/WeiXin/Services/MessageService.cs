@@ -57,10 +57,15 @@ namespace MIDENIA.Portal.WeiXin.Services
 
         /// <summary>
         /// 按自动回复规则回答微信推送的消息：关注事件回复被添加自动回复，点击菜单回复菜单的素材，
-        /// 文本按关键词回复，其余消息回复消息自动回复；无可回复时为空串
+        /// 文本按关键词回复，其余消息回复消息自动回复；无可回复时为空串。文本消息先存为该关注用户的留言
         /// </summary>
         public string ResponseMsg(RequestXML request)
         {
+            if (request.MsgType == "text")
+            {
+                UserInfo follower = new UserInfoService().Find(x => x.WeiXinOpenID == request.FromUserName);
+                new LeaveMessageService().Add(new LeaveMessage { UserInfoID = follower == null ? 0 : follower.ID, Content = request.Content, CreateDate = DateTime.Now });
+            }
             var rules = new AutoresponderSettingsService();
             AutoresponderSettings rule = null;
             int? materialID = null;
