@@ -821,9 +821,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         areas = "1";
                     }
                     var StartStandard =Convert.ToInt32(Request["StartStandard" + j]);
-                    var StartFee = Convert.ToInt32(Request["StartFee" + j]);
+                    var StartFee = Convert.ToDecimal(Request["StartFee" + j]);
                     var StartAddStandard = Convert.ToInt32(Request["StartAddStandard" + j]);
-                    var StartAddFee = Convert.ToInt32(Request["StartAddFee" + j]);
+                    var StartAddFee = Convert.ToDecimal(Request["StartAddFee" + j]);
                     var furnitureAreasName = Request["furniture_areas_name_n" + j];
                    
                     fee.AddFee = StartAddFee.ToString();

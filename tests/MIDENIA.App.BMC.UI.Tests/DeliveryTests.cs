@@ -107,8 +107,8 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal("北京|8", string.Join(",", ((List<ToDeliveryFee>)view.ViewData["deliveryFeeList"]).Select(f => f.Area + "|" + f.StartFee)));
 
             Assert.Equal("repeat", Dispatch("UpdataTransporttion", "hidID=2&TextName=默认快递&" + Transport));
-            Assert.Equal("ok", Dispatch("UpdataTransporttion", "hidID=2&TextName=大件&" + Transport.Replace("HidResult=1", "HidResult=0")));
-            Assert.Equal(new[] { "全国" }, new DeliveryFeeRepository().Filter(f => f.DeliveryTemplateID == 2).Select(f => f.Area));
+            Assert.Equal("ok", Dispatch("UpdataTransporttion", "hidID=2&TextName=大件&" + Transport.Replace("HidResult=1", "HidResult=0").Replace("StartFee0=12&", "StartFee0=12.5&")));
+            Assert.Equal(new[] { "全国|12.5" }, new DeliveryFeeRepository().Filter(f => f.DeliveryTemplateID == 2).Select(f => f.Area + "|" + f.StartFee));
 
             Assert.Equal("按重量", Dispatch("BillingMethods", "id=1"));
             Assert.Contains("申通快递", Dispatch("GetDespatchingLogistics", ""));

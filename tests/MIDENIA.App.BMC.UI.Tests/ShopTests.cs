@@ -161,6 +161,8 @@ namespace MIDENIA.App.BMC.UI.Tests
             var all = (PagedList<Shop_TaoBao>)((PartialViewResult)Invoke(new DrpPluginController(), "GetTaobaoShop", "CurrentPageIndex=1&State=All&Where=")).Model;
             Assert.Equal(2, all.TotalRecords);
             Assert.Empty(((PagedList<Shop_TaoBao>)((PartialViewResult)Invoke(new DrpPluginController(), "GetTaobaoShop", "CurrentPageIndex=1&State=5&Where=")).Model).DataSource);
+            var unset = (PagedList<Shop_TaoBao>)((PartialViewResult)Invoke(new DrpPluginController(), "GetTaobaoShop", "CurrentPageIndex=1&State=0&Where=")).Model;
+            Assert.Equal("C005", unset.DataSource.Single().ChannelCode);
             Assert.Equal(new Dictionary<int, int> { { 0, 1 }, { 2, 1 } }, ((ViewResult)Invoke(new DrpPluginController(), "Index", method: "GET")).ViewData["InitView"]);
         }
 

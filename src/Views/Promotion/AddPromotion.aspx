@@ -5,7 +5,7 @@
 <% Html.RenderPartial("Ajax"); %>
 <h2>添加促销活动</h2>
 <p id="message"></p>
-<form method="post" action="/Promotion/AddPromotion">
+<form method="post" action="/Promotion/AddPromotion" onsubmit="var form = this; return send('POST', '/Promotion/checkPromotionNameRepeat', 'promotionName=' + encodeURIComponent(form.PromotionName.value), function (a) { document.getElementById('message').textContent = a; if (a != 'repeat') form.submit(); });">
     <p>名称 <input name="PromotionName" onchange="send('POST', '/Promotion/checkPromotionNameRepeat', 'promotionName=' + encodeURIComponent(this.value), function (a) { document.getElementById('message').textContent = a; })" />
        开始 <input name="DateStart" /> 结束 <input name="DateEnd" /></p>
     <p>销售类型 <select name="shopType" onchange="send('GET', '/Promotion/ShopTypeChangeing?shopType=' + this.value, null, function (html) { document.getElementById('shops').innerHTML = '<option>全网店铺</option>' + (html == 'error' ? '' : html); })">

@@ -26,10 +26,12 @@
     <p>促销商品（商品ID_<%: discount ? "几折" : "减价" %>,…） <input name="<%: field %>" /> <button type="submit">保存商品</button>
        <button type="submit" formaction="/Promotion/PromotionEdit_<%: kind %>HasQuery?promotionID=<%: id %>">保存商品（有优惠券）</button></p>
 </form>
-<form method="post" action="/Promotion/PromotionEdit_Message?promotionID=<%: id %>&messageID=<%: message == null ? 0 : message.ID %>">
-    <p><label><input type="checkbox" name="messCheckbox" value="messCheckbox"<%= message == null ? "" : " checked" %> />短信</label>
-       标题 <input name="Tag" value="<%: message == null ? "" : message.Title %>" /> 内容 <input name="messContent" value="<%: message == null ? "" : message.Content %>" />
+<% if (message != null) { %>
+<form method="post" action="/Promotion/PromotionEdit_Message?promotionID=<%: id %>&messageID=<%: message.ID %>">
+    <p><label><input type="checkbox" name="messCheckbox" value="messCheckbox" checked />短信</label>
+       标题 <input name="Tag" value="<%: message.Title %>" /> 内容 <input name="messContent" value="<%: message.Content %>" />
        <button type="submit">保存短信</button></p>
 </form>
+<% } %>
 <p>商品分类：<% foreach (ProductCategory category in (List<ProductCategory>)ViewData["productCategorys"]) { %><%: category.Name %> <% } %></p>
 </asp:Content>

@@ -44,9 +44,12 @@ namespace MIDENIA.Service.DRP.Services
             return Repository.SaveChanges();
         }
 
+        /// <summary>
+        /// 该状态的店铺的插件信息，按店铺列表计（没有信息的店铺为状态0）
+        /// </summary>
         public List<V5Plugin_Info> GetInfoList(int state)
         {
-            return Filter(i => i.State == state).ToList();
+            return new Repository<Shop_TaoBao>().Filter(s => s.State == state).ToList<V5Plugin_Info>();
         }
 
         /// <summary>
