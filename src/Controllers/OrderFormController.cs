@@ -543,19 +543,19 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     {
                         if (temp.ElementID == 1)
                         {
-                            sb.Append("<div id='tip1' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + invoice.OrderCode + "</div>");
+                            sb.Append("<div id='tip1' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(invoice.OrderCode) + "</div>");
                         }
                         else if (temp.ElementID == 2)
                         {
-                            sb.Append("<div id='tip2' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + logisticsAddress.CompanyName + "</div>");
+                            sb.Append("<div id='tip2' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(logisticsAddress.CompanyName) + "</div>");
                         }
                         else if (temp.ElementID == 3)
                         {
-                            sb.Append("<div id='tip3' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + invoice.ReceivingName + "</div>");
+                            sb.Append("<div id='tip3' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(invoice.ReceivingName) + "</div>");
                         }
                         else if (temp.ElementID == 4)
                         {
-                            sb.Append("<div id='tip4' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + invoice.ReceivingPostCode + "</div>");
+                            sb.Append("<div id='tip4' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(invoice.ReceivingPostCode) + "</div>");
                         }
                         else if (temp.ElementID == 5)
                         {
@@ -563,11 +563,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         }
                         else if (temp.ElementID == 6)
                         {
-                            sb.Append("<div id='tip6' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + logisticsAddress.Address + "</div>");
+                            sb.Append("<div id='tip6' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(logisticsAddress.Address) + "</div>");
                         }
                         else if (temp.ElementID == 7)
                         {
-                            sb.Append("<div id='tip7' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + invoice.ReceivingMobilePhone + "</div>");
+                            sb.Append("<div id='tip7' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(invoice.ReceivingMobilePhone) + "</div>");
                         }
                         else if (temp.ElementID == 8)
                         {
@@ -575,23 +575,23 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         }
                         else if (temp.ElementID == 9)
                         {
-                            sb.Append("<div id='tip9' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + logisticsAddress.Tel + "</div>");
+                            sb.Append("<div id='tip9' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(logisticsAddress.Tel) + "</div>");
                         }
                         else if (temp.ElementID == 10)
                         {
-                            sb.Append("<div id='tip10' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + logisticsAddress.Zip + "</div>");
+                            sb.Append("<div id='tip10' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(logisticsAddress.Zip) + "</div>");
                         }
                         else if (temp.ElementID == 11)
                         {
-                            sb.Append("<div id='tip11' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + invoice.ReceivingAddress + "</div>");
+                            sb.Append("<div id='tip11' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(invoice.ReceivingAddress) + "</div>");
                         }
                         else if (temp.ElementID == 12)
                         {
-                            sb.Append("<div id='tip12' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + invoice.Code + "</div>");
+                            sb.Append("<div id='tip12' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(invoice.Code) + "</div>");
                         }
                         else if (temp.ElementID == 13)
                         {
-                            sb.Append("<div id='tip13' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + invoice.Remark + "</div>");
+                            sb.Append("<div id='tip13' style='position: absolute;top:" + temp.OffSetY + "px;left:" + temp.OffSetX + "px'>" + HttpUtility.HtmlEncode(invoice.Remark) + "</div>");
                         }
                     }
                     sb.Append("</div>");

@@ -110,7 +110,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     orderTag_m.Name = model.Name;
                     orderTag_m.Color = "";
-                    orderTag_m.ModifiedBy = "z";
+                    orderTag_m.ModifiedBy = GetCurrentUser().UserCode;
                     orderTag_m.DateModified = DateTime.Now;
                     tag.Modify(orderTag_m);
                     i=tag.SaveChanges();//保存
@@ -119,12 +119,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 else
                 {
                     OrderTag ot = new OrderTag();
-                    ot.ModifiedBy = "z";
+                    ot.ModifiedBy = GetCurrentUser().UserCode;
                     ot.Name = model.Name;
                     ot.Color = "";
                     ot.DateModified = DateTime.Now;
                     ot.DateCreated = DateTime.Now; ;
-                    ot.CreatedBy = "z";
+                    ot.CreatedBy = GetCurrentUser().UserCode;
                     tag.Add(ot);
                     i=tag.SaveChanges();//保存
                     Logger.Debug("TagAddUpdate->Add Success");
@@ -263,13 +263,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
         #region 条件设置
 
         /// <summary>
-        /// Deserialization runs before the try block, so a malformed payload throws out of the
-        /// action instead of coming back as a "-1" error JSON. A payload with no group values
-        /// returns an empty string and saves nothing.
+        /// A missing or malformed payload, or one without a group values list, comes back as a
+        /// "-1" error JSON. A payload with no group values returns an empty string and saves nothing.
         /// </summary>
         public String GetGroupValue(String groupViews)
         {
-            GroupView groupView = groupViews.JsonDeserialize<GroupView>();
+            GroupView groupView = (groupViews ?? "").JsonDeserialize<GroupView>();
+            if (groupView == null || groupView.GroupValues == null)
+            {
+                return new Error("-1", "格式错误").ToJson();
+            }
             if (groupView.GroupValues.Count == 0)
             {
                 return "";

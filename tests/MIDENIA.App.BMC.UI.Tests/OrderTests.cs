@@ -228,6 +228,18 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void WaybillShowsTheReceiversNameAddressAndRemarkAsText()
+        {
+            AddOrder("A1", 2);
+            Database.Execute("INSERT INTO V5ESB_Delivery_LogisticsAddress (CompanyName, Address, Tel, Zip, IsDefault) VALUES ('ACME', '科技园', '0755', '518000', 1)");
+            Database.Execute("UPDATE V5ESB_Order_Invoice SET ReceivingName = '<b>张三</b>', ReceivingAddress = '深圳<br>', Remark = '轻放 & 快'");
+            string html = Run("ExpressPrintTemplate", "id=1");
+            Assert.Contains(">&lt;b&gt;张三&lt;/b&gt;</div>", html);
+            Assert.Contains(">深圳&lt;br&gt;</div>", html);
+            Assert.Contains(">轻放 &amp; 快</div>", html);
+        }
+
+        [Fact]
         public void OrderSettingsKeepTagsGroupsConditionValuesAutoCancelAndDownloadSettings()
         {
             var set = new OrderSetController();
@@ -257,6 +269,16 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal(Ok, Run("SaveDownloadSetting", "objList=[{\"ChannelCode\":\"C002\",\"IsAuto\":true,\"Interval\":30}]", new OrderSetController()));
             var download = (ViewResult)Invoke(new OrderSetController(), "DownloadSetting", "", "GET");
             Assert.Equal("[{\"ID\":1,\"ChannelCode\":\"C002\",\"IsAuto\":true,\"Interval\":30}]", download.ViewData["currentSetting"]);
+        }
+
+        [Fact]
+        public void TagsRecordTheUserWhoAddedAndEditedThem()
+        {
+            Assert.Equal(Ok, Run("TagAddUpdate", "orderTag={\"Name\":\"加急\"}", new OrderSetController()));
+            Assert.Equal("admin|admin", new OrderTagRepository().Find(t => t.ID == 1).CreatedBy + "|" + new OrderTagRepository().Find(t => t.ID == 1).ModifiedBy);
+            Database.Execute("UPDATE V5ESB_Order_OrderTag SET ModifiedBy = 'li' WHERE ID = 1");
+            Assert.Equal(Ok, Run("TagAddUpdate", "orderTag={\"ID\":1,\"Name\":\"特急\"}", new OrderSetController()));
+            Assert.Equal("admin", new OrderTagRepository().Find(t => t.ID == 1).ModifiedBy);
         }
     }
 }
