@@ -57,9 +57,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             // absent.
             var saleType=Convert.ToInt32(Request["shopType"]);
             var gradeName = Request["GradeName"];
-            // An empty name falls back to the default grade name, so the duplicate check below
-            // runs against that name.
-            if (string.IsNullOrEmpty(gradeName))
+            // An empty name, or a default grade (customerGrade "1"), takes the default grade name,
+            // so the duplicate check below runs against that name.
+            if (string.IsNullOrEmpty(gradeName) || Request["customerGrade"] == "1")
             {
                 gradeName = "默认等级";
             }

@@ -505,13 +505,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 item.AdminName = userInfo.UserCode;
                 WSCustomerService service = new WSCustomerService();
 
-                //修改集合中每一项
-                 response = service.ChangeCashFlows(item);
+                //修改集合中每一项，保留第一个失败的结果
+                CustomerCashFlowResponse itemResponse = service.ChangeCashFlows(item);
+                if (response != null && response.ErrorCode == (int) Status.Success)
+                {
+                    response = itemResponse;
+                }
             }
 
             if (response == null || response.ErrorCode != (int) Status.Success)
             {
-                return Content(response.ErrorMessage);
+                return Content(response == null ? "处理失败" : response.ErrorMessage);
             }
             return Content("OK");
         }

@@ -162,6 +162,14 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void AWithdrawalRefusedBeforeAPaidOneIsReported()
+        {
+            Database.Execute("INSERT INTO V5ESB_Customer_CustomerCashFlow (ID, CustomerID, Amount, Status) VALUES (3, 2, 200, 0)");
+            Assert.Equal("提现金额超过账户余额", Manage("ModifyCashFlowsStatus", "Srt=[\"3\",\"1\"]&isNoOrYes=yes"));
+            Assert.Equal(new object[] { 0, 1, 40m }, new object[] { new Repository<CustomerCashFlow>().Get(3).Status, new Repository<CustomerCashFlow>().Get(1).Status, new Repository<CustomerCashAccount>().GetAll().Single().Amount });
+        }
+
+        [Fact]
         public void DistributionOrdersArePagedWithTheirShopsAndDistributorsAndCommented()
         {
             var page = (PagedList<OrderView>)Partial("GetTallupList", "CurrentPageIndex=2&PageSize=2&searchName=").Model;
