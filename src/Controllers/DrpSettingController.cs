@@ -220,7 +220,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             opened.Code = appCode;
            
             //图片logo
-            opened.rowCreatedDate = DateTime.Now;
+            opened.rowCreatedDate = opened.rowCreatedDate == DateTime.MinValue ? DateTime.Now : opened.rowCreatedDate;
             opened.rowModifiedDate = DateTime.Now;
             if (Request.Form["file_upload"] != "" && Request.Form["file_upload"] != null)
             {
@@ -234,7 +234,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             opened.Title = Request.Form["ShopName"];
             opened.SiteTitle = Request.Form["SiteTitle"];
             opened.Path = Request.Form["SiteUrl"].Trim();
-            if (opened.Path.Substring(opened.Path.Length - 1) != "/")
+            if (opened.Path != "" && opened.Path.Substring(opened.Path.Length - 1) != "/")
             {
                 opened.Path = opened.Path + "/";
             }

@@ -64,6 +64,14 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void StoreFrontIsSavedWithAnEmptySiteAddress()
+        {
+            Assert.Equal("ok", Run("EditShop", "appCode=C001&file_upload=&LogoUrl=old.png&ShopName=我的店&SiteTitle=首页&SiteUrl="));
+            var shop = (Opened)Page("EditDrpShop")["DrpShop"];
+            Assert.Equal(new[] { "我的店", "" }, new[] { shop.Title, shop.Path });
+        }
+
+        [Fact]
         public void PaymentMethodsAreAddedOnceReadChangedAndDeleted()
         {
             Assert.Empty((List<Payment>)Page("PaymentList")["PaymentList"]);
