@@ -97,6 +97,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			catch (Exception ex)
 			{
 				base.Logger.Error(ex.ToString());
+				return base.View("Error", new HandleErrorInfo(ex, "Shop", "ShopAuthorize"));
 			}
 			return base.View();
 		}

@@ -82,6 +82,14 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void AuthorisingWithoutTheExpiriesShowsTheErrorAndSavesNoShop()
+        {
+            var result = Assert.IsType<ViewResult>(Get(new ShopController(), "ShopAuthorize", "code=C004&taobao_user_id=9001&taobao_user_nick=nick1&client_id=12345&access_token=t1"));
+            Assert.Equal("Error", result.ViewName);
+            Assert.Null(Shop("C004"));
+        }
+
+        [Fact]
         public void ChannelCodeIsNewAndDeleteShopRemovesItsChannelProducts()
         {
             Assert.Equal("C004", Text(Invoke(new ShopController(), "GenerateChannelCode")));
