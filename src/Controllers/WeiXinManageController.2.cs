@@ -112,10 +112,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 int userInfoID = Convert.ToInt32(userInfoIDs);
 
-                string weiXinOpenID =
-                    userService.Find(
-                        x => x.ID == userInfoID).WeiXinOpenID;
-                weiXinOpenIDList.Add(weiXinOpenID);
+                UserInfo userInfo = userService.Find(x => x.ID == userInfoID);
+                if (userInfo == null)
+                {
+                    return Content("no weiXinOpenID");
+                }
+                weiXinOpenIDList.Add(userInfo.WeiXinOpenID);
                 userInfoIDList.Add(Convert.ToInt32(leaveMessageIDs));
             }
             else
@@ -125,10 +127,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     AppHelper.JsonDeserialize<List<int>>(userInfoIDs).Distinct().ToList();
                 foreach (int id in tmpUserInfoIDList)
                 {
-                    string weiXinOpenID =
-                        userService.Find(
-                            x => x.ID == id).WeiXinOpenID;
-                    weiXinOpenIDList.Add(weiXinOpenID);
+                    UserInfo userInfo = userService.Find(x => x.ID == id);
+                    if (userInfo != null)
+                    {
+                        weiXinOpenIDList.Add(userInfo.WeiXinOpenID);
+                    }
                 }
 
                 userInfoIDList =
@@ -182,6 +185,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// 群发
         /// </summary>
         /// <returns></returns>
+        [HttpPost]
         public ActionResult SendUserGroupMessage()
         {
             string userGroupIDs = Request["userGroupIDs"];
@@ -333,7 +337,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IUserGroupService service = new UserGroupService();
             UserGroup groupItem = service.Find(x => x.ID == userGroupID);
             List<UserGroup> delItems = new List<UserGroup>();
-            if (groupItem != null)
+            if (groupItem != null && userGroupID != 1) //不能删除默认分组1
             {
                 delItems.Add(groupItem);
             }

@@ -107,6 +107,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 var id = idList[i];
                 var userInfo = userInfoService.Find(x => x.ID == id && x.SubscribeState == true);
+                if (userInfo == null)
+                {
+                    continue;
+                }
                 var userInfoWX = normalService.GetWeiXinUserBaseInfo(urlAccessToken, userInfo.WeiXinOpenID, ref errcode);
                 if (userInfoWX != null)
                 {
@@ -138,6 +142,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         }
 
         //清除渠道C001的数据
+        [HttpPost]
         public ActionResult ClearDbInfo()
         {
             //处理customerservice数据

@@ -73,6 +73,14 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void ClearingTheAccountsDataIsNotDoneOnAPlainGet()
+        {
+            Authorise();
+            Assert.Contains("no action ClearDbInfo", Assert.ThrowsAny<Exception>(() => Do("ClearDbInfo", "", "GET")).Message);
+            Assert.Equal(3, new UserInfoRepository().GetAll().Count());
+        }
+
+        [Fact]
         public void FollowersListWithGroupCountsPagesMovesShowsAndRefreshesFromWeChat()
         {
             Authorise();
@@ -90,6 +98,15 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal("ok", Run("EditUserMessage", "weiXinUserIDs=[2]"));
             Assert.Equal("李娜", Follower(Na).NickName);
             Assert.Equal("李娜", new UserInfoDetailRepository().Find(x => x.OpenID == Na).NickName);
+        }
+
+        [Fact]
+        public void RefreshingFromWeChatSkipsAFollowerThatIsGone()
+        {
+            Authorise();
+            Database.Execute("UPDATE V5ESB_WeiXin_UserInfo SET NickName = 'x'");
+            Assert.Equal("ok", Run("EditUserMessage", "weiXinUserIDs=[9,2]"));
+            Assert.Equal("李娜", Follower(Na).NickName);
         }
 
         [Fact]
@@ -112,6 +129,13 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void TheDefaultGroupIsNotDeletedAlone()
+        {
+            Assert.Equal("error", Run("UserGroupDeleteSingle", "userGroupID=1"));
+            Assert.NotNull(new Repository<UserGroup>().Get(1));
+        }
+
+        [Fact]
         public void TextGoesToChosenFollowersToOneAndToWholeGroups()
         {
             Authorise();
@@ -122,9 +146,19 @@ namespace MIDENIA.App.BMC.UI.Tests
 
             Run("AddWeiXinUserGroup", "groupName=VIP");
             Run("AddWeiXinUserToUserGroup", "weiXinUserIDs=[2]&userGroupID=2");
-            Assert.Equal("ok", Text(Do("SendUserGroupMessage", "messageContent=group&userGroupIDs=[2]", "GET")));
+            Assert.Equal("ok", Run("SendUserGroupMessage", "messageContent=group&userGroupIDs=[2]"));
             Assert.Equal(new[] { Na }, Received("group"));
             Assert.Equal("no weiXinOpenID", Run("SendUserGroupMessage", "messageContent=none&userGroupIDs=[9]"));
+        }
+
+        [Fact]
+        public void GroupMessagesAreNotSentOnAPlainGet()
+        {
+            Authorise();
+            Run("AddWeiXinUserGroup", "groupName=VIP");
+            Run("AddWeiXinUserToUserGroup", "weiXinUserIDs=[2]&userGroupID=2");
+            Assert.Contains("no action SendUserGroupMessage", Assert.ThrowsAny<Exception>(() => Do("SendUserGroupMessage", "messageContent=plain&userGroupIDs=[2]", "GET")).Message);
+            Assert.Empty(Received("plain"));
         }
 
         [Fact]
