@@ -80,7 +80,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     }
                     else//如果 新的SortOrder(soID) 大于 数据库中现有的（menu.SortOrder）
                     {
-                        for (int i = (int)menu.SortOrder; i < soID; i++)
+                        for (int i = menu.SortOrder ?? soID; i < soID; i++)
                         {
                             list[i].SortOrder = list[i].SortOrder - 1;
                             menuService.EditMenu(list[i]);
@@ -96,7 +96,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     {
                         if (soID < menu.SortOrder && menu.SortOrder != null)//如果 新的SortOrder(soID) 小于 数据库中现有的（menu.SortOrder）则需要重新编排其他菜单
                         {
-                            for (int i = soID - 1; i < menu.SortOrder - 1; i++)
+                            for (int i = (int)menu.SortOrder - 1; i >= soID; i--)
                             {
                                 Menu m = list.Find(mm => mm.SortOrder == i);
                                 if (m != null)
@@ -108,7 +108,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         }
                         else//如果 新的SortOrder(soID) 大于 数据库中现有的（menu.SortOrder）
                         {
-                            for (int i = (int)menu.SortOrder; i < soID; i++)
+                            for (int i = (menu.SortOrder ?? soID) + 1; i <= soID; i++)
                             {
                                 Menu m = list.Find(mm => mm.SortOrder == i);
                                 if (m != null)
@@ -320,7 +320,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IMaterialManageService materialManageService = new MaterialManageService();
             var vm = new PagedList<MIDENIA.MetaData.WeiXin.Model.MaterialManage>();
             vm.CurrentPageIndex = materialManageIndex;
-            int cout = 0;
+            int? cout = null;
             if (groups != null)
             {
                 var res = ParseGroups(groups);
@@ -346,7 +346,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 ViewData["MoreImageText"] = MoreImageCount(materialManageService);
             }
             vm.DataSource = materialManageService.GetMaterialManageFilter(where, groups, Pagesize, materialManageIndex, out totalRecord);
-            vm.TotalRecords = cout;
+            vm.TotalRecords = cout ?? totalRecord;
             vm.PagesNumber = vm.DataSource.Count;
             return this.PartialView("MaterialManageView", vm);
         }

@@ -188,6 +188,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (o == null)
             {
                 Logger.Debug("--------> V5APP_DRP_Shop 表中没有 微商城的基础数据！！ /WeiXinManage/Warranty");
+                o = new Opened { Path = "" };
             }
             string DrpUrl = o.Path + "weixin/Openweixin";
 
@@ -214,6 +215,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (o == null)
             {
                 Logger.Debug("--------> V5APP_DRP_Shop 表中没有 微商城的基础数据！！ /WeiXinManage/Warranty");
+                o = new Opened { Path = "" };
             }
             string DrpUrl = o.Path + "weixin/Openweixin";
             ViewData["DrpUrl"] = DrpUrl;

@@ -88,12 +88,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
             else if (requestEntity.MsgType == "event")
             {
-                requestEntity.EventKey = rootElement.SelectSingleNode("EventKey").InnerText;
+                requestEntity.EventKey = rootElement.SelectSingleNode("EventKey")?.InnerText;
                 requestEntity.Event = rootElement.SelectSingleNode("Event").InnerText;
             }
             else if (requestEntity.MsgType == "voice")
             {
-                requestEntity.Recognition = rootElement.SelectSingleNode("Recognition").InnerText;
+                requestEntity.Recognition = rootElement.SelectSingleNode("Recognition")?.InnerText;
             }
 
             HttpContext.Response.Write(messageService.ResponseMsg(requestEntity));

@@ -90,6 +90,25 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void MovingAMenuShiftsTheSiblingsBetweenAndAMenuWithoutOrderTakesTheNewOne()
+        {
+            AddMenu(new { Name = "服务", ParentID = 0 });
+            foreach (string name in new[] { "a", "b", "c", "d" })
+            {
+                AddMenu(new { Name = name, ParentID = 1 });
+            }
+            Func<string> children = () => string.Concat(new CreateMenuService().GetChildMenuByID(1).Select(m => m.Name + m.SortOrder));
+            Assert.Equal("0", Run("EditMenu", "id=5&name=d&sortrder=1"));
+            Assert.Equal("d1a2b3c4", children());
+            Assert.Equal("0", Run("EditMenu", "id=5&name=d&sortrder=3"));
+            Assert.Equal("a1b2d3c4", children());
+
+            Database.Execute("UPDATE V5ESB_WeiXin_Menu SET SortOrder = NULL WHERE ID = 1");
+            Assert.Equal("0", Run("EditMenu", "id=1&name=服务&sortrder=1"));
+            Assert.Equal(1, new CreateMenuService().GetMenuByID(1).SortOrder);
+        }
+
+        [Fact]
         public void AutoReplyRulesAreAddedListedEditedAndDeletedWithTheirKeywords()
         {
             AddMaterial(1, new { Text = "欢迎" });
@@ -154,6 +173,15 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal("图片大小不能超过500KB", Upload("UploadImage", "a.png", 600000));
             Assert.Equal("图片类型只能为gif,png,jpg,jpeg", Upload("UploadImageNone", "a.txt", 10));
             Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "UploadFile/WeiXin/", Upload("UploadImageNone", "a.JPG", 600000))));
+        }
+
+        [Fact]
+        public void MaterialListWithoutATypeTabCountsEveryMaterial()
+        {
+            AddMaterial(1, new { Text = "文字" });
+            AddMaterial(2, new { Title = "单" });
+            Assert.Equal(2, Model<PagedList<MaterialManage>>(Do("GetMaterialManage", "materialManageIndex=1", "GET")).TotalRecords);
+            Assert.Equal(2, Model<PagedList<MaterialManage>>(Do("GetMaterialManage", "materialManageIndex=1&Groups=M,M,x", "GET")).TotalRecords);
         }
 
         [Fact]
@@ -285,6 +313,18 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Contains("<Content><![CDATA[欢迎]]></Content>", Callback("POST", Signed("t1"), Message("event", "<Event>CLICK</Event><EventKey>" + key + "</EventKey>")));
             Assert.Equal(1, new CreateMenuService().GetMenuByID(1).ClickTime);
             Assert.Equal("", Callback("POST", Signed("t2"), Message("text", "<Content>新品</Content>")));
+        }
+
+        [Fact]
+        public void CallbackRepliesToAnEventWithoutKeyAndAVoiceWithoutRecognition()
+        {
+            Database.Execute("UPDATE V5ESB_WeiXin_Warranty SET Token = 't1'");
+            AddMaterial(1, new { Text = "欢迎" });
+            AddMaterial(1, new { Text = "默认回复" });
+            AddRule("关注", 1, 1);
+            AddRule("默认", 3, 2);
+            Assert.Contains("<Content><![CDATA[欢迎]]></Content>", Callback("POST", Signed("t1"), Message("event", "<Event>subscribe</Event>")));
+            Assert.Contains("<Content><![CDATA[默认回复]]></Content>", Callback("POST", Signed("t1"), Message("voice", "<MediaId>m1</MediaId>")));
         }
 
         [Fact]
