@@ -225,7 +225,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             List<SelfFieldName> selfFieldNames = new List<SelfFieldName>();
             //数据自定义字段处理
 
-            string[] dats = selfFieldNameDatas.Split('@');
+            string[] dats = (selfFieldNameDatas ?? "").Split(new[] { '@' }, StringSplitOptions.RemoveEmptyEntries);
             var SelfTableTypeID = GetTableType().ID;
             foreach (string data in dats)
             {

@@ -54,6 +54,14 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal(2, new Repository<SelfFieldName>().GetAll().Count());
         }
 
+        [Fact]
+        public void ACardTypeIsAddedWithoutFieldsAndEditedWithATrailingSeparator()
+        {
+            Assert.Equal("ok", Run("AddCustomerCardType", Card));
+            Assert.Equal("ok", Run("CustomerCardTypeEdit", Card + Fields("姓名&文本&False@")));
+            Assert.Equal(new[] { "姓名" }, new Repository<SelfFieldName>().GetAll().Select(f => f.FieldName));
+        }
+
         [Theory]
         [InlineData("card.JPG", 512000, null)]
         [InlineData("card.jpg", 512001, "图片大小不能超过500KB")]
