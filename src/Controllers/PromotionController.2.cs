@@ -26,14 +26,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// </summary>
         public ActionResult PromotionEdit_ReductionNoQuery(int promotionID)
         {
-            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
-            {
-                promotionItemRepository.Remove(promotionItem);
-            }
-            promotionItemRepository.SaveChanges();
-
             string sendReductDatasMain = Request["sendReductDatasMain"];
             if (string.IsNullOrEmpty(sendReductDatasMain))
             {
@@ -54,6 +46,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 decimal reduction = detail.Value;//抵价扣款
                 IProductService iproduct = new ProductService();
                 MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                if (product == null)
+                {
+                    return Content("error");
+                }
                 PromotionItem entity = new PromotionItem();
                 entity.CreatedBy = String.Empty;
                 entity.CurrentPrice = product.SalesPrice - reduction;
@@ -67,17 +63,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.Reduction = reduction;
                 list1.Add(entity);
             }
+            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
+            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in list)
+            {
+                promotionItemRepository.Remove(promotionItem);
+            }
+            promotionItemRepository.SaveChanges();
             if (list1.Count > 0)
             {
                 if (ipriv.AddPromotionItems(list1) > 0)
                 {
                     return Content("ok");
-                }
-                else
-                {
-                    IPromotionService ipromotion = new PromotionService();
-                    Promotion promotion = ipromotion.GetPromotion(promotionID);
-                    ipromotion.Remove(promotion);
                 }
             }
             return Content("error");
@@ -87,14 +84,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// </summary>
         public ActionResult PromotionEdit_DiscountNoQuery(int promotionID)
         {
-            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
-            {
-                promotionItemRepository.Remove(promotionItem);
-            }
-            promotionItemRepository.SaveChanges();
-
             string sendDiscountDatasMain = Request["sendDiscountDatasMain"];
             if (string.IsNullOrEmpty(sendDiscountDatasMain))
             {
@@ -115,6 +104,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 decimal discount = detail.Value;//折扣
                 IProductService iproduct = new ProductService();
                 MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                if (product == null)
+                {
+                    return Content("error");
+                }
                 PromotionItem entity = new PromotionItem();
                 entity.CreatedBy = String.Empty;
                 entity.CurrentPrice = product.SalesPrice * (discount / 10);
@@ -128,17 +121,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.Reduction = 0;
                 list1.Add(entity);
             }
+            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
+            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in list)
+            {
+                promotionItemRepository.Remove(promotionItem);
+            }
+            promotionItemRepository.SaveChanges();
             if (list1.Count > 0)
             {
                 if (ipriv.AddPromotionItems(list1) > 0)
                 {
                     return Content("ok");
-                }
-                else
-                {
-                    IPromotionService ipromotion = new PromotionService();
-                    Promotion promotion = ipromotion.GetPromotion(promotionID);
-                    ipromotion.Remove(promotion);
                 }
             }
             return Content("error");
@@ -148,14 +142,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// </summary>
         public ActionResult PromotionEdit_DiscountHasQuery(int promotionID)
         {
-            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
-            {
-                promotionItemRepository.Remove(promotionItem);
-            }
-            promotionItemRepository.SaveChanges();
-
             string sendDiscountDatasMain = Request["sendDiscountDatasMain"];
             if (string.IsNullOrEmpty(sendDiscountDatasMain))
             {
@@ -176,6 +162,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 decimal discount = detail.Value;//折扣
                 IProductService iproduct = new ProductService();
                 MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                if (product == null)
+                {
+                    return Content("error");
+                }
                 PromotionItem entity = new PromotionItem();
                 entity.CreatedBy = String.Empty;
                 entity.CurrentPrice = product.SalesPrice * (discount / 10);
@@ -189,17 +179,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.Reduction = 0;
                 list1.Add(entity);
             }
+            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
+            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in list)
+            {
+                promotionItemRepository.Remove(promotionItem);
+            }
+            promotionItemRepository.SaveChanges();
             if (list1.Count > 0)
             {
                 if (ipriv.AddPromotionItems(list1) > 0)
                 {
                     return Content("ok");
-                }
-                else
-                {
-                    IPromotionService ipromotion = new PromotionService();
-                    Promotion promotion = ipromotion.GetPromotion(promotionID);
-                    ipromotion.Remove(promotion);
                 }
             }
             return Content("error");
@@ -209,14 +200,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// </summary>
         public ActionResult PromotionEdit_ReductionHasQuery(int promotionID)
         {
-            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
-            {
-                promotionItemRepository.Remove(promotionItem);
-            }
-            promotionItemRepository.SaveChanges();
-
             string sendReductDatasMain = Request["sendReductDatasMain"];
             if (string.IsNullOrEmpty(sendReductDatasMain))
             {
@@ -237,6 +220,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 decimal reduction = detail.Value;//抵价扣款
                 IProductService iproduct = new ProductService();
                 MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                if (product == null)
+                {
+                    return Content("error");
+                }
                 PromotionItem entity = new PromotionItem();
                 entity.CreatedBy = String.Empty;
                 entity.CurrentPrice = product.SalesPrice - reduction;
@@ -250,17 +237,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.Reduction = reduction;
                 list1.Add(entity);
             }
+            PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
+            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in list)
+            {
+                promotionItemRepository.Remove(promotionItem);
+            }
+            promotionItemRepository.SaveChanges();
             if (list1.Count > 0)
             {
                 if (ipriv.AddPromotionItems(list1) > 0)
                 {
                     return Content("ok");
-                }
-                else
-                {
-                    IPromotionService ipromotion = new PromotionService();
-                    Promotion promotion = ipromotion.GetPromotion(promotionID);
-                    ipromotion.Remove(promotion);
                 }
             }
             return Content("error");

@@ -105,6 +105,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 base.ViewData["promotionItemReports"] = itemReports.ToList();
             }
             var promotion = promotionService.Find(p => p.ID == promotionID);
+            if (promotion == null)
+            {
+                return base.Content("error");
+            }
             base.ViewData["promotion"] = promotion;
             IShopService shopService = new ShopService();
             // Shop and grade lookups run only when the promotion references them; otherwise the
@@ -132,6 +136,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IPromotionItemReportService itemReportService = new PromotionItemReportService();
             var itemReports = itemReportService.Filter(p => p.PromotionID == promotionID).ToList();
             var promotion = promotionService.Find(p => p.ID == promotionID);
+            if (promotion == null) return PartialView("PromotionDetailView", data);
             IShopService shopService = new ShopService();
             // Opened and Grade start as new empty objects so the partial view model is never null
             // for them when the promotion has no shop or grade.
@@ -162,6 +167,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int promotionID = System.Convert.ToInt32(base.Request["PromotionID"]);
             IPromotionService promotionService = new PromotionService();
             var promotion = promotionService.Find(p => p.ID == promotionID);
+            if (promotion == null)
+            {
+                return base.Content("error");
+            }
             var type = base.Request["type"];
             if (!string.IsNullOrEmpty(type))
             {
@@ -220,6 +229,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int promotionID = System.Convert.ToInt32(base.Request["PromotionID"]);
             IPromotionService promotionService = new PromotionService();
             var promotion = promotionService.Find(p => p.ID == promotionID);
+            if (promotion == null)
+            {
+                return base.Content("error");
+            }
             // Only status "N" promotions that have not started yet may be edited; any other status
             // replies that the promotion is voided.
             if (promotion.Status == "N")

@@ -152,6 +152,14 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void AFailedItemEditKeepsThePromotionsItems()
+        {
+            Assert.Equal("error", Run("PromotionEdit_DiscountNoQuery", "promotionID=1"));
+            Assert.ThrowsAny<Exception>(() => Run("PromotionEdit_ReductionNoQuery", "promotionID=1&sendReductDatasMain=1_2,1_3"));
+            Assert.Equal(8m, new Repository<PromotionItem>().Filter(i => i.PromotionID == 1).Single().CurrentPrice);
+        }
+
+        [Fact]
         public void OnlyUnstartedPromotionsAreDeletedAndOnlyRunningOnesClosed()
         {
             Assert.Equal("NoDeleting", Run("DeletePromotionSingle", "PromotionID=1"));
