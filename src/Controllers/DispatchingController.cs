@@ -677,6 +677,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 double.TryParse(StartAddFee, out b);
                 if (a==0||b==0)
                 {
+                    posRepository.Remove(template);
+                    posRepository.SaveChanges();
                     return Content("on");
                 }
                 fee.AddFee = StartAddFee.ToString();
@@ -807,7 +809,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 if (ID !=0)
                 {
                     deliveryFeeRepository.Remove(x=>x.DeliveryTemplateID==ID);
-                    deliveryFeeRepository.SaveChanges();
                 }
                 
                 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
@@ -119,6 +120,17 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Empty(new DeliveryTemplateRepository().GetAll());
             Assert.Empty(new DeliveryFeeRepository().GetAll());
             Assert.Equal("on", Dispatch("AddTransporttion", "TextName=X&" + Transport.Replace("StartFee1=8", "StartFee1=")));
+        }
+
+        [Fact]
+        public void AFeeRowThatCannotBeSavedLeavesNoTemplateAndKeepsTheOldFees()
+        {
+            Assert.Equal("on", Dispatch("AddTransporttion", "TextName=家具&" + Transport.Replace("StartFee1=8", "StartFee1=0")));
+            Assert.Equal("ok", Dispatch("AddTransporttion", "TextName=家具&" + Transport));
+
+            int id = new DeliveryTemplateRepository().Find(t => t.Name == "家具").ID;
+            Assert.ThrowsAny<Exception>(() => Dispatch("UpdataTransporttion", "hidID=" + id + "&TextName=家具&" + Transport.Replace("StartStandard0=1&", "StartStandard0=0.5&")));
+            Assert.Equal("全国|12,北京|8", string.Join(",", new DeliveryFeeRepository().Filter(f => f.DeliveryTemplateID == id).Select(f => f.Area + "|" + f.StartFee)));
         }
 
         [Fact]
