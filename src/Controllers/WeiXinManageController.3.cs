@@ -433,34 +433,43 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             bool noRepertory;
 
-            if (prizeID == 1)
-            {
-                //商品类奖品
-                AddAwardsRecord(activityID, openID, aw);
-                ReduceAwardsCount(activityID, awardGradeString, out noRepertory);
-                if (!noRepertory)
-                {
-                    return Content("noRepertory");
-                }
-                return Content("product");
-            }
-
             var customer = _CustomerService.GetCustomerByOpendID(openID, 3);
             if (customer == null)
             {
                 return this.ServerErrorPage();
             }
 
-            if (prizeID == 2)
+            //中奖次数不能超过已抽奖次数和抽奖机会
+            int drawTimes, hasDrawTimes;
+            ActivityAwards activityAward = new ActivityAwardsService().Find(x => x.ID == activityID);
+            if (activityAward == null || !ActivityRuleLimited(openID, activityID, out drawTimes, out hasDrawTimes, activityAward.StartDate)
+                || new AwardRecordService().Filters(x => x.CustomerID == customer.ID && x.ActivityID == activityID).Count() >= Math.Min(drawTimes, hasDrawTimes))
             {
-                //优惠券
-                AddAwardsRecord(activityID, openID, aw);
-                AddCoupon(customer.ID, commodityPrice, startDate, endDate);
+                return Content("error");
+            }
+
+            if (prizeID == 1)
+            {
+                //商品类奖品
                 ReduceAwardsCount(activityID, awardGradeString, out noRepertory);
                 if (!noRepertory)
                 {
                     return Content("noRepertory");
                 }
+                AddAwardsRecord(activityID, openID, aw);
+                return Content("product");
+            }
+
+            if (prizeID == 2)
+            {
+                //优惠券
+                ReduceAwardsCount(activityID, awardGradeString, out noRepertory);
+                if (!noRepertory)
+                {
+                    return Content("noRepertory");
+                }
+                AddAwardsRecord(activityID, openID, aw);
+                AddCoupon(customer.ID, commodityPrice, startDate, endDate);
 
                 return Content("恭喜您，获得了一张面值 " + commodityPrice + " 的优惠券！");
             }
@@ -518,7 +527,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 //修改送货地址
                 int id = Convert.ToInt32(addressID);
-                MIDENIA.MetaData.Customer.Model.Address address = addressService.Find(x => x.ID == id);
+                MIDENIA.MetaData.Customer.Model.Address address = addressService.Find(x => x.ID == id && x.CustomerID == customerID);
                 ViewData["modifyAddress"] = address;
             }
             ViewData["logoUrl"] = GetFooterLogo();

@@ -65,10 +65,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     //更新客户信息中的地址信息                
                     int addCustomerId = item.CustomerID;
                     var record = AwardService.Find(x => x.CustomerID == addCustomerId && x.ID == AwardRecordId);
-                    record.Name = item.Name;
-                    record.Moblie = item.Moblie;
-                    record.AddressInfo = item.AddressInfo;
-                    AwardService.ModifyAwardRecord(record);
+                    if (record != null)
+                    {
+                        record.Name = item.Name;
+                        record.Moblie = item.Moblie;
+                        record.AddressInfo = item.AddressInfo;
+                        AwardService.ModifyAwardRecord(record);
+                    }
                 }
                 else
                 {
@@ -102,10 +105,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
 
             int addressID = Convert.ToInt32(Request["addressID"]);
-           
+            int customerID = Convert.ToInt32(Request["customerID"]);
             IAddressService AddressService = new AddressService();
             //获取客户地址中涉及Name和Moblie
-            MetaData.Customer.Model.Address address = AddressService.Find(x => x.ID == addressID);
+            MetaData.Customer.Model.Address address = AddressService.Find(x => x.ID == addressID && x.CustomerID == customerID);
 
 
             int i = AddressService.RemoveAddress(address);
@@ -163,7 +166,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
                 //修改地址
                 int modifyAddressID = Convert.ToInt32(Request["addressID"]);
-                MetaData.Customer.Model.Address address = AddressService.Find(x => x.ID == modifyAddressID);
+                MetaData.Customer.Model.Address address = AddressService.Find(x => x.ID == modifyAddressID && x.CustomerID == customerID);
                 address.IsDefault = true;
                 address.AddressInfo = addressinfo;
                 address.AreaCode = areaCode;
@@ -181,10 +184,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     //更新客户信息中的地址信息            
                     int addCustomerId = customerID;
                     var record = AwardService.Find(x => x.CustomerID == addCustomerId && x.ID == AwardRecordId);
-                    record.Name = name;
-                    record.Moblie = moblie;
-                    record.AddressInfo = addressinfo;
-                    AwardService.ModifyAwardRecord(record);
+                    if (record != null)
+                    {
+                        record.Name = name;
+                        record.Moblie = moblie;
+                        record.AddressInfo = addressinfo;
+                        AwardService.ModifyAwardRecord(record);
+                    }
                     return Content("ok");
                 }
                 else
@@ -221,10 +227,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     //更新客户信息中的地址信息
                     int addCustomerId = customerID;
                     var record = AwardService.Find(x => x.CustomerID == addCustomerId && x.ID == AwardRecordId);
-                    record.Name = name;
-                    record.Moblie = moblie;
-                    record.AddressInfo = addressinfo;
-                    AwardService.ModifyAwardRecord(record);
+                    if (record != null)
+                    {
+                        record.Name = name;
+                        record.Moblie = moblie;
+                        record.AddressInfo = addressinfo;
+                        AwardService.ModifyAwardRecord(record);
+                    }
                     //同步积分
                     UpdateAward(customerID, AwardRecordId);
 
@@ -510,7 +519,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         }
         #endregion
         /// <summary>
-        /// 转换概率（取整具体取整规则）
+        /// 转换概率（百分数转为0到1之间的小数）
         /// </summary>
         /// <param name="probability"></param>
         /// <returns></returns>
@@ -529,8 +538,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
                 else
                 {
-                    decimal transferToInt = transferToDeciaml / 100;
-                    return Math.Round(transferToInt);
+                    return transferToDeciaml / 100;
                 }
 
             }

@@ -176,7 +176,7 @@ namespace MIDENIA.App.BMC.UI.Tests
                 + "&state=http://127.0.0.1:8080/WeiXinManage/ActivityPortal?key=BigWheel#wechat_redirect"));
 
             var game = Assert.IsType<ViewResult>(Do("ActivityPortal", "key=BigWheel&openID=" + Na, "GET"));
-            Assert.Equal(new object[] { "BigWheel", 2, 1m, 0m }, new[] { game.ViewName, game.ViewData["drawTimes"], game.ViewData["firstPrizeProbability"], game.ViewData["secondPrizeProbability"] });
+            Assert.Equal(new object[] { "BigWheel", 2, 1m, 0.3m }, new[] { game.ViewName, game.ViewData["drawTimes"], game.ViewData["firstPrizeProbability"], game.ViewData["secondPrizeProbability"] });
             Assert.Equal("十分抱歉，暂时没有创建新的活动", Assert.IsType<ViewResult>(Do("ActivityPortal", "key=ScratchFunny&openID=" + Na, "GET")).ViewData["message"]);
             Assert.Equal("1", Run("DrawTimesDeal", "openID=" + Na + "&activityID=1"));
             Assert.Equal("2", Run("DrawTimesDeal", "openID=" + Na + "&activityID=1"));
@@ -188,7 +188,29 @@ namespace MIDENIA.App.BMC.UI.Tests
             Coupon coupon = new CouponRepository().Find(x => true);
             Assert.Equal(new object[] { 20m, 2, "C001", new DateTime(2030, 1, 1) }, new object[] { coupon.Amount, coupon.RoleID, coupon.ChannelCode, coupon.DateExpired });
             Assert.Equal(new int?[] { 0, 4 }, new Repository<Award>().GetAll().Select(a => a.LeftAwardsNumber));
-            Assert.Equal(new[] { "一等奖", "一等奖", "二等奖" }, new AwardRecordRepository().GetAll().Select(r => r.AwardGrade));
+            Assert.Equal(new[] { "一等奖", "二等奖" }, new AwardRecordRepository().GetAll().Select(r => r.AwardGrade));
+        }
+
+        [Fact]
+        public void PrizesAreGrantedOnlyForDrawsTakenWithinTheChances()
+        {
+            Authorise();
+            Activity();
+            Assert.Equal("error", Run("WinPrizeDeal", "awards=secondAward&openID=" + Na + "&activityID=1"));
+            Run("DrawTimesDeal", "openID=" + Na + "&activityID=1");
+            Assert.Equal("恭喜您，获得了一张面值 20 的优惠券！", Run("WinPrizeDeal", "awards=secondAward&openID=" + Na + "&activityID=1"));
+            Assert.Equal("error", Run("WinPrizeDeal", "awards=secondAward&openID=" + Na + "&activityID=1"));
+            Run("DrawTimesDeal", "openID=" + Na + "&activityID=1");
+            Run("DrawTimesDeal", "openID=" + Na + "&activityID=1");
+            Assert.Equal("恭喜您，获得了一张面值 20 的优惠券！", Run("WinPrizeDeal", "awards=secondAward&openID=" + Na + "&activityID=1"));
+            Assert.Equal("error", Run("WinPrizeDeal", "awards=secondAward&openID=" + Na + "&activityID=1"));
+            Assert.Equal(2, new CouponRepository().GetAll().Count());
+        }
+
+        [Fact]
+        public void PrizeOddsKeepTheConfiguredPercent()
+        {
+            Assert.Equal(0.3m, new WeiXinManageController().ConvertToProbability("30"));
         }
 
         [Fact]
@@ -218,6 +240,7 @@ namespace MIDENIA.App.BMC.UI.Tests
         {
             Authorise();
             Activity();
+            Run("DrawTimesDeal", "openID=" + Na + "&activityID=1");
             Run("WinPrizeDeal", "awards=firstAward&openID=" + Na + "&activityID=1");
             var fill = Assert.IsType<ViewResult>(Do("DeliveryAddressPortal", "openID=" + Na + "&activityType=BigWheel", "GET"));
             Assert.Equal(new object[] { "FillInAddress", 2, 1 }, new[] { fill.ViewName, fill.ViewData["customerID"], fill.ViewData["AwardRecordId"] });
@@ -235,8 +258,28 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Equal("ok", Run("ModifyAddressState", "addressID=1&customerID=2&type=dse&recordID=1"));
             Assert.Equal(new[] { true, false }, new AddressRepository().GetAll().Select(a => a.IsDefault));
             Assert.Equal("科技园", new AwardRecordRepository().Get(1).AddressInfo);
-            Assert.Equal("ok", Run("RemoveAddress", "addressID=2"));
-            Assert.Equal("error", Run("RemoveAddress", "addressID=2"));
+            Assert.Equal("ok", Run("RemoveAddress", "addressID=2&customerID=2"));
+            Assert.Equal("error", Run("RemoveAddress", "addressID=2&customerID=2"));
+        }
+
+        [Fact]
+        public void AnotherCustomersAddressIsNeitherShownNorRemoved()
+        {
+            Database.Execute("INSERT INTO V5ESB_Customer_Address (CustomerID, Name, AddressInfo, IsDefault) VALUES (2, '李娜', '科技园', 1)");
+            var fill = Assert.IsType<ViewResult>(Do("FillInAddress", "customerID=1&recordID=0&openID=" + Ming + "&addressid=1", "GET"));
+            Assert.Null(fill.ViewData["modifyAddress"]);
+            Assert.Equal("error", Run("RemoveAddress", "addressID=1&customerID=1"));
+            Assert.Equal("ok", Run("RemoveAddress", "addressID=1&customerID=2"));
+        }
+
+        [Fact]
+        public void AddressOfACustomerWithoutAPrizeIsAddedChangedAndChosen()
+        {
+            Authorise();
+            Assert.Equal("ok", Run("SaveCustomerAddress", "customerID=1&name=张小明&moblie=137&addressinfo=天河&areacode=440106&type="));
+            Assert.Equal("ok", Run("SaveCustomerAddress", "addressID=1&customerID=1&name=张小明&moblie=137&addressinfo=天河北&areacode=440106&type="));
+            Assert.Equal("ok", Run("ModifyAddressState", "addressID=1&customerID=1&type="));
+            Assert.Equal("天河北", new AddressRepository().Get(1).AddressInfo);
         }
 
         [Fact]
@@ -244,6 +287,8 @@ namespace MIDENIA.App.BMC.UI.Tests
         {
             Authorise();
             Activity();
+            Run("DrawTimesDeal", "openID=" + Na + "&activityID=1");
+            Run("DrawTimesDeal", "openID=" + Na + "&activityID=1");
             Run("WinPrizeDeal", "awards=firstAward&openID=" + Na + "&activityID=1");
             Run("WinPrizeDeal", "awards=secondAward&openID=" + Na + "&activityID=1");
             Assert.Equal("ok", Text(Do("UpdateAward", "CustomerID=2&ID=1")));

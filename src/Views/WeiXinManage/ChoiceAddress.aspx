@@ -10,7 +10,7 @@
         <td><%: address.Name %> <%: address.Moblie %> <%: address.AddressInfo %> <%: address.IsDefault ? "（默认）" : "" %></td>
         <td><a href="/WeiXinManage/ModifyAddressState?addressID=<%: address.ID %>&<%: query %>">使用</a>
             <a href="<%: fill %>&addressid=<%: address.ID %>">修改</a>
-            <a href="/WeiXinManage/RemoveAddress?addressID=<%: address.ID %>">删除</a></td>
+            <a href="/WeiXinManage/RemoveAddress?addressID=<%: address.ID %>&<%: query %>">删除</a></td>
     </tr>
     <% } %>
 </table>
