@@ -33,8 +33,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
             IArticleService service = new ArticleService();
             MIDENIA.MetaData.DRP.Model.Article article = service.Find(x => x.ID == ID);
-            ViewData["title"] = article.Title;
-            ViewData["content"] = article.Content;
+            if (article != null)
+            {
+                ViewData["title"] = article.Title;
+                ViewData["content"] = article.Content;
+            }
             ViewData["articleID"] = ID;
             return View();
         }

@@ -28,7 +28,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             string channelCode = Request["appCode"];
             ISysGroupService sysgroupService = new SysGroupService();
-            int sysGroupID = sysgroupService.Find(x => x.Type == "B" && x.ChannelCode == channelCode).ID;
+            int? sysGroupID = sysgroupService.Find(x => x.Type == "B" && x.ChannelCode == channelCode)?.ID;
             IArticleGroupService service = new ArticleGroupService();
             List<ArticleGroup> list = service.Filter(x => x.SysGroupID == sysGroupID);
             if (list != null)
@@ -116,7 +116,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             MIDENIA.MetaData.DRP.Model.Article article = service.Find(x => x.ID == articleID);
 
             IImageGroupService service2 = new ImageGroupService();
-            ImageGroup imgGroup = service2.Find(x => x.Title == article.Title);
+            ImageGroup imgGroup = article == null ? null : service2.Find(x => x.Title == article.Title);
             if (article != null)
             {
                 ViewData["brandName"] = article.Title;

@@ -106,6 +106,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             // The image is encoded to GIF in memory, and the bytes are written out as a file
             // result.
             image.Save(ms, System.Drawing.Imaging.ImageFormat.Gif);//将图片转化成二进制数据
+            image.Dispose();
             Response.ClearContent();  //输出之前一定要清除原有内容
             Response.ContentType = "image/Gif";   //定义输出类型为GIF图片格式
             return File(ms.ToArray(), "image/Gif");
@@ -136,6 +137,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             System.Drawing.Bitmap image = qrCodeEncoder.Encode(encodeStr);
             MemoryStream ms = new MemoryStream();//内存流，存储二进制序列
             image.Save(ms, System.Drawing.Imaging.ImageFormat.Gif);//将图片转化成二进制数据
+            image.Dispose();
             Response.ClearContent();  //输出之前一定要清除原有内容
             Response.ContentType = "image/Gif";   //定义输出类型为GIF图片格式
             return File(ms.ToArray(), "image/Gif");

@@ -110,7 +110,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             ViewData["channelCode"] = channelCode;
             ISysGroupService sysGrouprepository = new SysGroupService();
             var sysGroup = sysGrouprepository.Find(x => x.ParentID == 0 && x.Type == "L" && x.ChannelCode == channelCode);
-            List<SysGroup> sysGroups = sysGrouprepository.Filter(x => x.ParentID == sysGroup.ID).ToList();
+            List<SysGroup> sysGroups = sysGrouprepository.Filter(x => sysGroup != null && x.ParentID == sysGroup.ID).ToList();
             ViewData["sysGroups"] = sysGroups;
             IArticleGroupService articlegrouprepository = new ArticleGroupService();
             string returnStrs = "";

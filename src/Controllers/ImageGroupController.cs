@@ -61,6 +61,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (sysGroup==null)
             {
                 Logger.Debug("---->>>>首页轮播设置没有基础数据");
+                return Content("error");
             }
             IImageGroupService imageGroupService = new ImageGroupService();
             //从数据库中取出现有的图片配置
@@ -128,10 +129,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
             string fileTimeName = "";
             Random random = new Random();
-            // The name is a 14-digit "yyyyMMddhhmmss" stamp, then a six-digit random number
-            // (100000–999999), then the extension. hh is the 12-hour clock, so a morning and an
-            // evening upload can share a stamp, and only the random part tells them apart.
-            fileTimeName = DateTime.Now.ToString("yyyyMMddhhmmss") +
+            // The name is a 14-digit "yyyyMMddHHmmss" stamp (24-hour clock), then a six-digit random
+            // number (100000–999999), then the extension.
+            fileTimeName = DateTime.Now.ToString("yyyyMMddHHmmss") +
                  + random.Next(100000, 999999) + extension;
 
             try

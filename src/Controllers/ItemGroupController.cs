@@ -195,7 +195,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             else if (categoryID != "商品分类" && productID != "请输入商品名称或商家编码")
             {
                 //查询
-                var productIDResult = products.Where(p => productInCategory_productIDs.Contains(p.ID) && (p.Name == productID || p.OuterCode == productID));
+                var productIDResult = products.Where(p => (categoryID == "" || productInCategory_productIDs.Contains(p.ID)) && (productID == "" || p.Name == productID || p.OuterCode == productID));
                 productModel.DataSource = productIDResult.ToList();
             }
             return PartialView("ItemGroupView", productModel);

@@ -209,6 +209,28 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void PagesOpenForAnUnknownBrandAndAChannelWithoutItsGroups()
+        {
+            Assert.Equal("ok", Run(new BrandSettingController(), "AddBrandSetting", "appCode=C001&brandName=甲&imgUrl=/a.png&content=x"));
+            Assert.Null(Page(new BrandSettingController(), "BrandSettingEdit", "articleID=99")["brandName"]);
+            Assert.Empty((List<SysGroup>)Page(new HelpCenterController(), "HelpCenterList", "appCode=C002")["sysGroups"]);
+            Database.Execute("DELETE FROM V5ESB_DRP_SysGroup WHERE Type = 'P'");
+            Assert.Equal("error", Run(new ImageGroupController(), "ImageGroupEdit", "", "GET"));
+        }
+
+        [Fact]
+        public void ThePickerFindsByCategoryAloneAndByTextAlone()
+        {
+            Database.Execute("INSERT INTO V5ESB_Product_Product (ID, Name, OuterCode) VALUES (7, '衬衫', 'S-7');"
+                + "INSERT INTO V5ESB_Product_ItemInChannel (ProductID, ChannelCode, Status) VALUES (7, 'C002', 1);"
+                + "INSERT INTO V5ESB_Product_ProductInCategory VALUES (7, 5, 'C002')");
+            Func<string, IList<MetaData.Product.Model.Product>> pick = values => ((PagedList<MetaData.Product.Model.Product>)((PartialViewResult)Invoke(new ItemGroupController(), "GetItemGroupView", values)).Model).DataSource;
+            Assert.Equal("衬衫", pick("categoryID=5&txtSearch=").Single().Name);
+            Assert.Equal("衬衫", pick("categoryID=&txtSearch=S-7").Single().Name);
+            Assert.Empty(pick("categoryID=6&txtSearch="));
+        }
+
+        [Fact]
         public void QrCodesHoldTheFastBuyLinkOnTheOwnShopAndThePrintPageListsSpecs()
         {
             var gif = Assert.IsType<FileContentResult>(Invoke(new DimensionCodeController(), "GetDimensionCodes", "productDetailID=7", "GET"));
