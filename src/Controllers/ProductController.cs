@@ -993,7 +993,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     data.DataSource = lstProductShare;
                     string str = Session["ProductShareCrumb"].ToString();
                     string[] strs = str.Split(',');
-                    if (depth == null && string.IsNullOrEmpty(depth)) depth = "-1";
+                    if (depth == null || string.IsNullOrEmpty(depth)) depth = "-1";
                     //当深度与集合长度相等时说明其不是点击进入下一层
                     if (strs.Length == Convert.ToInt32(depth))
                     {
@@ -1005,7 +1005,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     else//点击进入下一层，删除后面的链接 
                     {
                         str = "";
-                        for (int i = 0; i <= Convert.ToInt32(depth); i++)
+                        for (int i = 0; i <= Convert.ToInt32(depth) && i < strs.Length; i++)
                         {
                             str += strs[i] + ",";
                         }

@@ -136,6 +136,33 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void DetailPriceRangeLeavesOutDeletedChannelRows()
+        {
+            int id = Save("乙", 20, "[{\"SalesPrice\":18},{\"SalesPrice\":25}]");
+            OnSale(id, "C001");
+            Database.Execute("INSERT INTO V5ESB_Product_ProductInChannel (ProductID, ProductDetailID, ChannelCode, SalesPrice, IsDel) VALUES (@p0, 0, 'C001', 99, 1)", id);
+
+            var detail = Assert.IsType<ViewResult>(Invoke(new ProductController(), "ProductDetail", "productID=" + id + "&appCode=PLATFORM", "GET"));
+            var channel = ((List<ProductChennelInfoModel>)detail.ViewData["productChannelList"]).Single();
+            Assert.Equal(new object[] { 2, "18~25" }, new object[] { channel.SKUCount, channel.PriceRange });
+        }
+
+        [Fact]
+        public void SearchListsProductsOnShopsOfOneNameAndOnTheDistributionChannelWithoutMarketPrices()
+        {
+            int a = Save("甲", 20, "[{\"SalesPrice\":18},{\"SalesPrice\":25}]");
+            OnSale(a, "C001");
+            OnSale(a, "C002");
+            Database.Execute("UPDATE V5ESB_Market_Opened SET Title = '微商城' WHERE Code = 'C002';"
+                + "INSERT INTO V5ESB_Product_Product (ID, Name, SalesPrice) VALUES (90, '乙', 30);"
+                + "INSERT INTO V5ESB_Product_ItemInChannel (ProductID, ChannelCode, ProductName, SalesPrice, Status) VALUES (90, 'C002', '乙', 30, 1)");
+            Func<string, List<ViewModels.Product.ProductList>> search = appCode => (List<ViewModels.Product.ProductList>)((PagedList<ViewModels.Product.ProductList>)((PartialViewResult)Invoke(new ProductController(), "SearchProducts", "condition=&appCode=" + appCode, "GET")).Model).DataSource;
+
+            Assert.Equal(new[] { "微商城" }, search("PLATFORM").Single(p => p.ID == a).SellingProductInShop.Keys);
+            Assert.Equal(new[] { "20~20", "30~30" }, search("C002").Select(p => p.SalesPrice));
+        }
+
+        [Fact]
         public void UploadedImageGetsThumbnailAndDeleteStaysInItsFolder()
         {
             byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");

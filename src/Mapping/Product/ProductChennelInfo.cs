@@ -86,7 +86,7 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                 {
                     foreach (var item in productViewObj.ChannelProducts)
                     {
-                        if (item.ChannelCode == skc.ChannelCode)
+                        if (item.ChannelCode == skc.ChannelCode && !item.IsDel)
                         {
                             // The first matching price seeds both bounds so the minimum is not
                             // stuck at the initial zero.
@@ -108,7 +108,7 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                     // min and max are equal.
                     foreach (var item in productViewObj.ChannelItems)
                     {
-                        if (item.ChannelCode == skc.ChannelCode)
+                        if (item.ChannelCode == skc.ChannelCode && !item.IsDel)
                         {
                             salePriceMax = salePriceMin = item.SalesPrice;
                         }

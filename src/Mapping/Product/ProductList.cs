@@ -77,8 +77,8 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                     // Channels whose shop name comes back empty are left out of the dictionary.
                     if (channelname != "")
                     {
-                        // Add throws if two channel codes resolve to the same shop name.
-                        SellingProductInShopDic2.Add(channelname, sp.Value);
+                        // If two channel codes resolve to the same shop name, the later one is kept.
+                        SellingProductInShopDic2[channelname] = sp.Value;
                     }
                 }
                 result.SellingProductInShop = SellingProductInShopDic2;
@@ -95,11 +95,11 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                     //统一价的产品 取Itemchannel中的售价
                     if (itemInChannel != null)
                     {
-                        // For "C002" the price range is built from every market price stored in
+                        // For "C002" the price range is built from every market price given in
                         // the product details, not from the channel item.
                         if (channelCode == "C002")
                         {
-                            var mp = new ProductDetailRepository().Filter(pd => pd.ProductID == itemInChannel.ProductID).Select(pd => pd.MarketPrice);
+                            var mp = new ProductDetailRepository().Filter(pd => pd.ProductID == itemInChannel.ProductID && !string.IsNullOrEmpty(pd.MarketPrice)).Select(pd => pd.MarketPrice);
                             var lstPrice = new List<decimal>();
                             foreach (var p in mp)
                             {
@@ -112,10 +112,10 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                                     lstPrice.Add(price);
                                 }
                             }
-                            // Min and Max throw if the product has no detail rows, since the list
-                            // is then empty.
-                            var mindou = lstPrice.Min();
-                            var maxdou = lstPrice.Max();
+                            // Without detail rows the list is empty, and the channel item's price
+                            // gives both bounds.
+                            var mindou = lstPrice.DefaultIfEmpty(itemInChannel.SalesPrice).Min();
+                            var maxdou = lstPrice.DefaultIfEmpty(itemInChannel.SalesPrice).Max();
                             // For example, details "10~20" and "15" give "10~20".
                             result.SalesPrice = mindou + "~" + maxdou;
 
