@@ -42,6 +42,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             #region 判断是否为平台人员登录
             IUserRoleService iUserRoleService = new UserRoleService();
             UserRole userrole = iUserRoleService.Find(x => x.UserID == CurrentUser.ID);
+            if (userrole == null)
+            {
+                return Content("error");
+            }
 
             if (userrole.RoleID == 1)
             {
@@ -84,7 +88,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
             }
 
-            url = accountlogService.Find(x => x.ID == firstMenuID).MenuUrl;
+            Menu firstMenu = accountlogService.Find(x => x.ID == firstMenuID);
+            url = firstMenu != null ? firstMenu.MenuUrl : "";
             if (url.Length>0)
             {
                 url += "&appCode=" + openedCode;
@@ -119,7 +124,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     int tryTime = user.TryTimes;
 
-                    if (tryTime==3)
+                    if (tryTime>=3)
                     {
                         return Content("show validateCode");
                     }
@@ -135,18 +140,21 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
         public ActionResult ProcessUserLogin()
         {
-            //获取前台传回的验证码（是否有验证码也需要前台传入）
+            //获取前台传回的验证码（前台传入是否有验证码；一天内输错3次以上的账户总要验证码）
             string isChargeValicode = Request["isChargeValicode"] != null ? Request["isChargeValicode"] : "";
 
             string validateCode;
+            User triedUser = new UserService().Find(x => x.UserCode == Request["UserName"]);
 
-            if (isChargeValicode=="true")
+            if (isChargeValicode=="true" || (triedUser != null && triedUser.TryTimes >= 3 && DateTime.Now - triedUser.DateLogined < TimeSpan.FromDays(1)))
             {
                 validateCode = Request["ValidateCode"];
                 if (validateCode == null || Session["ValidateCode"] == null || validateCode != Session["ValidateCode"].ToString())
                 {
                     return Content("Validate error");//Validate error
                 }
+                //验证码只用一次
+                Session["ValidateCode"] = null;
             }
             
             string userName = Request["UserName"]!= null ? Request["UserName"].ToString() : "";
@@ -161,7 +169,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 //增加一次失败次数
                 int tryTimes = iService.PlusTryTime(userName);
                 //输入密码错误达到3次以上
-                if (tryTimes ==3)
+                if (tryTimes >=3)
                 {
                     return Content("loginError and 3");
                 }
@@ -175,7 +183,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 //增加一次失败次数
                 int tryTimes = iService.PlusTryTime(userName);
                 //输入密码错误达到3次以上
-                if (tryTimes == 3)
+                if (tryTimes >= 3)
                 {
                     return Content("loginError and 3");
                 }
@@ -263,7 +271,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("pwd empty");
             }
-            int userID =Convert.ToInt32(Request["userID"]);
+            //只能修改当前登录用户的密码
+            int userID = Session["User"] != null ? (Session["User"] as User).ID : 0;
 
             IUserService iService = new UserService();
             sincePWD = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(sincePWD, "MD5");

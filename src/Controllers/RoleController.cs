@@ -210,10 +210,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             //获取选中的菜单数组
             string sendCheckDatas = Request["EditsendCheckDatas"];
-            if (string.IsNullOrEmpty(sendCheckDatas))
-            {
-                return Content("no menus");
-            }
 
             int roleID = Convert.ToInt32(Request["EditRoleID"]);
             IRoleMenuService _roleMenuService = new RoleMenuService();

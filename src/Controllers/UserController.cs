@@ -104,6 +104,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             IUserService userService = new UserService();
             User user = userService.GetUser(userId);
+            if (user != null)
+            {
+                user.Password = null;//密码散列不发给前台
+            }
             return Json(user, JsonRequestBehavior.AllowGet);
         }
 
@@ -236,12 +240,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult DeleteAll()
         {
             IUserService service = new UserService();
-            //得到全部用户
+            //得到全部用户（admin和当前用户除外）
             IQueryable<User> queryUsers = service.GetAll();
             List<int> iIDs = new List<int>();
             foreach (User user in queryUsers)
             {
-                iIDs.Add(user.ID);
+                if (user.UserCode.ToLower() != "admin" && user.ID != ((User)Session["User"]).ID)
+                    iIDs.Add(user.ID);
             }
             if (service.DeleteUsersByIDs(iIDs) > 0)
             {
@@ -310,7 +315,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             List<User> users = service.GetAll().ToList<User>();
             foreach (User user in users)
             {
-                user.Status = "F";
+                if (user.UserCode.ToLower() != "admin" && user.ID != ((User)Session["User"]).ID)//admin和当前用户不冻结
+                    user.Status = "F";
             }
             if (service.ModifyUsers(users) > 0)
             {

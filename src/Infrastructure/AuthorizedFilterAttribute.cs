@@ -31,7 +31,8 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
                 return;
             }
 
-            currentUserInfo = filterContext.HttpContext.Session["User"] as User;
+            //特性实例为各请求共用，当前用户只放在本次调用的局部变量中
+            User currentUserInfo = filterContext.HttpContext.Session["User"] as User;
             UserRole userRole = new UserRole();
             if (currentUserInfo != null)
             {
@@ -63,7 +64,7 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
                 }
             }
 
-            if (currentUserInfo.UserCode == "admin" || userRole.RoleID == 1)
+            if (currentUserInfo.UserCode == "admin" || (userRole != null && userRole.RoleID == 1))
             {
                 return;
             }

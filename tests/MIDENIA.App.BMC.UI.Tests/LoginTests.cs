@@ -34,7 +34,8 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Null(Session["User"]);
             Assert.Equal("loginError and 3", Login("admin", "bad"));
 
-            Assert.Equal("ok", Login("admin", "123456"));
+            Invoke(new LoginController(), "GetValidateCode", method: "GET");
+            Assert.Equal("ok", Login("admin", "123456", "&isChargeValicode=true&ValidateCode=" + Session["ValidateCode"]));
             Assert.Equal("admin", ((User)Session["User"]).UserCode);
             Assert.Equal(0, new UserService().Find(u => u.UserCode == "admin").TryTimes);
         }
@@ -65,6 +66,22 @@ namespace MIDENIA.App.BMC.UI.Tests
 
             Assert.Equal("Validate error", Login("admin", "123456", "&isChargeValicode=true&ValidateCode=wrong"));
             Assert.Equal("ok", Login("admin", "123456", "&isChargeValicode=true&ValidateCode=" + code));
+        }
+
+        [Fact]
+        public void CaptchaIsRequiredAfterThreeFailuresAndServesOneLogin()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Login("admin", "bad");
+            }
+            Assert.Equal("Validate error", Login("admin", "123456"));
+
+            Invoke(new LoginController(), "GetValidateCode", method: "GET");
+            string code = (string)Session["ValidateCode"];
+            Assert.Equal("loginError and 3", Login("admin", "bad", "&isChargeValicode=true&ValidateCode=" + code));
+            Assert.Equal("show validateCode", Text(Invoke(new LoginController(), "CheckUserForShowValidateCode", "userName=admin")));
+            Assert.Equal("Validate error", Login("admin", "123456", "&isChargeValicode=true&ValidateCode=" + code));
         }
 
         [Fact]
@@ -107,6 +124,23 @@ namespace MIDENIA.App.BMC.UI.Tests
             Assert.Null(Session["User"]);
             Assert.Equal("pwd or Name Error", Login("admin", "123456"));
             Assert.Equal("ok", Login("admin", "654321"));
+        }
+
+        [Fact]
+        public void PasswordIsChangedOnlyForTheLoggedInUser()
+        {
+            Assert.Equal("No SincePwd", Text(Invoke(new LoginController(), "UpdatePWD", "userID=1&sincePWD=123456&pwdFirst=654321&PwdNext=654321")));
+            Assert.Equal("ok", Login("admin", "123456"));
+        }
+
+        [Fact]
+        public void UserWithoutARoleRowGetsAnAnswer()
+        {
+            Assert.Equal("error", Text(Invoke(new LoginController(), "JumpFirstMenu")));
+            new UserService().Add(new User { UserCode = "norole", Password = Md5Of123456, RoleID = 2, Status = "N", DateLogined = DateTime.Now });
+            Login("norole", "123456");
+            Assert.Equal("error", Text(Invoke(new LoginController(), "JumpFirstMenu")));
+            Assert.IsType<ViewResult>(Invoke(new HomeController(), "Index", method: "GET"));
         }
 
         [Fact]

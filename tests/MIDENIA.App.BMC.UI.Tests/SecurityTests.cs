@@ -79,6 +79,21 @@ namespace MIDENIA.App.BMC.UI.Tests
         }
 
         [Fact]
+        public void FreezeAllAndDeleteAllKeepAdminAndSelf()
+        {
+            AddUser("a", 1);
+            AddUser("b", 1);
+            int a = UserID("a"), b = UserID("b");
+            Invoke(new LoginController(), "ProcessUserLogin", "UserName=a&UserPwd=123456");
+            Assert.Null(((User)((JsonResult)Invoke(new UserController(), "GetUserInfo", "userId=" + a, "GET")).Data).Password);
+
+            Assert.Equal("ok", Text(Invoke(new UserController(), "FreezeAll")));
+            Assert.Equal("N|N|F", new UserService().GetUser(1).Status + "|" + new UserService().GetUser(a).Status + "|" + new UserService().GetUser(b).Status);
+            Assert.Equal("ok", Text(Invoke(new UserController(), "DeleteAll")));
+            Assert.Equal(new[] { "a", "admin" }, new UserService().GetAll().Select(u => u.UserCode).OrderBy(c => c));
+        }
+
+        [Fact]
         public void RolesAreAddedEditedAndDeletedWithTheirMenus()
         {
             Assert.Equal("no menus", Text(Invoke(new RoleController(), "AddRole", "RoleName=客服")));
