@@ -73,18 +73,18 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
 
             //判断action是否存在数据库，如果不存在，就不进行验证权限，加强耦合性。
             IActionService actionService = new ActionService();
-            var list = actionService.Filter(a => true);
-            bool isurlExit = false;
-            foreach (var action in list)
+            var actions = actionService.Filter(a => true);
+            bool isKnownAction = false;
+            foreach (var action in actions)
             {
                 var str = "/" + action.ControllerName + "/" + action.ActionName;
                 if (url == str.ToLower())
                 {
-                    isurlExit = true;
+                    isKnownAction = true;
                     break;
                 }
             }
-            if (!isurlExit)
+            if (!isKnownAction)
             {
                 return;
             }
@@ -92,11 +92,11 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
 
 
             IRoleMenuService roleMenuService = new RoleMenuService();
-            var list1 = roleMenuService.Filter(r => r.RoleID == currentUserInfo.RoleID);
+            var roleMenus = roleMenuService.Filter(r => r.RoleID == currentUserInfo.RoleID);
 
             IMenuService menuService = new MenuService();
             List<Menu> listMenu = new List<Menu>();
-            foreach (var roleMenu in list1)
+            foreach (var roleMenu in roleMenus)
             {
                 var menu = menuService.Find(m => m.ID == roleMenu.MenuID);
                 if (menu != null)
@@ -106,39 +106,39 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
             }
             IMenuActionService menuActionService = new MenuActionService();
             List<MenuAction> listMenuAction = new List<MenuAction>();
-            foreach (var listMenu1 in listMenu)
+            foreach (var menu in listMenu)
             {
-                var menu = menuActionService.Filter(m => m.MenuID == listMenu1.ID);
-                if (menu != null)
+                var menuActions = menuActionService.Filter(m => m.MenuID == menu.ID);
+                if (menuActions != null)
                 {
-                    listMenuAction.AddRange(menu);
+                    listMenuAction.AddRange(menuActions);
                 }
             }
             IActionService actionService1 = new ActionService();
             List<MIDENIA.MetaData.Security.Model.Action> listAction = new List<MIDENIA.MetaData.Security.Model.Action>();
-            foreach (var listMenuAction1 in listMenuAction)
+            foreach (var menuAction in listMenuAction)
             {
-                var actionlist = actionService1.Find(n => n.ID == listMenuAction1.ActionID);
-                if (actionlist != null)
+                var grantedAction = actionService1.Find(n => n.ID == menuAction.ActionID);
+                if (grantedAction != null)
                 {
-                    listAction.Add(actionlist);
+                    listAction.Add(grantedAction);
                 }
             }
 
             var strUrl = filterContext.HttpContext.Request.Url.AbsolutePath.ToLower();
-            bool isTrue = false;
+            bool isGranted = false;
             foreach (var act in listAction)
             {
                 var str = "/" + act.ControllerName.ToLower() + "/" + act.ActionName.ToLower();
                 if (strUrl == str)
                 {
-                    isTrue = true;
+                    isGranted = true;
                     break;
                 }
 
             }
 
-            if (isTrue == false)
+            if (isGranted == false)
             {
                 if (filterContext.HttpContext.Request.IsAjaxRequest())
                 {
