@@ -37,8 +37,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             
             List<Menu> menus = roleMenuService.GetParentMenuByUserRoleAndAppCode(roleID, appCode);
-            string result = JsonConvert.SerializeObject(menus);
-            return result;
+            return JsonConvert.SerializeObject(menus);
         }
 
         /// <summary>
@@ -53,8 +52,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             JsonResponse jsonResponse = new JsonResponse();
             List<Menu> menus = roleMenuService.GetLeftMenu(roleID, appCode, parentID);
-            string result = JsonConvert.SerializeObject(menus);
-            jsonResponse.Content = result;
+            jsonResponse.Content = JsonConvert.SerializeObject(menus);
             return jsonResponse.ToJson();
         }
     }

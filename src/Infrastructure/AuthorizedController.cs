@@ -34,15 +34,13 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
         {
             string appCode = Request["appCode"];
             OpenedService service = new OpenedService();
-            Opened shop = service.GetOpenedByCode(appCode);
-            return shop;
+            return service.GetOpenedByCode(appCode);
         }
 
         public Opened GetDrpShopByChannelCode(string channelCode)
         {
             OpenedService service = new OpenedService();
-            Opened shop = service.GetOpenedByCode(channelCode);
-            return shop;
+            return service.GetOpenedByCode(channelCode);
         }
 
         /// <summary>
@@ -81,8 +79,7 @@ namespace MIDENIA.App.BMC.UI.Infrastructure
         public List<Opened> GetOpenedList()
         {
             IShopService service = new ShopService();
-            var result = service.GetImpowerOpenedForProduct();
-            return result;
+            return service.GetImpowerOpenedForProduct();
         }
     }
 }
