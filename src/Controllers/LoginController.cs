@@ -30,7 +30,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult JumpFirstMenu()
         {
             string url = "";
-            IMenuService accountlogService = new MenuService();
+            IMenuService menuService = new MenuService();
             IRoleMenuService roleMenuService = new RoleMenuService();
             
             User CurrentUser = new User();
@@ -75,20 +75,20 @@ namespace MIDENIA.App.BMC.UI.Controllers
             else
             {
                 //具有租用权限并且有子菜单
-                foreach (var appCode in openeds)
+                foreach (var opened in openeds)
                 {
-                    List<int> menuIDs = roleMenus.Where(x => x.AppCode == appCode.Code).OrderBy(x => x.MenuID).Select(x => x.MenuID).ToList();
+                    List<int> menuIDs = roleMenus.Where(x => x.AppCode == opened.Code).OrderBy(x => x.MenuID).Select(x => x.MenuID).ToList();
                     if (menuIDs.Count() > 0)
                     {
                         firstMenuID = menuIDs[0];
-                        openedCode = appCode.Code;
+                        openedCode = opened.Code;
                         break;
                     }
 
                 }
             }
 
-            Menu firstMenu = accountlogService.Find(x => x.ID == firstMenuID);
+            Menu firstMenu = menuService.Find(x => x.ID == firstMenuID);
             url = firstMenu != null ? firstMenu.MenuUrl : "";
             if (url.Length>0)
             {
@@ -112,7 +112,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             if (!string.IsNullOrEmpty(userName))
             {
-                user = (User)iUserService.Find(x => x.UserCode == userName);
+                user = iUserService.Find(x => x.UserCode == userName);
             }
             
             if (user != null)
@@ -122,9 +122,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 //如果最后一次登录和本次登录不是同一天，则将tryTime设置为0
                 if (timeSpan < (DateTime.Now.AddDays(1) - DateTime.Now))
                 {
-                    int tryTime = user.TryTimes;
-
-                    if (tryTime>=3)
+                    if (user.TryTimes>=3)
                     {
                         return Content("show validateCode");
                     }
@@ -362,13 +360,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
         }
 
-        private static Microsoft.Win32.RegistryKey OpenRegistryPath(Microsoft.Win32.RegistryKey root, string s)
+        private static Microsoft.Win32.RegistryKey OpenRegistryPath(Microsoft.Win32.RegistryKey root, string path)
         {
-            s = s.Remove(0, 1) + "/";
-            while (s.IndexOf("/") != -1)
+            path = path.Remove(0, 1) + "/";
+            while (path.IndexOf("/") != -1)
             {
-                root = root.OpenSubKey(s.Substring(0, s.IndexOf("/")));
-                s = s.Remove(0, s.IndexOf("/") + 1);
+                root = root.OpenSubKey(path.Substring(0, path.IndexOf("/")));
+                path = path.Remove(0, path.IndexOf("/") + 1);
             }
             return root;
         }
