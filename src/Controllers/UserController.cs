@@ -56,31 +56,30 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("chose role");
             }
-            int tempRoleId = Convert.ToInt32(Request["RoleID"]);
-            string tempUserCode = Request["UserCode"];
+            int roleId = Convert.ToInt32(Request["RoleID"]);
+            string userCode = Request["UserCode"];
             if (Request["Password"] == null || Request["Password"] != Request["RepeatPassword"])
             {
                 return Content("pwd not the same");
             }
-            string tempPassword = FormsAuthentication.HashPasswordForStoringInConfigFile((Request["Password"]).ToString(), "MD5");
+            string password = FormsAuthentication.HashPasswordForStoringInConfigFile((Request["Password"]).ToString(), "MD5");
 
             User user = new User();
             user.CreatedBy = string.Empty;
             user.rowCreatedDate = DateTime.Now;
             user.rowModifiedDate = DateTime.Now;
             user.ModifiedBy = string.Empty;
-            user.Password = tempPassword;
-            user.RoleID = tempRoleId;
+            user.Password = password;
+            user.RoleID = roleId;
             user.Status = "N";
-            user.UserCode = tempUserCode;
+            user.UserCode = userCode;
             user.DateLogined = Default.DefaultDate;
             IUserService service = new UserService();
-            bool bl = service.CheckUserIsRepeat(tempUserCode);
-            if (bl)
+            if (service.CheckUserIsRepeat(userCode))
             {
                 return Content("repeat");
             }
-            if (service.Add(user, tempRoleId, string.Empty, string.Empty) > 0)
+            if (service.Add(user, roleId, string.Empty, string.Empty) > 0)
             {
                 return Content("ok");
             }
@@ -125,7 +124,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("chose role");
             }
-            int tempRoleId = Convert.ToInt32(Request["RoleID"]);
+            int roleId = Convert.ToInt32(Request["RoleID"]);
             string userName = string.Empty;
             if (!string.IsNullOrEmpty(Request["UserCode"]))
             {
@@ -152,21 +151,20 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("userName repeat");
             }
-            string isUpdatePwd = Request["pwd"];
-            bool isPassWord = string.IsNullOrEmpty(isUpdatePwd);
+            string newPwd = Request["pwd"];
+            bool keepPwd = string.IsNullOrEmpty(newPwd);
             User userEntity = userService.GetUser(userId);
             userEntity.rowModifiedDate = DateTime.Now;
-            if (!isPassWord)
+            if (!keepPwd)
             {
                 //修改密码
                 if (Request["pwd"].ToString().Length < 6)
                 {
                     return Content("pwd is short");
                 }
-                string tempPassword = FormsAuthentication.HashPasswordForStoringInConfigFile((Request["pwd"]).ToString(), "MD5");
-                userEntity.Password = tempPassword;
+                userEntity.Password = FormsAuthentication.HashPasswordForStoringInConfigFile((Request["pwd"]).ToString(), "MD5");
             }
-            userEntity.RoleID = tempRoleId;
+            userEntity.RoleID = roleId;
             userEntity.UserCode = userName;
             if (userService.Modify(userEntity) > 0)
             {
@@ -181,14 +179,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("error");
             }
-            int tempID = Convert.ToInt32(Request["id"]);
+            int id = Convert.ToInt32(Request["id"]);
             IUserService service = new UserService();
-            User use = service.GetUser(tempID);
-            if (use.UserCode.ToLower() == "admin")
+            User user = service.GetUser(id);
+            if (user.UserCode.ToLower() == "admin")
             {
                 return Content("can not delete");
             }
-            if (service.Remove(use) > 0)
+            if (service.Remove(user) > 0)
             {
                 return Content("ok");
             }
@@ -213,12 +211,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             bool isAdmin = false;
             string[] IDs = Request["IDs"].Split(',');
             List<int> iIDs = new List<int>();
-            int tempID = 0;
+            int id = 0;
             for (int i = 0; i < IDs.Length; i++)
             {
-                tempID = int.Parse(IDs[i]);
-                if (adminId != tempID)
-                    iIDs.Add(tempID);
+                id = int.Parse(IDs[i]);
+                if (adminId != id)
+                    iIDs.Add(id);
                 else
                     isAdmin = true;
             }
@@ -287,12 +285,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
             IUserService service = new UserService();
             List<User> users = new List<User>();
-            User tempUser;
+            User user;
             for (int j = 0; j < iIDs.Count; j++)
             {
-                tempUser = service.GetUser(iIDs[j]);
-                tempUser.Status = "F";//冻结用户
-                users.Add(tempUser);
+                user = service.GetUser(iIDs[j]);
+                user.Status = "F";//冻结用户
+                users.Add(user);
             }
             int rows = service.ModifyUsers(users);
             if (rows > 0)
@@ -347,9 +345,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //遍历userIDs，
             for (int j = 0; j < iIDs.Count; j++)
             {
-                User tempUser = service.GetUser(iIDs[j]);
-                tempUser.Status = "N";//解冻用户
-                users.Add(tempUser);
+                User user = service.GetUser(iIDs[j]);
+                user.Status = "N";//解冻用户
+                users.Add(user);
             }
             int rows = service.ModifyUsers(users);
             if (rows > 0)
@@ -390,12 +388,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int totalCount;
             int currentPageSize = 15;
             string strWhere = Request["Where"];
-            string isGroup = Request["Groups"];
+            string groups = Request["Groups"];
             IUserService userService = new UserService();
             PagedList<UserReport> pageModel = new PagedList<UserReport>();
             pageModel.CurrentPageIndex = CurrentPageIndex;
             //这里查询出来的只是查询OnPageSize条数
-            pageModel.DataSource = userService.GetUserList(strWhere, isGroup, currentPageSize,CurrentPageIndex,out totalCount);//带搜索条件的有某些个选中的查询
+            pageModel.DataSource = userService.GetUserList(strWhere, groups, currentPageSize,CurrentPageIndex,out totalCount);//带搜索条件的有某些个选中的查询
             pageModel.TotalRecords = totalCount;
             pageModel.PagesNumber = pageModel.DataSource.Count;
             return PartialView("UserView", pageModel);
