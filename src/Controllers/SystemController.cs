@@ -17,8 +17,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult SystemContact()
         {
             //展示联系方式
-            ContactService cs = new MIDENIA.Service.Security.Services.ContactService();
-            ViewData["Contact"] = cs.GetContact();
+            ContactService contactService = new MIDENIA.Service.Security.Services.ContactService();
+            ViewData["Contact"] = contactService.GetContact();
             return View();
         }
 
@@ -43,8 +43,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             c.ProvinceName = "";
             c.Tel = Request.Form["Tel"];
             c.CompanyName = Request.Form["CompanyName"];
-            ContactService cs = new MIDENIA.Service.Security.Services.ContactService();
-            cs.EditContact(c);
+            ContactService contactService = new MIDENIA.Service.Security.Services.ContactService();
+            contactService.EditContact(c);
             return Content("ok");
         }
 
