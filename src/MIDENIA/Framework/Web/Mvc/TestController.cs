@@ -29,8 +29,8 @@ namespace MIDENIA.Framework.Web.Mvc
         //根据所给U8格式而产生仓库门户硬件中的insert脚本
         public ActionResult CreatePortal()
         {
-            ITemplateElementService _Service = new TemplateElementService();
-            List<TemplateElement> Elements = _Service.Filter(x => true).ToList();
+            ITemplateElementService elementService = new TemplateElementService();
+            List<TemplateElement> Elements = elementService.Filter(x => true).ToList();
             string tableName = "V5ESB_Delivery_TemplateElement";
             bool autoSort = true;
             string fileName = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["InsertSqlFile"]);
@@ -43,7 +43,7 @@ namespace MIDENIA.Framework.Web.Mvc
         public void CreateInsertSql<T>(List<T> entitys, string tableName, bool autoSort, string fileName)
         {
             DataTable dt = this.ToDataTable(entitys);
-            string[] strs = ColumnsTitle.Split(',');
+            string[] columnNames = ColumnsTitle.Split(',');
             if (dt.Columns.Count > 0)
             {
                 int loopTimes = 0;
@@ -52,7 +52,7 @@ namespace MIDENIA.Framework.Web.Mvc
                 sql.Append("SET IDENTITY_INSERT " + tableName + " ON\n");
                 foreach (T t in entitys)
                 {
-                    sql.Append("INSERT INTO " + tableName + "(" + ColumnsTitle + ") VALUES (" + InsertDetailDatas(dt, strs, loopTimes, autoSort) + ")");
+                    sql.Append("INSERT INTO " + tableName + "(" + ColumnsTitle + ") VALUES (" + InsertDetailDatas(dt, columnNames, loopTimes, autoSort) + ")");
                     sql.Append("\n");
                     loopTimes++;
                 }
@@ -150,8 +150,7 @@ namespace MIDENIA.Framework.Web.Mvc
 
         public string dealStr(string str, TypeCode typeCode)
         {
-            TypeCode t = typeCode;
-            switch (t)
+            switch (typeCode)
             {
                 case TypeCode.String:
                     str = "'" + str.Replace("'", "''") + "'";
@@ -175,9 +174,9 @@ namespace MIDENIA.Framework.Web.Mvc
 
         public ActionResult TimeDeal()
         {
-            TimeSpan tasp = (DateTime.Now.AddDays(1)) - (DateTime.Now);
+            TimeSpan oneDay = (DateTime.Now.AddDays(1)) - (DateTime.Now);
 
-            double aa = tasp.TotalSeconds;
+            double seconds = oneDay.TotalSeconds;
 
             return Content("ok");
             
@@ -191,9 +190,9 @@ namespace MIDENIA.Framework.Web.Mvc
 
         public ActionResult TestAny()
         {
-            ILeaveMessageService _ser = new LeaveMessageService();
-            List<LeaveMessage> sss =_ser.Filter(x => true).ToList();
-            if (sss.Any(x=>x.IsDel==true))
+            ILeaveMessageService leaveMessageService = new LeaveMessageService();
+            List<LeaveMessage> messages =leaveMessageService.Filter(x => true).ToList();
+            if (messages.Any(x=>x.IsDel==true))
             {
                 return Content("ok");
             }
@@ -220,10 +219,10 @@ namespace MIDENIA.Framework.Web.Mvc
             DealUserRepeat dealUserRepeat = (DealUserRepeat)Session["weiXinUserFlag"];
             if (dealUserRepeat == null)
             {
-                DealUserRepeat tempReapet = new DealUserRepeat();
-                tempReapet.OpenID = openID;
-                tempReapet.lastRequestTime = DateTime.Now;
-                Session["weiXinUserFlag"] = tempReapet;
+                DealUserRepeat firstRequest = new DealUserRepeat();
+                firstRequest.OpenID = openID;
+                firstRequest.lastRequestTime = DateTime.Now;
+                Session["weiXinUserFlag"] = firstRequest;
             }
             else
             {
