@@ -117,7 +117,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             return View();
         }
 
-        #region 新增完成
+        #region 新增
         /// <summary>
         /// Add Role
         /// </summary>
@@ -199,7 +199,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         }
         #endregion
 
-        #region 编辑完成
+        #region 编辑
         /// <summary>
         /// Edit Role
         /// </summary>
@@ -279,7 +279,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
         #endregion
 
-        #region 删除完成
+        #region 删除
         /// <summary>
         /// Delete Role
         /// </summary>
