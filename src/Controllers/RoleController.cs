@@ -80,10 +80,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
         public ActionResult insertAction()
         {
-            var _actionService = new ActionRepository();
-            var existsAction = _actionService.Filter(a => true).ToList();
-            var _menuService = new MenuRepository();
-            var allMenu = _menuService.Filter(m => true);
+            var actionRepository = new ActionRepository();
+            var existsAction = actionRepository.Filter(a => true).ToList();
+            var menuRepository = new MenuRepository();
+            var allMenu = menuRepository.Filter(m => true);
             string controllerName = string.Empty;
             string actionName = string.Empty;
             var sb = new StringBuilder();
@@ -163,13 +163,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
             role.RoleName = roleName;
             role.Status = "N";
             _roleService.AddRoleOnly(role);
-            string[] idss = sendCheckDatas.Split(',');
+            string[] appMenuIDs = sendCheckDatas.Split(',');
             int appID = 0;
             int menuID = 0;
             List<RoleMenu> rolemenus = new List<RoleMenu>();
-            for (int i = 0; i < idss.Length; i++)
+            for (int i = 0; i < appMenuIDs.Length; i++)
             {
-                string[] strID = idss[i].Split('_');
+                string[] strID = appMenuIDs[i].Split('_');
                 appID = Convert.ToInt32(strID[0]);
                 menuID = Convert.ToInt32(strID[1]);
                 //写角色菜单到T_Platform_Security_RoleMenu表中
@@ -228,13 +228,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 _roleService.ModifyOnly(role);
                 return Content("ok");
             }
-            string[] idss = sendCheckDatas.Split(',');
+            string[] appMenuIDs = sendCheckDatas.Split(',');
             int appID = 0;
             int menuID = 0;
             List<RoleMenu> rolemenus = new List<RoleMenu>();
-            for (int i = 0; i < idss.Length; i++)
+            for (int i = 0; i < appMenuIDs.Length; i++)
             {
-                string[] strID = idss[i].Split('_');
+                string[] strID = appMenuIDs[i].Split('_');
                 appID = Convert.ToInt32(strID[0]);
                 menuID = Convert.ToInt32(strID[1]);
 
@@ -272,8 +272,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns>Role JOSN对象</returns>
         public ActionResult EditRole(int roleId)
         {
-            IRoleService rs = new RoleService();
-            Role role = rs.GetRole(roleId);
+            IRoleService roleService = new RoleService();
+            Role role = roleService.GetRole(roleId);
             return Json(role, JsonRequestBehavior.AllowGet);
         }
 
@@ -315,7 +315,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 return Content("error");
             }
             string[] roleIDs = Request["IDs"].Split(',');//1,2
-            List<int> list = new List<int>();
+            List<int> unboundRoleIDs = new List<int>();
             IRoleService _roleService = new RoleService();
             IUserRoleService _userRoleService = new UserRoleService();
             int userRoleCount = 0;
@@ -327,25 +327,25 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 var existsUserRole = _userRoleService.Find(x => x.RoleID == roleID);
                 if (existsUserRole == null)
                 {
-                    list.Add(roleID);
+                    unboundRoleIDs.Add(roleID);
                 }
                 else
                 {
                     userRoleCount++;
                 }
             }
-            int ret = 0;
-            if (list.Count() > 0)
-                ret = _roleService.DeleteRolesByIDs(list);
-            if (ret > 0 && userRoleCount == 0)
+            int deletedCount = 0;
+            if (unboundRoleIDs.Count() > 0)
+                deletedCount = _roleService.DeleteRolesByIDs(unboundRoleIDs);
+            if (deletedCount > 0 && userRoleCount == 0)
             {
                 return Content("ok");
             }
-            else if (ret > 0 && userRoleCount > 0)
+            else if (deletedCount > 0 && userRoleCount > 0)
             {
                 return Content("ok but bind user");
             }
-            else if (ret == 0)
+            else if (deletedCount == 0)
             {
                 return Content("can not delete");
             }
@@ -394,10 +394,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
             IShopService _openedService = new ShopService();
             List<Opened> openeds = _openedService.GetImpowerOpenedForProduct();
-            var showOpeneds = openeds;
             //显示当前款项软件菜单
             var builder = new StringBuilder();
-            foreach (Opened o in showOpeneds)
+            foreach (Opened o in openeds)
             {
                 builder.Append("<li>");
                 builder.AppendFormat("<input id='App{0}' name='import' dir='title' type='checkbox' onclick='AllCheckBoxClick(event);' />", o.ID);
@@ -435,10 +434,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int roleID = 0;
             IShopService _openedService = new ShopService();
             List<Opened> openeds = _openedService.GetImpowerOpenedForProduct();
-            var showOpeneds = openeds;
             //显示当前款项软件菜单
             var builder = new StringBuilder();
-            foreach (Opened o in showOpeneds)
+            foreach (Opened o in openeds)
             {
                 builder.Append("<li>");
                 builder.AppendFormat("<input id='App{0}' name='import' dir='title' type='checkbox' onclick='AllCheckBoxClick(event);' />", o.ID);
@@ -476,26 +474,26 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult ReturnAppMenus_Menus(StringBuilder AppMenusSb, string AppType, int AppTypeID, int roleID, string openedCode)
         {
             IShopService _openedService = new ShopService();
-            int Type = _openedService.GetShopByFind(s => s.ID == AppTypeID).TypeID;
+            int typeID = _openedService.GetShopByFind(s => s.ID == AppTypeID).TypeID;
             IMenuService _menuService = new MenuService();
             var AllMenus = _menuService.Filter(m => true);
             var AllMenusRole = new List<Menu>();
-            if (Type == 2)
+            if (typeID == 2)
             {
                 AllMenusRole = AllMenus.Where(m => m.MenuType.Contains("D")).ToList();
             }
-            else if (Type == 6)
+            else if (typeID == 6)
             {
                 AllMenusRole = AllMenus.Where(m => m.MenuType.Contains("T")).ToList();
             }
-            else if (Type == 1)
+            else if (typeID == 1)
             {
                 AllMenusRole = AllMenus.Where(m => m.MenuType.Contains("W")).ToList();
             }
 
-            var ParentID = AllMenusRole.Where(m => m.ParentID == 0);
+            var parentMenus = AllMenusRole.Where(m => m.ParentID == 0);
 
-            foreach (Menu p in ParentID)
+            foreach (Menu p in parentMenus)
             {
                 var isAllCheck = false;
                 if (roleID > 0)
@@ -620,9 +618,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IMenuService _menuService = new MenuService();
             var AllMenus = _menuService.Filter(m => true);
             var AllMenusRole = AllMenus.Where(m => m.MenuType.Contains("P")).ToList();
-            var ParentIDS = AllMenus.Where(m => m.ParentID == 0 && m.MenuType.Contains("P"));
+            var parentMenus = AllMenus.Where(m => m.ParentID == 0 && m.MenuType.Contains("P"));
             string type = "PLATFORM";
-            foreach (Menu p in ParentIDS)
+            foreach (Menu p in parentMenus)
             {
                 var isAllCheck = false;
                 if (roleID > 0)
@@ -664,9 +662,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IMenuService _menuService = new MenuService();
             var AllMenus = _menuService.Filter(m => true);
             var AllMenusRole = AllMenus.Where(m => m.MenuType.Contains("P")).ToList();
-            var ParentIDS = AllMenus.Where(m => m.ParentID == 0 && m.MenuType.Contains("P"));
+            var parentMenus = AllMenus.Where(m => m.ParentID == 0 && m.MenuType.Contains("P"));
             string type = "PLATFORM";
-            foreach (Menu p in ParentIDS)
+            foreach (Menu p in parentMenus)
             {
                 PlatFormMenusSb.Append("<tr class='tr-Current'>");
                 PlatFormMenusSb.Append("<td>");
