@@ -18,7 +18,7 @@ using MIDENIA.Portal.WeiXin.WeiXinCommon;
 using MIDENIA.Service.Customer.Services;
 using MIDENIA.Service.Customer.Services.Interfaces;
 using MIDENIA.Service.Market.Services;
-using ESBESB = V5ESB.Utilities;
+using V5ESB.Utilities;
 using IMessageService = MIDENIA.Portal.WeiXin.Services.Interfaces.IMessageService;
 using MessageService = MIDENIA.Portal.WeiXin.Services.MessageService;
 
@@ -79,19 +79,19 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public bool AddCustomer(string accessToken, JsonData openIDs, ref string msg)
         {
             WeiXinCommon wxCom = new WeiXinCommon();
-            List<string> list = new List<string>();
+            List<string> usedNames = new List<string>();
             string name = "";
             string pwd = "";
             int nameLoopTime = 8;
             IOpenedService openedService = new OpenedService();
-            Opened o = openedService.Find(x => x.TypeID == 1);
-            if (o == null)
+            Opened opened = openedService.Find(x => x.TypeID == 1);
+            if (opened == null)
             {
                 msg = "opened表中数据无typeID=1的";
                 return false;
             }
             List<UserInfoDetail> userInfoDetailList = new List<UserInfoDetail>();
-            string randomStr = "";
+            string errcode = "";
             WeiXinUserInfoDetail userInfo = new WeiXinUserInfoDetail();
             IUserInfoService userInfoService = new UserInfoService();
             INormalService normalService = new NormalService();
@@ -103,7 +103,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 string openid = item.ToString();
 
-                userInfo = normalService.GetWeiXinUserBaseInfo(accessToken, openid, ref randomStr);
+                userInfo = normalService.GetWeiXinUserBaseInfo(accessToken, openid, ref errcode);
                 string nickName = "";
                 if (userInfo != null)
                 {
@@ -111,12 +111,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
                 else
                 {
-                    msg = wxCom.GetErrorMesgByCode(randomStr);
+                    msg = wxCom.GetErrorMesgByCode(errcode);
                     return false;
                 }
 
-                name = CreateCustomerName(createRandomHepler, nameLoopTime, list);
-                list.Add(name);
+                name = CreateCustomerName(createRandomHepler, nameLoopTime, usedNames);
+                usedNames.Add(name);
                 System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(100));
                 customerPwd = securityDeal.DESEncryptMethod(pwd);
                 UserInfo user = new UserInfo();
@@ -183,14 +183,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult Warranty()
         {
             OpenedService openService = new OpenedService();
-            Opened o = openService.GetOpenedByCode("PLATFORM");
+            Opened platform = openService.GetOpenedByCode("PLATFORM");
             IWarrantyService warrantyService = new WarrantyService();
-            if (o == null)
+            if (platform == null)
             {
                 Logger.Debug("--------> V5APP_DRP_Shop 表中没有 微商城的基础数据！！ /WeiXinManage/Warranty");
-                o = new Opened { Path = "" };
+                platform = new Opened { Path = "" };
             }
-            string DrpUrl = o.Path + "weixin/Openweixin";
+            string DrpUrl = platform.Path + "weixin/Openweixin";
 
             ViewData["DrpUrl"] = DrpUrl;
             CreateRandomHelper createRandomHepler = new CreateRandomHelper();
@@ -209,18 +209,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult Empower()
         {
             OpenedService openService = new OpenedService();
-            Opened o = openService.GetOpenedByCode("PLATFORM");//获取商城配置信息
-            Opened drpO = openService.GetOpenedByCode("C001");//获取分销配置信息
+            Opened platform = openService.GetOpenedByCode("PLATFORM");//获取商城配置信息
+            Opened drpShop = openService.GetOpenedByCode("C001");//获取分销配置信息
             IWarrantyService warrantyService = new WarrantyService();
-            if (o == null)
+            if (platform == null)
             {
                 Logger.Debug("--------> V5APP_DRP_Shop 表中没有 微商城的基础数据！！ /WeiXinManage/Warranty");
-                o = new Opened { Path = "" };
+                platform = new Opened { Path = "" };
             }
-            string DrpUrl = o.Path + "weixin/Openweixin";
+            string DrpUrl = platform.Path + "weixin/Openweixin";
             ViewData["DrpUrl"] = DrpUrl;
-            ViewData["DomainUrl"] = o.Path.Replace("http://", "").Replace("/", "");
-            ViewData["drpShopDomainUrl"] = drpO.Path.Replace("http://", "").Replace("/", "");
+            ViewData["DomainUrl"] = platform.Path.Replace("http://", "").Replace("/", "");
+            ViewData["drpShopDomainUrl"] = drpShop.Path.Replace("http://", "").Replace("/", "");
             CreateRandomHelper createRandomHepler = new CreateRandomHelper();
 
             //生成一个GUID
@@ -247,7 +247,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string appID = Request["appID"];
             string appsecret = Request["appsecret"];
             string token = Request["token"];
-            string fxdhgzhID = Request["publicNumber"];
+            string publicNumber = Request["publicNumber"];
             strToken = normalService.GetAccessToken(appID, appsecret);
             WeiXinCommon wxCom = new WeiXinCommon();
             msg = wxCom.GetErrorMesgByCode(strToken);
@@ -261,7 +261,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     warranty.AppSecret = appsecret;
                     warranty.Token = token.Trim();
                     warranty.AccessToken = strToken;
-                    warranty.publicNumber = fxdhgzhID.Trim();
+                    warranty.publicNumber = publicNumber.Trim();
                     //在本地保存AccessToken
                     warrantyService.Modify(warranty);
                 }
@@ -277,7 +277,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         warranty.AppSecret = appsecret;
                         warranty.Token = token.Trim();
                         warranty.AccessToken = strToken.Trim();
-                        warranty.publicNumber = fxdhgzhID.Trim();
+                        warranty.publicNumber = publicNumber.Trim();
                         //在本地保存AccessToken
                         warrantyService.Modify(warranty);
                     }
@@ -326,8 +326,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             foreach (var group in userGroups)
             {
                 returnStrs += group.ID.ToString() + ",";
-                int gID = Convert.ToInt32(group.ID);
-                returnStrs += userInfoService.Filter(x => x.UserGroupID == gID && x.SubscribeState == true).Count.ToString() + "|";
+                returnStrs += userInfoService.Filter(x => x.UserGroupID == group.ID && x.SubscribeState == true).Count.ToString() + "|";
             }
             if (returnStrs.Length > 0)
             {
@@ -366,7 +365,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int userGroupID = Convert.ToInt32(Request["userGroupID"]);
             IUserInfoService userInfoService = new UserInfoService();
 
-            List<int> IDs = ESBESB.AppHelper.JsonDeserialize<List<int>>(weiXinUserIDs);
+            List<int> IDs = AppHelper.JsonDeserialize<List<int>>(weiXinUserIDs);
             userInfoService.AddWeiXinUserToUserGroup(IDs, userGroupID);
             return Content("ok");
         }
@@ -381,7 +380,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string textMessageInput = Request["messageContent"];
             string weiXinOpenIDs = Request["weiXinOpenIDs"];
             textMessageInput = textMessageInput.Trim();
-            List<string> idList = ESBESB.AppHelper.JsonDeserialize<List<string>>(weiXinOpenIDs).Distinct().ToList();
+            List<string> idList = AppHelper.JsonDeserialize<List<string>>(weiXinOpenIDs).Distinct().ToList();
             IMessageService messageService = new MessageService();
             if (idList.Count > 0)
             {
@@ -508,7 +507,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
             else
             {
-                idList = ESBESB.AppHelper.JsonDeserialize<List<int>>(memberIds);
+                idList = AppHelper.JsonDeserialize<List<int>>(memberIds);
             }
             ILeaveMessageService msgService = new LeaveMessageService();
             int resultRemovedNum = 0;
