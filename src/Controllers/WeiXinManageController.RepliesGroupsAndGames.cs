@@ -105,7 +105,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string condiction = Request["condiction"];
 
             IUserInfoService userService = new UserInfoService();
-            List<int> userInfoIDList = new List<int>();
+            List<int> leaveMessageIDList = new List<int>();
             List<string> weiXinOpenIDList = new List<string>();
 
             if (condiction == "single")
@@ -118,14 +118,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     return Content("no weiXinOpenID");
                 }
                 weiXinOpenIDList.Add(userInfo.WeiXinOpenID);
-                userInfoIDList.Add(Convert.ToInt32(leaveMessageIDs));
+                leaveMessageIDList.Add(Convert.ToInt32(leaveMessageIDs));
             }
             else
             {
-                List<int> tmpUserInfoIDList = new List<int>();
-                tmpUserInfoIDList =
+                List<int> userInfoIDList = new List<int>();
+                userInfoIDList =
                     AppHelper.JsonDeserialize<List<int>>(userInfoIDs).Distinct().ToList();
-                foreach (int id in tmpUserInfoIDList)
+                foreach (int id in userInfoIDList)
                 {
                     UserInfo userInfo = userService.Find(x => x.ID == id);
                     if (userInfo != null)
@@ -134,7 +134,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     }
                 }
 
-                userInfoIDList =
+                leaveMessageIDList =
                     AppHelper.JsonDeserialize<List<int>>(leaveMessageIDs).Distinct().ToList();
             }
 
@@ -143,7 +143,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 msgService.SendTextMessage(textMessage,
                                                 weiXinOpenIDList
-                                                , userInfoIDList);
+                                                , leaveMessageIDList);
                 return Content("ok");
             }
             else
