@@ -74,7 +74,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 Response.End();
                 return Content("no");
             }
-            MIDENIA.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, 3);
+            MIDENIA.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, (int)MetaData.Customer.Enums.CustomerRole.微信客户);
             if (customer == null)
             {
                 return this.ServerErrorPage();
@@ -259,7 +259,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 hasDrawTimes = drawRecord.DrawTimes;
             }
 
-            var customer = _CustomerService.GetCustomerByOpendID(OpenID, 3);
+            var customer = _CustomerService.GetCustomerByOpendID(OpenID, (int)MetaData.Customer.Enums.CustomerRole.微信客户);
             if (customer == null)
             {
                 return false;
@@ -281,8 +281,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (activityRule.RuleConditionID == 1)
             {
                 //交易条件 获取活动抽奖次数
-                int wineRuleID = Convert.ToInt32(activityRule.RuleID);
-                if (wineRuleID == 1)
+                int ruleID = Convert.ToInt32(activityRule.RuleID);
+                if (ruleID == 1)
                 {
                     //单笔
                     accountCount = _AccountEntryService.GetConsumeAccount(customer.ID, StartDate, ConsumeConditionEnum.ComsumeForSingle, consumeAccount);//交易单笔
@@ -298,7 +298,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         return false;
                     }
                 }
-                else if (wineRuleID == 2)
+                else if (ruleID == 2)
                 {
                     //累积金额
                     accountCount = _AccountEntryService.GetConsumeAccount(customer.ID, StartDate, ConsumeConditionEnum.ComsumeForSum, consumeAccount);//累计金额
@@ -411,29 +411,29 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 awardGradeString = "三等奖";
             }
-            Award aw = _AwardService.Find(x => x.AwardGrade == awardGradeString && x.ActivityAwardsID == activityID);
+            Award award = _AwardService.Find(x => x.AwardGrade == awardGradeString && x.ActivityAwardsID == activityID);
             decimal commodityPrice = 0;
-            if (aw.CommodityPrice != null)
+            if (award.CommodityPrice != null)
             {
-                commodityPrice = Convert.ToDecimal(aw.CommodityPrice);
+                commodityPrice = Convert.ToDecimal(award.CommodityPrice);
             }
 
             DateTime startDate = DateTime.Now;
             DateTime endDate = DateTime.Now;
-            if (aw.FinishDate != "无")
+            if (award.FinishDate != "无")
             {
-                endDate = Convert.ToDateTime(aw.FinishDate);
+                endDate = Convert.ToDateTime(award.FinishDate);
             }
-            if (aw.StartDate != "无")
+            if (award.StartDate != "无")
             {
-                startDate = Convert.ToDateTime(aw.StartDate);
+                startDate = Convert.ToDateTime(award.StartDate);
             }
             
-            int? prizeID = aw.PrizeID;//奖品ID
+            int? prizeID = award.PrizeID;//奖品ID
 
-            bool noRepertory;
+            bool hasRepertory;
 
-            var customer = _CustomerService.GetCustomerByOpendID(openID, 3);
+            var customer = _CustomerService.GetCustomerByOpendID(openID, (int)MetaData.Customer.Enums.CustomerRole.微信客户);
             if (customer == null)
             {
                 return this.ServerErrorPage();
@@ -451,24 +451,24 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (prizeID == 1)
             {
                 //商品类奖品
-                ReduceAwardsCount(activityID, awardGradeString, out noRepertory);
-                if (!noRepertory)
+                ReduceAwardsCount(activityID, awardGradeString, out hasRepertory);
+                if (!hasRepertory)
                 {
                     return Content("noRepertory");
                 }
-                AddAwardsRecord(activityID, openID, aw);
+                AddAwardsRecord(activityID, openID, award);
                 return Content("product");
             }
 
             if (prizeID == 2)
             {
                 //优惠券
-                ReduceAwardsCount(activityID, awardGradeString, out noRepertory);
-                if (!noRepertory)
+                ReduceAwardsCount(activityID, awardGradeString, out hasRepertory);
+                if (!hasRepertory)
                 {
                     return Content("noRepertory");
                 }
-                AddAwardsRecord(activityID, openID, aw);
+                AddAwardsRecord(activityID, openID, award);
                 AddCoupon(customer.ID, commodityPrice, startDate, endDate);
 
                 return Content("恭喜您，获得了一张面值 " + commodityPrice + " 的优惠券！");
@@ -492,7 +492,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 recordID = Convert.ToInt32(Request["recordID"]);
             }
 
-            MIDENIA.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, 3);
+            MIDENIA.MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, (int)MetaData.Customer.Enums.CustomerRole.微信客户);
             if (customer == null)
             {
                 return this.ServerErrorPage();
@@ -549,11 +549,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int recordid = 0;
             IAwardRecordService _AwardRecordService = new AwardRecordService();
 
-            var s = _AwardRecordService.Filters(x => x.CustomerID == customerID).OrderByDescending(x => x.CreateDate).Skip(0).Take(1);
+            var latestRecords = _AwardRecordService.Filters(x => x.CustomerID == customerID).OrderByDescending(x => x.CreateDate).Skip(0).Take(1);
 
-            if (s.Count() > 0)
+            if (latestRecords.Count() > 0)
             {
-                foreach (var item in s)
+                foreach (var item in latestRecords)
                 {
                     recordid = item.ID;
                 }
