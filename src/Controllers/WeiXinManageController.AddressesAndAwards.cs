@@ -61,16 +61,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
 
                     item.IsDefault = true;
-                    IAwardRecordService AwardService = new AwardRecordService();
+                    IAwardRecordService awardRecordService = new AwardRecordService();
                     //更新客户信息中的地址信息                
-                    int addCustomerId = item.CustomerID;
-                    var record = AwardService.Find(x => x.CustomerID == addCustomerId && x.ID == AwardRecordId);
+                    var record = awardRecordService.Find(x => x.CustomerID == item.CustomerID && x.ID == AwardRecordId);
                     if (record != null)
                     {
                         record.Name = item.Name;
                         record.Moblie = item.Moblie;
                         record.AddressInfo = item.AddressInfo;
-                        AwardService.ModifyAwardRecord(record);
+                        awardRecordService.ModifyAwardRecord(record);
                     }
                 }
                 else
@@ -81,8 +80,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
 
 
-            int i = AddressService.ModifyAddresses(addresses);
-            if (i > 0)
+            if (AddressService.ModifyAddresses(addresses) > 0)
             {
                 Logger.Debug("customerID--->>" + customerID + ",AwardRecordId---->>" + AwardRecordId);
                 //同步积分
@@ -111,9 +109,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             MetaData.Customer.Model.Address address = AddressService.Find(x => x.ID == addressID && x.CustomerID == customerID);
 
 
-            int i = AddressService.RemoveAddress(address);
-
-            if (i > 0)
+            if (AddressService.RemoveAddress(address) > 0)
             {
                 return Content("ok");
             }
@@ -176,20 +172,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 address.PostCode = postcode;
                 address.Remark = remark;
 
-                int i = AddressService.ModifyAddress(address);
-                if (i > 0)
+                if (AddressService.ModifyAddress(address) > 0)
                 {
 
-                    IAwardRecordService AwardService = new AwardRecordService();
+                    IAwardRecordService awardRecordService = new AwardRecordService();
                     //更新客户信息中的地址信息            
-                    int addCustomerId = customerID;
-                    var record = AwardService.Find(x => x.CustomerID == addCustomerId && x.ID == AwardRecordId);
+                    var record = awardRecordService.Find(x => x.CustomerID == customerID && x.ID == AwardRecordId);
                     if (record != null)
                     {
                         record.Name = name;
                         record.Moblie = moblie;
                         record.AddressInfo = addressinfo;
-                        AwardService.ModifyAwardRecord(record);
+                        awardRecordService.ModifyAwardRecord(record);
                     }
                     return Content("ok");
                 }
@@ -220,19 +214,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 };
 
 
-                int j = AddressService.AddAddress(addNewAddress);
-                if (j > 0)
+                if (AddressService.AddAddress(addNewAddress) > 0)
                 {
-                    IAwardRecordService AwardService = new AwardRecordService();
+                    IAwardRecordService awardRecordService = new AwardRecordService();
                     //更新客户信息中的地址信息
-                    int addCustomerId = customerID;
-                    var record = AwardService.Find(x => x.CustomerID == addCustomerId && x.ID == AwardRecordId);
+                    var record = awardRecordService.Find(x => x.CustomerID == customerID && x.ID == AwardRecordId);
                     if (record != null)
                     {
                         record.Name = name;
                         record.Moblie = moblie;
                         record.AddressInfo = addressinfo;
-                        AwardService.ModifyAwardRecord(record);
+                        awardRecordService.ModifyAwardRecord(record);
                     }
                     //同步积分
                     UpdateAward(customerID, AwardRecordId);
@@ -286,15 +278,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public int AddAwardsRecord(int activityID, string openID, Award award)
         {
-            IActivityAwardsService IActiviytAwardsService = new ActivityAwardsService();
-            IAwardRecordService IAwardRecordService = new AwardRecordService();
+            IActivityAwardsService activityAwardsService = new ActivityAwardsService();
+            IAwardRecordService awardRecordService = new AwardRecordService();
             MetaData.Customer.Model.Customer customer = _CustomerService.GetCustomerByOpendID(openID, (int)MetaData.Customer.Enums.CustomerRole.微信客户);
             if (customer == null)
             {
                 return 0;
             }
 
-            var activityModel = IActiviytAwardsService.Find(x => x.ID == activityID);
+            var activityModel = activityAwardsService.Find(x => x.ID == activityID);
             decimal awardPrice = new decimal(0);
             if (award.CommodityPrice != null)
             {
@@ -326,7 +318,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 record.UseStartDate = Convert.ToDateTime(award.StartDate);
             }
 
-            return IAwardRecordService.AddAwardRecord(record);
+            return awardRecordService.AddAwardRecord(record);
         }
         /// <summary>
         /// 增加优惠券
@@ -336,7 +328,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public int AddCoupon(int customerID, decimal couponAmount, DateTime DateStart, DateTime DateExpired)
         {
-            MIDENIA.Service.Customer.Services.CouponService IService = new CouponService();
+            MIDENIA.Service.Customer.Services.CouponService couponService = new CouponService();
             string userCode = GetCurrentUser().UserCode;
             MIDENIA.MetaData.Customer.Model.Coupon coupon = new MIDENIA.MetaData.Customer.Model.Coupon()
             {
@@ -357,7 +349,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 UsedCount = 0,
                 CouponType = "A"
             };
-            return IService.AddCoupon(coupon);
+            return couponService.AddCoupon(coupon);
         }
         /// <summary>
         /// 抽奖次数处理
@@ -433,8 +425,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             OpenedService openSrv = new OpenedService();
             MetaData.Market.Model.Opened openModel = openSrv.GetOpenedByCode("C001");
-            string path = openModel.Path + "images/logo-cop.png";
-            return path;
+            return openModel.Path + "images/logo-cop.png";
 
         }
         #region 免费领取
@@ -463,7 +454,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 //获取KPI平台中的活动首页地址
                 OpenedService openSrv = new OpenedService();
                 MetaData.Market.Model.Opened openModel = openSrv.GetOpenedByCode("PLATFORM");
-                string path = openModel.Path;
 
                 ViewData["activityType"] = activityType;
                 ViewData["openID"] = openID;
@@ -509,7 +499,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //获取KPI平台中的活动首页地址
             OpenedService openSrv = new OpenedService();
             MetaData.Market.Model.Opened openModel = openSrv.GetOpenedByCode("PLATFORM");
-            string path = openModel.Path;
 
             ViewData["activityType"] = activityType;
             ViewData["openID"] = openID;
@@ -552,9 +541,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         //奖品中心
         public ActionResult AwardsManageList()
         {
-            IAwardsManageViewService IAwardsManagViewService = new AwardsManageViewService();
+            IAwardsManageViewService awardsManageViewService = new AwardsManageViewService();
 
-            List<AwardsManageView> awardsRecords = IAwardsManagViewService.Filter(x => true && x.AwardState != (int)MetaData.WeiXin.Enums.AwardRecordState.未中奖).ToList();
+            List<AwardsManageView> awardsRecords = awardsManageViewService.Filter(x => true && x.AwardState != (int)MetaData.WeiXin.Enums.AwardRecordState.未中奖).ToList();
             ViewData["TotalCount"] = awardsRecords.Count;            
             ViewData["HasGiveOut"] = awardsRecords.Where(x => x.AwardState == (int)MetaData.WeiXin.Enums.AwardRecordState.已中奖).Count();
             ViewData["NoGiveOut"] = awardsRecords.Where(x => x.AwardState == (int)MetaData.WeiXin.Enums.AwardRecordState.未兑奖).Count();
