@@ -75,9 +75,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 record.GiveOutAwardDate = DateTime.Now;
                 awardRecordList.Add(record);
             }
-            int i = awardRecordService.ModifyAwardRecords(awardRecordList);
-
-            if (i > 0)
+            if (awardRecordService.ModifyAwardRecords(awardRecordList) > 0)
             {
                 return Content("ok");
             }
@@ -102,7 +100,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IUserInfoDetailService userInfoDetailService = new UserInfoDetailService();
             string urlAccessToken = normalService.GetAccessToken();
             var errcode = "";
-            int r = 0;
+            int modifiedRows = 0;
             for (int i = 0; i < idList.Count; i++)
             {
                 var id = idList[i];
@@ -127,11 +125,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     userInfoDetail.Country = userInfoWX.country;
                     userInfoDetail.Province = userInfoWX.province;
                     userInfoDetail.SubscribeTime = normalService.ConvertUnixTimeToDateTime(userInfoWX.subscribe_time);
-                    r = userInfoDetailService.ModifyUserInfoDetail(userInfoDetail);
+                    modifiedRows = userInfoDetailService.ModifyUserInfoDetail(userInfoDetail);
                 }
             }
             Logger.Debug("更新列表----->>" + errcode);
-            if (r > 0 && errcode == "")
+            if (modifiedRows > 0 && errcode == "")
             {
                 return "ok";
             }
