@@ -59,8 +59,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             AwardReport AwardReport = AppHelper.JsonDeserialize<AwardReport>(awardReport);
             MaterialManage Material = AppHelper.JsonDeserialize<MaterialManage>(materialManage);
-            string AddAwardReport = _activityAwardsService.AddActivity(AwardReport, Material, GetCurrentUser());
-            return Content(AddAwardReport);
+            return Content(_activityAwardsService.AddActivity(AwardReport, Material, GetCurrentUser()));
         }
 
         //更改活动
@@ -68,8 +67,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             AwardReport AwardReport = AppHelper.JsonDeserialize<AwardReport>(awardReport);
             MaterialManage Material = AppHelper.JsonDeserialize<MaterialManage>(materialManageJosn);
-            string AddAwardReport = _activityAwardsService.UpdateActivity(AwardReport, Material, GetCurrentUser());
-            return Content(AddAwardReport);
+            return Content(_activityAwardsService.UpdateActivity(AwardReport, Material, GetCurrentUser()));
         }
 
         //活动管理
@@ -86,17 +84,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             ViewData["MenuCode"] = Request["MenuCode"];
             ViewData["awardReport"] = _activityAwardsService.GetActivityAwardsList(id);
-            new AwardReport();
-            AwardReport awardReportJosn = _activityAwardsService.GetActivityAwardsList(id);
-            awardReportJosn.activityAwards.AwardContentName = "";
-            ViewData["awardReportJosn"] = awardReportJosn.ToJson();
-                IMaterialManageService _IMaterialManageService=new MaterialManageService();
-            if (awardReportJosn.activityAwards != null)
+            AwardReport awardReport = _activityAwardsService.GetActivityAwardsList(id);
+            awardReport.activityAwards.AwardContentName = "";
+            ViewData["awardReportJosn"] = awardReport.ToJson();
+                IMaterialManageService materialManageService=new MaterialManageService();
+            if (awardReport.activityAwards != null)
             {
-                if (awardReportJosn.activityAwards.MaterialManageID!=null)
+                if (awardReport.activityAwards.MaterialManageID!=null)
                 {
-                    int meterilId=awardReportJosn.activityAwards.MaterialManageID.Value ;
-                    var materialManage = _IMaterialManageService.GetMaterialManageById(meterilId);
+                    var materialManage = materialManageService.GetMaterialManageById(awardReport.activityAwards.MaterialManageID.Value);
                     if (materialManage!=null)
                     {
                         ViewData["materialManage"] = AppHelper.JsonSerializer(materialManage);
@@ -219,7 +215,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //获得IamgeSet数据
             ImageTextSettings.autoresponderSettings = AutoresponderSettings.EditText(id);
             //通过IamgeSet数据获取MaterialManageID
-            var k = ImageTextSettings.autoresponderSettings.MaterialManageID;
             //通过MaterialManageID获取原图文列表
             IMaterialManageService MaterialManageService = new MaterialManageService();
             List<MaterialManage> MaterialManageList = MaterialManageService.GetMaterialList(ImageTextSettings.autoresponderSettings.MaterialManageID).materialManageList;
@@ -385,9 +380,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             HttpPostedFileBase photo = Request.Files[0];
             string fileName = photo.FileName;
             int length = photo.ContentLength;
-            string isExt = Path.GetExtension(fileName).ToLower();
+            string extension = Path.GetExtension(fileName).ToLower();
             string result = "";
-            if (isExt != ".png" && isExt != ".gif" && isExt != ".jpg" && isExt != ".jpeg")
+            if (extension != ".png" && extension != ".gif" && extension != ".jpg" && extension != ".jpeg")
             {
                 result = "图片类型只能为gif,png,jpg,jpeg";
                 return result;
@@ -398,7 +393,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 return result;
             }
             Random r = new Random();
-            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + isExt;
+            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + extension;
             try
             {
                 string path = Server.MapPath("~/UploadFile/WeiXin/");
@@ -426,15 +421,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
             HttpPostedFileBase photo = Request.Files[0];
             string fileName = photo.FileName;
             int length = photo.ContentLength;
-            string isExt = Path.GetExtension(fileName).ToLower();
+            string extension = Path.GetExtension(fileName).ToLower();
             string result = "";
-            if (isExt != ".png" && isExt != ".gif" && isExt != ".jpg" && isExt != ".jpeg")
+            if (extension != ".png" && extension != ".gif" && extension != ".jpg" && extension != ".jpeg")
             {
                 result = "图片类型只能为gif,png,jpg,jpeg";
                 return result;
             }
             Random r = new Random();
-            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + isExt;
+            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + extension;
             try
             {
                 string path = Server.MapPath("~/UploadFile/WeiXin/");
@@ -519,14 +514,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int pageSize = 15;
             string Where = Request["Where"];
             string Groups = Request["Groups"];
-            IActivityAwardsService IActivityAwardsService = new ActivityAwardsService();
+            IActivityAwardsService activityAwardsService = new ActivityAwardsService();
             PagedList<ActivityAwards> ActivityAwards = new PagedList<ActivityAwards>();
             ActivityAwards.CurrentPageIndex = activityIndex;
             if (Groups != null)
             {
                 ParseGroups(Groups);
             }
-            ActivityAwards.DataSource =  IActivityAwardsService.GetActivityAwards(Where, Groups, pageSize, activityIndex, out totalNumber);
+            ActivityAwards.DataSource =  activityAwardsService.GetActivityAwards(Where, Groups, pageSize, activityIndex, out totalNumber);
             ActivityAwards.TotalRecords = totalNumber;
             ActivityAwards.PagesNumber = ActivityAwards.DataSource.Count;
             return PartialView("ActivityControlView", ActivityAwards);
@@ -538,9 +533,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <param name="srt"></param>
         /// <returns></returns>
         public string SetDeteleActivity(string srt){
-            IActivityAwardsService IActivityAwardsService = new ActivityAwardsService();
+            IActivityAwardsService activityAwardsService = new ActivityAwardsService();
             IList<string> activityIDs = AppHelper.JsonDeserialize<List<string>>(srt);
-            return IActivityAwardsService.SetDeteleActivity(activityIDs);
+            return activityAwardsService.SetDeteleActivity(activityIDs);
         }
         /// <summary>
         /// 停止活动
@@ -549,9 +544,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string SetStopActivity(string srt)
         {
-            IActivityAwardsService IActivityAwardsService = new ActivityAwardsService();
+            IActivityAwardsService activityAwardsService = new ActivityAwardsService();
             IList<string> activityIDs = AppHelper.JsonDeserialize<List<string>>(srt);
-            return IActivityAwardsService.SetStopActivity(activityIDs);
+            return activityAwardsService.SetStopActivity(activityIDs);
         }
         /// <summary>
         /// 获取规则
@@ -559,8 +554,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetConditions()
         {
-            IConditions icService = new ConditionsService();
-            return icService.GetConditions();
+            IConditions conditionsService = new ConditionsService();
+            return conditionsService.GetConditions();
         }
         /// <summary>
         /// 修改自动回复状态
