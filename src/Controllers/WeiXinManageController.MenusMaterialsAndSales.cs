@@ -246,16 +246,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
             const int Pagesize = 15;
             string where = Request["Where"];
             string groups = Request["Groups"];
-            IFunctionService customerService = new FunctionService();
+            IFunctionService functionService = new FunctionService();
             var vm = new PagedList<MIDENIA.MetaData.WeiXin.Model.Function>();
             vm.CurrentPageIndex = functionIdex;
 
             if (groups != null)
             {
                 ParseGroups(groups);
-                ViewData["all"] = customerService.GetFunctionCount(where, "q1");
+                ViewData["all"] = functionService.GetFunctionCount(where, "q1");
             }
-            vm.DataSource = customerService.GetFunctionList(where, groups, Pagesize, functionIdex, out totalRecord);
+            vm.DataSource = functionService.GetFunctionList(where, groups, Pagesize, functionIdex, out totalRecord);
             vm.TotalRecords = totalRecord;
             vm.PagesNumber = vm.DataSource.Count;
             return PartialView("WeiXinFunctionTable", vm);
@@ -270,9 +270,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             try
             {
-                ICreateMenuService customerService = new CreateMenuService();
+                ICreateMenuService menuService = new CreateMenuService();
                 List<string> list = funvtionIdStr.JsonDeserialize<List<string>>();
-                return (customerService.SetEnabled(list, isEnabledOrDisabled));
+                return (menuService.SetEnabled(list, isEnabledOrDisabled));
 
             }
             catch (Exception ex)
@@ -320,23 +320,23 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IMaterialManageService materialManageService = new MaterialManageService();
             var vm = new PagedList<MIDENIA.MetaData.WeiXin.Model.MaterialManage>();
             vm.CurrentPageIndex = materialManageIndex;
-            int? cout = null;
+            int? groupCount = null;
             if (groups != null)
             {
                 var res = ParseGroups(groups);
                 switch (res[2])
                 {
                     case "d0":
-                        cout = MoreCount(materialManageService);
+                        groupCount = MoreCount(materialManageService);
                         break;
                     case "d1":
-                        cout = materialManageService.GetMaterialManageCount(where, string.Format("{0},d1", res[1]));
+                        groupCount = materialManageService.GetMaterialManageCount(where, string.Format("{0},d1", res[1]));
                         break;
                     case "d2":
-                        cout = materialManageService.GetMaterialManageCount(where, string.Format("{0},d2", res[1]));
+                        groupCount = materialManageService.GetMaterialManageCount(where, string.Format("{0},d2", res[1]));
                         break;
                     case "d3":
-                        cout = MoreImageCount(materialManageService);
+                        groupCount = MoreImageCount(materialManageService);
                         break;
 
                 }
@@ -346,7 +346,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 ViewData["MoreImageText"] = MoreImageCount(materialManageService);
             }
             vm.DataSource = materialManageService.GetMaterialManageFilter(where, groups, Pagesize, materialManageIndex, out totalRecord);
-            vm.TotalRecords = cout ?? totalRecord;
+            vm.TotalRecords = groupCount ?? totalRecord;
             vm.PagesNumber = vm.DataSource.Count;
             return this.PartialView("MaterialManageView", vm);
         }
@@ -507,9 +507,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             MaterialManageReport materialManageReport = materialManage.JsonDeserialize<MaterialManageReport>();
             IMaterialManageService materialManageService = new MaterialManageService();
-            string forS = materialManageService.AddMaterialManage(materialManageReport, type);
-
-          return Content(forS);
+            return Content(materialManageService.AddMaterialManage(materialManageReport, type));
         }
 
         /// <summary>
