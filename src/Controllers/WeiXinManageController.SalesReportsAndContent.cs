@@ -138,8 +138,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		public ActionResult GetProduct(int ProductId)
 		{
 			ProductRepository repositories = new ProductRepository();
-			MetaData.Product.Model.Product pro = repositories.Find(p=>p.ID==ProductId);
-			ViewData["Product"] = pro;
+			MetaData.Product.Model.Product product = repositories.Find(p=>p.ID==ProductId);
+			ViewData["Product"] = product;
 			return View();
 		}
 
@@ -147,9 +147,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
 		public ActionResult Share()
 		{
-			DRPShareService drpSharService = new DRPShareService();
+			DRPShareService drpShareService = new DRPShareService();
 			// The sharing text is always kept in the single row with ID 1.
-			ViewData["DrpShare"] = drpSharService.Find(s=>s.ID==1);
+			ViewData["DrpShare"] = drpShareService.Find(s=>s.ID==1);
 			OpenedService openService = new OpenedService();
 			// Reads the shop title from the opened record with code "C001"; Title is read without
 			// a null check, so a missing record throws here.
@@ -176,25 +176,25 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		#region 公众号设置
 		public ActionResult OneKey()
 		{
-			WarrantyService wesr = new WarrantyService();
+			WarrantyService warrantyService = new WarrantyService();
 			// The public-account settings are kept in one row, and the first row found is the one
 			// used.
-			Warranty warranty = wesr.Find(w=>true);
+			Warranty warranty = warrantyService.Find(w=>true);
 			ViewData["publicImgUrl"] = warranty == null ? "" : warranty.PublicImgUrl;
 			return View();
 		}
 		public ContentResult setOneKey(string PublicImgUrl)
 		{
 			Warranty warranty = new Warranty();
-			WarrantyService wesr = new WarrantyService();
-			warranty = wesr.Find(w => true);
+			WarrantyService warrantyService = new WarrantyService();
+			warranty = warrantyService.Find(w => true);
 			string flag = "";
 			// Only an existing row is updated; if none exists nothing is created and the response
 			// is an empty string instead of "ok" or "no".
 			if (warranty!=null)
 			{
 				warranty.PublicImgUrl = PublicImgUrl;
-				flag = wesr.Modify(warranty) > 0 ? "ok" : "no";
+				flag = warrantyService.Modify(warranty) > 0 ? "ok" : "no";
 			}
 			return Content(flag);
 		}
@@ -213,17 +213,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		/// </summary>
 		public ActionResult GetFriendView(string desc)
 		{
-			FriendsCircleService drpSer = new FriendsCircleService();
+			FriendsCircleService friendsCircleService = new FriendsCircleService();
 			List<FriendsCircle> flist = new List<FriendsCircle>();
 			// An empty description returns every poster; a null description is not equal to "" and
 			// goes to the description search.
 			if (desc != "")
 			{
-				flist = drpSer.GetFriendsCircleByDescription(desc);
+				flist = friendsCircleService.GetFriendsCircleByDescription(desc);
 			}
 			else
 			{
-				flist = drpSer.GetAll();
+				flist = friendsCircleService.GetAll();
 			}
 			return Content(AppHelper.JsonSerializer(flist));
 		}
@@ -233,7 +233,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		[HttpPost]
 		public ActionResult SaveSpread(string Desciption, string ImgUrl, int ID)
 		{
-			FriendsCircleService drpSer = new FriendsCircleService();
+			FriendsCircleService friendsCircleService = new FriendsCircleService();
 			// An ID of 0 means a new poster; any other value edits the existing one.
 			if (ID == 0)//添加
 			{
@@ -244,12 +244,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				friend.ModifyDate = DateTime.Now;
 				friend.CreateUser = "";
 				friend.ModifyUser = "";
-				string flag = drpSer.AddFriendsCircle(friend) > 0 ? "ok" : "no";
+				string flag = friendsCircleService.AddFriendsCircle(friend) > 0 ? "ok" : "no";
 				return Content(flag);
 			}
 			else//修改
 			{
-				FriendsCircle friend = drpSer.GetFriendsCircle(ID);
+				FriendsCircle friend = friendsCircleService.GetFriendsCircle(ID);
 				if (friend != null)
 				{
 					friend.ModifyDate = DateTime.Now;
@@ -258,7 +258,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				}
 				// When no poster has this ID, friend is null and is still passed to
 				// ModifyFriendsCircle.
-				string flag = drpSer.ModifyFriendsCircle(friend) > 0 ? "ok" : "no";
+				string flag = friendsCircleService.ModifyFriendsCircle(friend) > 0 ? "ok" : "no";
 				return Content(flag);
 			}
 		}
@@ -266,8 +266,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		//摁单条键修改时获取数据
 		public ContentResult GetFriendsCircle(int ID)
 		{
-			FriendsCircleService drpSer = new FriendsCircleService();
-			FriendsCircle friendsCircle = drpSer.GetFriendsCircleById(ID);
+			FriendsCircleService friendsCircleService = new FriendsCircleService();
+			FriendsCircle friendsCircle = friendsCircleService.GetFriendsCircleById(ID);
 			if (friendsCircle != null)
 			{
 				return Content(AppHelper.JsonSerializer(friendsCircle));
@@ -277,18 +277,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		//删除单条FriendsCircle
 		public ActionResult DeleteFriendsCircle(int ID)
 		{
-			FriendsCircleService drpSer = new FriendsCircleService();
-			FriendsCircle friendsCircle = drpSer.GetFriendsCircleById(ID);
+			FriendsCircleService friendsCircleService = new FriendsCircleService();
+			FriendsCircle friendsCircle = friendsCircleService.GetFriendsCircleById(ID);
 			if (friendsCircle != null)
 			{
-				string flag = drpSer.RemoveFriendsCircle(friendsCircle) > 0 ? "ok" : "no";
+				string flag = friendsCircleService.RemoveFriendsCircle(friendsCircle) > 0 ? "ok" : "no";
 				// Customer links to the poster are removed only after the poster itself has been
 				// removed.
 				if (flag == "ok")
 				{
-					CustomerFriendsService ser = new CustomerFriendsService();
-					List<CustomerFriends> customerFriendsList = ser.GetCustomerFriendsListByFriendsID(ID);
-					ser.RemoveCustomerFriendss(customerFriendsList);
+					CustomerFriendsService customerFriendsService = new CustomerFriendsService();
+					List<CustomerFriends> customerFriendsList = customerFriendsService.GetCustomerFriendsListByFriendsID(ID);
+					customerFriendsService.RemoveCustomerFriendss(customerFriendsList);
 				}
 				return Content(flag);
 			}
@@ -301,11 +301,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			// A null or unparsable IDs string leaves idList null, and Count then throws; an empty
 			// list returns an empty string.
 			List<int> idList = AppHelper.JsonDeserialize<List<int>>(IDs);
-			FriendsCircleService drpSer = new FriendsCircleService();
+			FriendsCircleService friendsCircleService = new FriendsCircleService();
 			if (idList.Count > 0)
 			{
-				List<FriendsCircle> friendsCircleList = drpSer.GetFriendsCircleByIDs(idList);
-				string flag = drpSer.RemoveFriendsCircles(friendsCircleList) > 0 ? "ok" : "no";
+				List<FriendsCircle> friendsCircleList = friendsCircleService.GetFriendsCircleByIDs(idList);
+				string flag = friendsCircleService.RemoveFriendsCircles(friendsCircleList) > 0 ? "ok" : "no";
 				return Content(flag);
 			}
 			return Content("");
@@ -334,23 +334,23 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			if (recruit != null)
 			{
 				RecruitService recruitService = new RecruitService();
-				Recruit recruit1 = recruitService.Find(r => true);
-				if (recruit1 == null)
+				Recruit savedRecruit = recruitService.Find(r => true);
+				if (savedRecruit == null)
 				{
-					recruit1 = new Recruit();
-					recruit1.ImgUrl = recruit.ImgUrl;
-					recruit1.IsEnable = recruit.IsEnable;
-					recruitService.AddRecruit(recruit1);
+					savedRecruit = new Recruit();
+					savedRecruit.ImgUrl = recruit.ImgUrl;
+					savedRecruit.IsEnable = recruit.IsEnable;
+					recruitService.AddRecruit(savedRecruit);
 				}
 				else {
 					// On update, an empty ImgUrl keeps the stored image so that only IsEnable
 					// changes.
 					if(recruit.ImgUrl!="")
 					{
-						recruit1.ImgUrl = recruit.ImgUrl;
+						savedRecruit.ImgUrl = recruit.ImgUrl;
 					}
-					recruit1.IsEnable = recruit.IsEnable;
-					recruitService.ModifyRecruit(recruit1);
+					savedRecruit.IsEnable = recruit.IsEnable;
+					recruitService.ModifyRecruit(savedRecruit);
 				}
 				return Content("ok");
 			}
