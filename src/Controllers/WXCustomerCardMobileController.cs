@@ -41,8 +41,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			ISelfFieldNameService selfFieldNameBiz = new SelfFieldNameService();
 			// The field list is limited to the table type for customer cards.
 			var selfTableTypeID = GetTableTypeID();//客户资料卡类型
-			var querySnakes = selfFieldNameBiz.Filters(x => x.SelfTableTypeID == selfTableTypeID);
-			ViewData["selfFieldNames"] = querySnakes.ToList();
+			var selfFieldNames = selfFieldNameBiz.Filters(x => x.SelfTableTypeID == selfTableTypeID);
+			ViewData["selfFieldNames"] = selfFieldNames.ToList();
 			ViewData["logoUrl"] = GetFooterLogo();
 			return View();
 		}

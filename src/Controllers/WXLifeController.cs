@@ -60,8 +60,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			var wxCategoryView = wxLifeBiz.GetAllPropertyByCategoryID(categoryID);
 			// WXLife is used here only as the mapper that turns the service result into the list
 			// the view reads from ViewData.
-			var mapp = new WXLife();
-			var datas = mapp.ConvertToWXLifeModel(wxCategoryView);
+			var mapper = new WXLife();
+			var datas = mapper.ConvertToWXLifeModel(wxCategoryView);
 			ViewData["wxLifePropList"] = datas;
 			return View();
 		}

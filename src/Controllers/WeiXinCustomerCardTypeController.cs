@@ -329,8 +329,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public List<SelfTextInputType> GetSelfTextInputTypes()
         {
-            ISelfTextInputTypeService selfFieldTypeService = new SelfTextInputTypeService();
-            _TextInputTypes = selfFieldTypeService.Filters(x => true).ToList();
+            ISelfTextInputTypeService selfTextInputTypeService = new SelfTextInputTypeService();
+            _TextInputTypes = selfTextInputTypeService.Filters(x => true).ToList();
             return _TextInputTypes;
         }
 

@@ -56,8 +56,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public void Handle(string postStr)
         {
 
-            CreateMenuService aa = new CreateMenuService();
-
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(postStr);//加载XML
