@@ -148,13 +148,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //查找是否有添加的关注
             bool isNull = false;
             //检验SearchImages 是否存在记录
-            string SearchImagesID = "";
+            string existingRuleID = "";
             if (type == "1")
             {
-                SearchImagesID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
-                if (SearchImagesID != "false")
+                existingRuleID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
+                if (existingRuleID != "false")
                 {
-                    Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + SearchImagesID+"&type="+type);
+                    Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + existingRuleID+"&type="+type);
                     Response.End();
                 }
                 else
@@ -163,10 +163,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
             }
             else if (type == "3") { 
-                    SearchImagesID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
-                    if (SearchImagesID != "false")
+                    existingRuleID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
+                    if (existingRuleID != "false")
                     {
-                        Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + SearchImagesID+"&type="+type);
+                        Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + existingRuleID+"&type="+type);
                         Response.End();
                     }
                     else
@@ -223,16 +223,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //查询素材添加的加入的链接或者关键词
             MaterialPlusService MaterialPlusService = new MaterialPlusService();
             List<MaterialPlus> MaterialPluss = MaterialPlusService.GetMaterialPlusByAutoresponderID(ImageTextSettings.autoresponderSettings.ID);
-            string MaterialPlus="";
+            string keysOrUrls="";
             foreach (MaterialPlus m in MaterialPluss)
             {
-                MaterialPlus += m.KeyOrUrl.Trim() + ",";
+                keysOrUrls += m.KeyOrUrl.Trim() + ",";
             }
-            if (MaterialPlus!="")
+            if (keysOrUrls!="")
             {
-                MaterialPlus = MaterialPlus.Substring(0, MaterialPlus.Length - 1);
+                keysOrUrls = keysOrUrls.Substring(0, keysOrUrls.Length - 1);
             }
-            ViewData["MaterialPlus"] = MaterialPlus;
+            ViewData["MaterialPlus"] = keysOrUrls;
             for (int i = 0; i < ImageTextSettings.imageTexts.Count; i++)
             {
                 if (ImageTextSettings.imageTexts[i].MessageType!=1 || ImageTextSettings.imageTexts[i].MessageType==null)
@@ -255,8 +255,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         [HttpPost]
         public string ADDAutoReply(FormCollection formCollection) {
             //Get AutoresponderSettings 自动回复规则
-            string AutoresponderSettings=Request["autoresponderSettings"];
-            MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(AutoresponderSettings);
+            string autoresponderSettingsJson=Request["autoresponderSettings"];
+            MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(autoresponderSettingsJson);
 
             AutoresponderSettingsService autoresponderSettingsService = new AutoresponderSettingsService();
 
@@ -267,12 +267,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             autoresponderSettingsService.Add(autoresponderSettings);
 
             //MaterialPlus 加入素材
-            string MaterialPlus = Request["MaterialPlus"];
-            if (MaterialPlus!="")
+            string keysOrUrls = Request["MaterialPlus"];
+            if (keysOrUrls!="")
             {
                 List<MaterialPlus> MaterialPluss=new List<MaterialPlus>();
                 MaterialPlusService MaterialPlusService = new MaterialPlusService();
-                string[] strs = MaterialPlus.Split(',');
+                string[] strs = keysOrUrls.Split(',');
                 foreach (string key in  strs)
 	            {
                     MaterialPlus Plus = new MIDENIA.MetaData.WeiXin.Model.MaterialPlus();
@@ -301,8 +301,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         
             MaterialPlusService.DeleteMaterialPlusByAutoresponderID(autoresponderSettingsEntity.ID);
 
-            string AutoresponderSettings = Request["autoresponderSettings"];
-             MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(AutoresponderSettings);
+            string autoresponderSettingsJson = Request["autoresponderSettings"];
+             MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(autoresponderSettingsJson);
             autoresponderSettings.CreatedBy = "";
             autoresponderSettings.ModifiedBy = "";
             autoresponderSettings.rowCreatedDate = DateTime.Now;
@@ -311,12 +311,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             autoresponderSettingsServiceEntity.EditAutoresponderSettings(autoresponderSettings);
 
             //MaterialPlus 加入素材
-            string MaterialPlus = Request["MaterialPlus"];
-            if (MaterialPlus!="")
+            string keysOrUrls = Request["MaterialPlus"];
+            if (keysOrUrls!="")
             {
                 
                 List<MaterialPlus> MaterialPluss=new List<MaterialPlus>();
-                string[] strs = MaterialPlus.Split(',');
+                string[] strs = keysOrUrls.Split(',');
                 foreach (string key in  strs)
                 {
                     MaterialPlus Plus=new MIDENIA.MetaData.WeiXin.Model.MaterialPlus();
@@ -605,16 +605,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     //查询素材添加的加入的链接或者关键词
                     MaterialPlusService MaterialPlusService = new MaterialPlusService();
                     List<MaterialPlus> MaterialPluss = MaterialPlusService.GetMaterialPlusByMenukey(menu.Key);
-                    string MaterialPlus = "";
+                    string keysOrUrls = "";
                     foreach (MaterialPlus m in MaterialPluss)
                 {
-                        MaterialPlus += m.KeyOrUrl.Trim() + ",";
+                        keysOrUrls += m.KeyOrUrl.Trim() + ",";
                    }
-                    if (MaterialPlus != "")
+                    if (keysOrUrls != "")
                    {
-                        MaterialPlus = MaterialPlus.Substring(0, MaterialPlus.Length - 1);
+                        keysOrUrls = keysOrUrls.Substring(0, keysOrUrls.Length - 1);
                    }
-                    ViewData["MaterialPlus"] = MaterialPlus;
+                    ViewData["MaterialPlus"] = keysOrUrls;
            }
             
 
