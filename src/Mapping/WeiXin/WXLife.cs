@@ -21,26 +21,26 @@ namespace MIDENIA.App.BMC.UI.Mapping.WeiXin
         {
             List<WXLifeModel> WXLifeModelList = new List<WXLifeModel>();
             WXLifeModel WXLifeModel;
-            foreach (WXLifeCatByProperty tempWXLifeCatByProperty in wxCategoryView.WXLifeCatByProperty)
+            foreach (WXLifeCatByProperty categoryLink in wxCategoryView.WXLifeCatByProperty)
             {
-                foreach (WXLifeProperty tempWXLifeProperty in wxCategoryView.WXLifeProperty)
+                foreach (WXLifeProperty property in wxCategoryView.WXLifeProperty)
                 {
-                    if (tempWXLifeCatByProperty.PropertyID == tempWXLifeProperty.ID)
+                    if (categoryLink.PropertyID == property.ID)
                     {
                         // Name, parent, sort order and unit come from the property. The
                         // requirement and input flags come from the category link.
                         WXLifeModel = new WXLifeModel
                         {
-                            ID = tempWXLifeProperty.ID,
-                            Name = tempWXLifeProperty.Name,
-                            ParentID = tempWXLifeProperty.ParentID,
-                            SortOrder = tempWXLifeProperty.SortOrder,
-                            Unit = tempWXLifeProperty.Unit,
-                            IsMust = tempWXLifeCatByProperty.IsMust,
-                            IsMulti = tempWXLifeCatByProperty.IsMulti,
-                            IsItemProp = tempWXLifeCatByProperty.IsItemProp,
-                            IsInput = tempWXLifeCatByProperty.IsInput,
-                            IsEnum = tempWXLifeCatByProperty.IsEnum
+                            ID = property.ID,
+                            Name = property.Name,
+                            ParentID = property.ParentID,
+                            SortOrder = property.SortOrder,
+                            Unit = property.Unit,
+                            IsMust = categoryLink.IsMust,
+                            IsMulti = categoryLink.IsMulti,
+                            IsItemProp = categoryLink.IsItemProp,
+                            IsInput = categoryLink.IsInput,
+                            IsEnum = categoryLink.IsEnum
                         };
                         WXLifeModelList.Add(WXLifeModel);
                         // Stops at the first match, so if property IDs repeat, only the earliest
