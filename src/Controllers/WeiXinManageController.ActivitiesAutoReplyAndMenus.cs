@@ -59,8 +59,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             AwardReport AwardReport = AppHelper.JsonDeserialize<AwardReport>(awardReport);
             MaterialManage Material = AppHelper.JsonDeserialize<MaterialManage>(materialManage);
-            string AddAwardReport = _activityAwardsService.AddActivity(AwardReport, Material, GetCurrentUser());
-            return Content(AddAwardReport);
+            return Content(_activityAwardsService.AddActivity(AwardReport, Material, GetCurrentUser()));
         }
 
         //更改活动
@@ -68,8 +67,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             AwardReport AwardReport = AppHelper.JsonDeserialize<AwardReport>(awardReport);
             MaterialManage Material = AppHelper.JsonDeserialize<MaterialManage>(materialManageJosn);
-            string AddAwardReport = _activityAwardsService.UpdateActivity(AwardReport, Material, GetCurrentUser());
-            return Content(AddAwardReport);
+            return Content(_activityAwardsService.UpdateActivity(AwardReport, Material, GetCurrentUser()));
         }
 
         //活动管理
@@ -86,17 +84,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             ViewData["MenuCode"] = Request["MenuCode"];
             ViewData["awardReport"] = _activityAwardsService.GetActivityAwardsList(id);
-            new AwardReport();
-            AwardReport awardReportJosn = _activityAwardsService.GetActivityAwardsList(id);
-            awardReportJosn.activityAwards.AwardContentName = "";
-            ViewData["awardReportJosn"] = awardReportJosn.ToJson();
-                IMaterialManageService _IMaterialManageService=new MaterialManageService();
-            if (awardReportJosn.activityAwards != null)
+            AwardReport awardReport = _activityAwardsService.GetActivityAwardsList(id);
+            awardReport.activityAwards.AwardContentName = "";
+            ViewData["awardReportJosn"] = awardReport.ToJson();
+                IMaterialManageService materialManageService=new MaterialManageService();
+            if (awardReport.activityAwards != null)
             {
-                if (awardReportJosn.activityAwards.MaterialManageID!=null)
+                if (awardReport.activityAwards.MaterialManageID!=null)
                 {
-                    int meterilId=awardReportJosn.activityAwards.MaterialManageID.Value ;
-                    var materialManage = _IMaterialManageService.GetMaterialManageById(meterilId);
+                    var materialManage = materialManageService.GetMaterialManageById(awardReport.activityAwards.MaterialManageID.Value);
                     if (materialManage!=null)
                     {
                         ViewData["materialManage"] = AppHelper.JsonSerializer(materialManage);
@@ -152,13 +148,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //查找是否有添加的关注
             bool isNull = false;
             //检验SearchImages 是否存在记录
-            string SearchImagesID = "";
+            string existingRuleID = "";
             if (type == "1")
             {
-                SearchImagesID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
-                if (SearchImagesID != "false")
+                existingRuleID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
+                if (existingRuleID != "false")
                 {
-                    Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + SearchImagesID+"&type="+type);
+                    Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + existingRuleID+"&type="+type);
                     Response.End();
                 }
                 else
@@ -167,10 +163,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
             }
             else if (type == "3") { 
-                    SearchImagesID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
-                    if (SearchImagesID != "false")
+                    existingRuleID = autoresponderSettingsService.GetConditionsID(Convert.ToInt32(type));
+                    if (existingRuleID != "false")
                     {
-                        Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + SearchImagesID+"&type="+type);
+                        Response.Redirect("EditText?appCode=" + Request["appCode"] + "&MenuCode=" + Request["MenuCode"] + "&ID=" + existingRuleID+"&type="+type);
                         Response.End();
                     }
                     else
@@ -219,7 +215,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //获得IamgeSet数据
             ImageTextSettings.autoresponderSettings = AutoresponderSettings.EditText(id);
             //通过IamgeSet数据获取MaterialManageID
-            var k = ImageTextSettings.autoresponderSettings.MaterialManageID;
             //通过MaterialManageID获取原图文列表
             IMaterialManageService MaterialManageService = new MaterialManageService();
             List<MaterialManage> MaterialManageList = MaterialManageService.GetMaterialList(ImageTextSettings.autoresponderSettings.MaterialManageID).materialManageList;
@@ -228,16 +223,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //查询素材添加的加入的链接或者关键词
             MaterialPlusService MaterialPlusService = new MaterialPlusService();
             List<MaterialPlus> MaterialPluss = MaterialPlusService.GetMaterialPlusByAutoresponderID(ImageTextSettings.autoresponderSettings.ID);
-            string MaterialPlus="";
+            string keysOrUrls="";
             foreach (MaterialPlus m in MaterialPluss)
             {
-                MaterialPlus += m.KeyOrUrl.Trim() + ",";
+                keysOrUrls += m.KeyOrUrl.Trim() + ",";
             }
-            if (MaterialPlus!="")
+            if (keysOrUrls!="")
             {
-                MaterialPlus = MaterialPlus.Substring(0, MaterialPlus.Length - 1);
+                keysOrUrls = keysOrUrls.Substring(0, keysOrUrls.Length - 1);
             }
-            ViewData["MaterialPlus"] = MaterialPlus;
+            ViewData["MaterialPlus"] = keysOrUrls;
             for (int i = 0; i < ImageTextSettings.imageTexts.Count; i++)
             {
                 if (ImageTextSettings.imageTexts[i].MessageType!=1 || ImageTextSettings.imageTexts[i].MessageType==null)
@@ -260,8 +255,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         [HttpPost]
         public string ADDAutoReply(FormCollection formCollection) {
             //Get AutoresponderSettings 自动回复规则
-            string AutoresponderSettings=Request["autoresponderSettings"];
-            MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(AutoresponderSettings);
+            string autoresponderSettingsJson=Request["autoresponderSettings"];
+            MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(autoresponderSettingsJson);
 
             AutoresponderSettingsService autoresponderSettingsService = new AutoresponderSettingsService();
 
@@ -272,12 +267,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             autoresponderSettingsService.Add(autoresponderSettings);
 
             //MaterialPlus 加入素材
-            string MaterialPlus = Request["MaterialPlus"];
-            if (MaterialPlus!="")
+            string keysOrUrls = Request["MaterialPlus"];
+            if (keysOrUrls!="")
             {
                 List<MaterialPlus> MaterialPluss=new List<MaterialPlus>();
                 MaterialPlusService MaterialPlusService = new MaterialPlusService();
-                string[] strs = MaterialPlus.Split(',');
+                string[] strs = keysOrUrls.Split(',');
                 foreach (string key in  strs)
 	            {
                     MaterialPlus Plus = new MIDENIA.MetaData.WeiXin.Model.MaterialPlus();
@@ -306,8 +301,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         
             MaterialPlusService.DeleteMaterialPlusByAutoresponderID(autoresponderSettingsEntity.ID);
 
-            string AutoresponderSettings = Request["autoresponderSettings"];
-             MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(AutoresponderSettings);
+            string autoresponderSettingsJson = Request["autoresponderSettings"];
+             MetaData.WeiXin.Model.AutoresponderSettings autoresponderSettings = AppHelper.JsonDeserialize<MetaData.WeiXin.Model.AutoresponderSettings>(autoresponderSettingsJson);
             autoresponderSettings.CreatedBy = "";
             autoresponderSettings.ModifiedBy = "";
             autoresponderSettings.rowCreatedDate = DateTime.Now;
@@ -316,12 +311,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             autoresponderSettingsServiceEntity.EditAutoresponderSettings(autoresponderSettings);
 
             //MaterialPlus 加入素材
-            string MaterialPlus = Request["MaterialPlus"];
-            if (MaterialPlus!="")
+            string keysOrUrls = Request["MaterialPlus"];
+            if (keysOrUrls!="")
             {
                 
                 List<MaterialPlus> MaterialPluss=new List<MaterialPlus>();
-                string[] strs = MaterialPlus.Split(',');
+                string[] strs = keysOrUrls.Split(',');
                 foreach (string key in  strs)
                 {
                     MaterialPlus Plus=new MIDENIA.MetaData.WeiXin.Model.MaterialPlus();
@@ -385,9 +380,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             HttpPostedFileBase photo = Request.Files[0];
             string fileName = photo.FileName;
             int length = photo.ContentLength;
-            string isExt = Path.GetExtension(fileName).ToLower();
+            string extension = Path.GetExtension(fileName).ToLower();
             string result = "";
-            if (isExt != ".png" && isExt != ".gif" && isExt != ".jpg" && isExt != ".jpeg")
+            if (extension != ".png" && extension != ".gif" && extension != ".jpg" && extension != ".jpeg")
             {
                 result = "图片类型只能为gif,png,jpg,jpeg";
                 return result;
@@ -398,7 +393,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 return result;
             }
             Random r = new Random();
-            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + isExt;
+            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + extension;
             try
             {
                 string path = Server.MapPath("~/UploadFile/WeiXin/");
@@ -426,15 +421,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
             HttpPostedFileBase photo = Request.Files[0];
             string fileName = photo.FileName;
             int length = photo.ContentLength;
-            string isExt = Path.GetExtension(fileName).ToLower();
+            string extension = Path.GetExtension(fileName).ToLower();
             string result = "";
-            if (isExt != ".png" && isExt != ".gif" && isExt != ".jpg" && isExt != ".jpeg")
+            if (extension != ".png" && extension != ".gif" && extension != ".jpg" && extension != ".jpeg")
             {
                 result = "图片类型只能为gif,png,jpg,jpeg";
                 return result;
             }
             Random r = new Random();
-            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + isExt;
+            string picName = DateTime.Now.ToString("yyyyMMddhhmmss") + r.Next(100000, 999999) + extension;
             try
             {
                 string path = Server.MapPath("~/UploadFile/WeiXin/");
@@ -519,14 +514,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int pageSize = 15;
             string Where = Request["Where"];
             string Groups = Request["Groups"];
-            IActivityAwardsService IActivityAwardsService = new ActivityAwardsService();
+            IActivityAwardsService activityAwardsService = new ActivityAwardsService();
             PagedList<ActivityAwards> ActivityAwards = new PagedList<ActivityAwards>();
             ActivityAwards.CurrentPageIndex = activityIndex;
             if (Groups != null)
             {
                 ParseGroups(Groups);
             }
-            ActivityAwards.DataSource =  IActivityAwardsService.GetActivityAwards(Where, Groups, pageSize, activityIndex, out totalNumber);
+            ActivityAwards.DataSource =  activityAwardsService.GetActivityAwards(Where, Groups, pageSize, activityIndex, out totalNumber);
             ActivityAwards.TotalRecords = totalNumber;
             ActivityAwards.PagesNumber = ActivityAwards.DataSource.Count;
             return PartialView("ActivityControlView", ActivityAwards);
@@ -538,9 +533,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <param name="srt"></param>
         /// <returns></returns>
         public string SetDeteleActivity(string srt){
-            IActivityAwardsService IActivityAwardsService = new ActivityAwardsService();
+            IActivityAwardsService activityAwardsService = new ActivityAwardsService();
             IList<string> activityIDs = AppHelper.JsonDeserialize<List<string>>(srt);
-            return IActivityAwardsService.SetDeteleActivity(activityIDs);
+            return activityAwardsService.SetDeteleActivity(activityIDs);
         }
         /// <summary>
         /// 停止活动
@@ -549,9 +544,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string SetStopActivity(string srt)
         {
-            IActivityAwardsService IActivityAwardsService = new ActivityAwardsService();
+            IActivityAwardsService activityAwardsService = new ActivityAwardsService();
             IList<string> activityIDs = AppHelper.JsonDeserialize<List<string>>(srt);
-            return IActivityAwardsService.SetStopActivity(activityIDs);
+            return activityAwardsService.SetStopActivity(activityIDs);
         }
         /// <summary>
         /// 获取规则
@@ -559,8 +554,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetConditions()
         {
-            IConditions icService = new ConditionsService();
-            return icService.GetConditions();
+            IConditions conditionsService = new ConditionsService();
+            return conditionsService.GetConditions();
         }
         /// <summary>
         /// 修改自动回复状态
@@ -610,16 +605,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     //查询素材添加的加入的链接或者关键词
                     MaterialPlusService MaterialPlusService = new MaterialPlusService();
                     List<MaterialPlus> MaterialPluss = MaterialPlusService.GetMaterialPlusByMenukey(menu.Key);
-                    string MaterialPlus = "";
+                    string keysOrUrls = "";
                     foreach (MaterialPlus m in MaterialPluss)
                 {
-                        MaterialPlus += m.KeyOrUrl.Trim() + ",";
+                        keysOrUrls += m.KeyOrUrl.Trim() + ",";
                    }
-                    if (MaterialPlus != "")
+                    if (keysOrUrls != "")
                    {
-                        MaterialPlus = MaterialPlus.Substring(0, MaterialPlus.Length - 1);
+                        keysOrUrls = keysOrUrls.Substring(0, keysOrUrls.Length - 1);
                    }
-                    ViewData["MaterialPlus"] = MaterialPlus;
+                    ViewData["MaterialPlus"] = keysOrUrls;
            }
             
 
