@@ -59,7 +59,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public ActionResult UpdateCommodityProduction(int id)
         {
-            ProductLine product = productService.GetProductLineID(id);
+            ProductLine product = productService.GetProductLineByID(id);
             return Json(product, JsonRequestBehavior.AllowGet);
         }
 
@@ -147,7 +147,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             BrandInProductService BigService = new BrandInProductService();
             PagedList<ProductLine> list = new PagedList<ProductLine>();
             list.CurrentPageIndex = CurrentPageIndex;
-            list.DataSource = BigService.GetGetBrandPageIndexPageList(CurrentPageIndex, CurrentPageSize, out count);
+            list.DataSource = BigService.GetBrandPageList(CurrentPageIndex, CurrentPageSize, out count);
             list.TotalRecords = count;
             return this.PartialView("CommodityProductionView", list);
         }
@@ -202,7 +202,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             try
             {
                 int edithidUpdateId = Convert.ToInt32(Request["edithidUpdateId"]);
-                ProductLine product = productService.GetProductLineID(edithidUpdateId);
+                ProductLine product = productService.GetProductLineByID(edithidUpdateId);
                 string TexprProduct = Request["edittxtProduct"];
                 string TexprPrice = Request["edittxtWholeSalePriceRate"];
                 string TextprDistributionPriceRate = Request["edittxtDistributionPriceRate"];
@@ -263,7 +263,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public string GetCommodity()
         {
             ProductCategoryService produceCategoryService = new ProductCategoryService();
-            List<ProductNameTemporary> dataSource = produceCategoryService.GetRecurrenceCommodityFils();
+            List<ProductNameTemporary> dataSource = produceCategoryService.GetCategoryTree();
             
             if (dataSource.Count != 0)
             {
@@ -293,7 +293,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public List<Classify> GetOpenedOrSum(string appCode)
         {
             ProductCategoryService m_service = new ProductCategoryService();
-            return m_service.GetClassity(appCode);
+            return m_service.GetClassifies(appCode);
         }
 
         /// <summary>
@@ -311,8 +311,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string hidClassify = Request["hidClassify"];
             string selIrrigationDitch = Request["selIrrigationDitch"];
 
-            Product prod = productService.ProductID(selClassify);
-            if (!_productCategoryService.GetIsNull(texName))
+            Product prod = productService.GetFirstProductInCategory(selClassify);
+            if (!_productCategoryService.IsNameUnused(texName))
             {
                 return Content("repeat");
             }
@@ -356,7 +356,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string edittexName = Request["edittexName"];
             string edithidClassify = Request["edithidClassify"];
             string edithidIrrigationDitch = Request["edithidIrrigationDitch"];
-            if (!_productCategoryService.GetIsNull(edittexName, editCategoryId))
+            if (!_productCategoryService.IsNameUnused(edittexName, editCategoryId))
             {
                 return Content("repeat");
             }
@@ -390,12 +390,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string strGroups = Request["groups"];
             if (!string.IsNullOrEmpty(strGroups))
             {
-                produceCategoryService.GetRecurrenceCommodityFilss(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
+                produceCategoryService.GetCategoryTreePage(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
                 ViewData["count_irrigation"] = totalCount;
             }
             PagedList<ProductNameTemporary> list = new PagedList<ProductNameTemporary>();
             list.CurrentPageIndex = CategoryPageIndex;
-            list.DataSource = produceCategoryService.GetRecurrenceCommodityFilss(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
+            list.DataSource = produceCategoryService.GetCategoryTreePage(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
             list.TotalRecords = totalCount;
             return this.PartialView("CommodtyClassifyView", list);
         }
@@ -410,7 +410,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string result;
             try
             {
-                result = _productCategoryService.DeleteClassigy(ID).ToString();
+                result = _productCategoryService.DeleteCategory(ID).ToString();
             }
             catch (Exception ex)
             {
@@ -431,7 +431,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             try
             {
                 List<string> list = AppHelper.JsonDeserialize<List<string>>(srt);
-                string result = _productCategoryService.AllDeleteClassigy(list);
+                string result = _productCategoryService.DeleteCategories(list);
                 return result;
             }
             catch (Exception ex)

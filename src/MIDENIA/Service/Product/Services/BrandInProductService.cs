@@ -14,7 +14,7 @@ namespace MIDENIA.Service.Product.Services
     {
         private readonly Repository<ProductEntity> _productRepository = new Repository<ProductEntity>();
 
-        public List<ProductLine> GetGetBrandPageIndexPageList(int pageIndex, int pageSize, out int count)
+        public List<ProductLine> GetBrandPageList(int pageIndex, int pageSize, out int count)
         {
             return Repository.GetPaged(string.Empty, "ID DESC", pageSize, pageIndex, out count);
         }

@@ -24,12 +24,12 @@ namespace MIDENIA.Service.Product.Services
             return Find(c => c.ID == id);
         }
 
-        public bool GetIsNull(string name)
+        public bool IsNameUnused(string name)
         {
             return Find(c => c.Name == name) == null;
         }
 
-        public bool GetIsNull(string name, int id)
+        public bool IsNameUnused(string name, int id)
         {
             return Find(c => c.Name == name && c.ID != id) == null;
         }
@@ -48,7 +48,7 @@ namespace MIDENIA.Service.Product.Services
         /// <summary>
         /// 全部店铺分类，按树排列
         /// </summary>
-        public List<ProductNameTemporary> GetRecurrenceCommodityFils()
+        public List<ProductNameTemporary> GetCategoryTree()
         {
             return Tree(null);
         }
@@ -56,7 +56,7 @@ namespace MIDENIA.Service.Product.Services
         /// <summary>
         /// 一页店铺分类，按树排列
         /// </summary>
-        public List<ProductNameTemporary> GetRecurrenceCommodityFilss(string groups, int pageIndex, int pageSize, out int total)
+        public List<ProductNameTemporary> GetCategoryTreePage(string groups, int pageIndex, int pageSize, out int total)
         {
             List<ProductNameTemporary> tree = Tree(ChannelOf(groups));
             total = tree.Count;
@@ -66,7 +66,7 @@ namespace MIDENIA.Service.Product.Services
         /// <summary>
         /// 合作渠道及其店铺分类数，appCode的渠道在最前
         /// </summary>
-        public List<Classify> GetClassity(string appCode)
+        public List<Classify> GetClassifies(string appCode)
         {
             var categories = GetAll().ToList();
             return _openedRepository.Filter(o => o.Code != "PLATFORM").OrderBy(o => o.Code != appCode).ThenBy(o => o.ID)
@@ -74,12 +74,12 @@ namespace MIDENIA.Service.Product.Services
                 .ToList();
         }
 
-        public int DeleteClassigy(int id)
+        public int DeleteCategory(int id)
         {
             return Remove(new List<int> { id });
         }
 
-        public string AllDeleteClassigy(List<string> ids)
+        public string DeleteCategories(List<string> ids)
         {
             return Remove(ids.Select(int.Parse).ToList()) > 0 ? "ok" : "no";
         }

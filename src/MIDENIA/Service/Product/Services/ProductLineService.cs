@@ -15,7 +15,7 @@ namespace MIDENIA.Service.Product.Services
         private readonly Repository<ProductInCategory> _inCategoryRepository = new Repository<ProductInCategory>();
         private readonly Repository<ProductEntity> _productRepository = new Repository<ProductEntity>();
 
-        public ProductLine GetProductLineID(int id)
+        public ProductLine GetProductLineByID(int id)
         {
             return Find(l => l.ID == id);
         }
@@ -34,7 +34,7 @@ namespace MIDENIA.Service.Product.Services
             return Repository.SaveChanges();
         }
 
-        public ProductEntity ProductID(int categoryID)
+        public ProductEntity GetFirstProductInCategory(int categoryID)
         {
             var productIDs = _inCategoryRepository.Filter(c => c.CategoryID == categoryID).Select(c => c.ProductID).ToList();
             return _productRepository.Find(p => !p.IsDel && productIDs.Contains(p.ID));

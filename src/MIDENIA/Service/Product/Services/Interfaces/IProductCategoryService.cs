@@ -11,20 +11,20 @@ namespace MIDENIA.Service.Product.Services.Interfaces
         /// <summary>
         /// 没有叫这个名称的店铺分类时为true
         /// </summary>
-        bool GetIsNull(string name);
+        bool IsNameUnused(string name);
 
         /// <summary>
         /// 除id之外没有叫这个名称的店铺分类时为true
         /// </summary>
-        bool GetIsNull(string name, int id);
+        bool IsNameUnused(string name, int id);
 
         new bool Add(ProductCategory category);
 
         new bool Modify(ProductCategory category);
 
-        int DeleteClassigy(int id);
+        int DeleteCategory(int id);
 
-        string AllDeleteClassigy(List<string> ids);
+        string DeleteCategories(List<string> ids);
 
         int GetCommissionRatioCount(string where, string key);
 

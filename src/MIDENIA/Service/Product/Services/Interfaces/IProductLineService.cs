@@ -5,7 +5,7 @@ namespace MIDENIA.Service.Product.Services.Interfaces
 {
     public interface IProductLineService : IService<ProductLine>
     {
-        ProductLine GetProductLineID(int id);
+        ProductLine GetProductLineByID(int id);
 
         /// <summary>
         /// 改写产品线的售价、分销价和批发价比例
@@ -15,6 +15,6 @@ namespace MIDENIA.Service.Product.Services.Interfaces
         /// <summary>
         /// 店铺分类中的第一个未删除商品，分类中没有商品时为null
         /// </summary>
-        MetaData.Product.Model.Product ProductID(int categoryID);
+        MetaData.Product.Model.Product GetFirstProductInCategory(int categoryID);
     }
 }
