@@ -18,12 +18,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
     public class CommodityController : AuthorizedController
     {
-        private string resposnes = string.Empty;
+        private string response = string.Empty;
         private readonly IProductCategoryService _productCategoryService = new ProductCategoryService();
         /// <summary>
         /// 创建Service实例
         /// </summary>
-        private IProductLineService productService = new ProductLineService();
+        private IProductLineService productLineService = new ProductLineService();
 
         /// <summary>
         /// 当前分页量
@@ -59,8 +59,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public ActionResult UpdateCommodityProduction(int id)
         {
-            ProductLine product = productService.GetProductLineByID(id);
-            return Json(product, JsonRequestBehavior.AllowGet);
+            ProductLine productLine = productLineService.GetProductLineByID(id);
+            return Json(productLine, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
@@ -101,9 +101,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public ActionResult ClassifyUpdata(int ID)
         {
-            ProductCategory product = _productCategoryService.GetProductCategory(ID);
+            ProductCategory category = _productCategoryService.GetProductCategory(ID);
 
-            return Json(product, JsonRequestBehavior.AllowGet);
+            return Json(category, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
@@ -144,10 +144,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult GetBrand(int CurrentPageIndex)
         {
             int count;
-            BrandInProductService BigService = new BrandInProductService();
+            BrandInProductService brandService = new BrandInProductService();
             PagedList<ProductLine> list = new PagedList<ProductLine>();
             list.CurrentPageIndex = CurrentPageIndex;
-            list.DataSource = BigService.GetBrandPageList(CurrentPageIndex, CurrentPageSize, out count);
+            list.DataSource = brandService.GetBrandPageList(CurrentPageIndex, CurrentPageSize, out count);
             list.TotalRecords = count;
             return this.PartialView("CommodityProductionView", list);
         }
@@ -160,22 +160,22 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             try
             {
-                string TextProduct = Request["txtProduct"];
-                string Texprice = Request["txtSalesPriceRate1"];
-                string TextWholeSalePriceRate = Request["txtWholeSalePriceRate"];
-                string TextDistributionPriceRate = Request["txtDistributionPriceRate"];
-                string Textprice1 = Request["txtSalesPriceRate"];
-                ProductLine product = new ProductLine();
-                product.DistributionPriceRate = decimal.Parse(TextDistributionPriceRate);
-                product.SalesPriceRateMin = decimal.Parse(Textprice1);
-                product.SalesPriceRateMax = decimal.Parse(Texprice);
-                product.WholeSalePriceRate = decimal.Parse(TextWholeSalePriceRate);
-                product.Name = TextProduct;
-                product.DateModified = DateTime.Now;
-                product.DateCreated = DateTime.Now;
-                product.ModifiedBy = string.Empty;
-                product.CreatedBy = GetCurrentUser().UserCode;
-                int i = productService.Add(product);
+                string name = Request["txtProduct"];
+                string salesPriceRateMax = Request["txtSalesPriceRate1"];
+                string wholeSalePriceRate = Request["txtWholeSalePriceRate"];
+                string distributionPriceRate = Request["txtDistributionPriceRate"];
+                string salesPriceRateMin = Request["txtSalesPriceRate"];
+                ProductLine productLine = new ProductLine();
+                productLine.DistributionPriceRate = decimal.Parse(distributionPriceRate);
+                productLine.SalesPriceRateMin = decimal.Parse(salesPriceRateMin);
+                productLine.SalesPriceRateMax = decimal.Parse(salesPriceRateMax);
+                productLine.WholeSalePriceRate = decimal.Parse(wholeSalePriceRate);
+                productLine.Name = name;
+                productLine.DateModified = DateTime.Now;
+                productLine.DateCreated = DateTime.Now;
+                productLine.ModifiedBy = string.Empty;
+                productLine.CreatedBy = GetCurrentUser().UserCode;
+                int i = productLineService.Add(productLine);
                 if (i > 0)
                 {
                     return "ok";
@@ -202,23 +202,23 @@ namespace MIDENIA.App.BMC.UI.Controllers
             try
             {
                 int edithidUpdateId = Convert.ToInt32(Request["edithidUpdateId"]);
-                ProductLine product = productService.GetProductLineByID(edithidUpdateId);
-                string TexprProduct = Request["edittxtProduct"];
-                string TexprPrice = Request["edittxtWholeSalePriceRate"];
-                string TextprDistributionPriceRate = Request["edittxtDistributionPriceRate"];
-                string TexprPrice1 = Request["edittxtSalesPriceRate1"];
-                string TexprSalesPriceRate = Request["edittxtSalesPriceRate"];
-                product.DistributionPriceRate = decimal.Parse(TextprDistributionPriceRate);
-                product.SalesPriceRateMin = decimal.Parse(TexprSalesPriceRate);
-                product.SalesPriceRateMax = decimal.Parse(TexprPrice1);
-                product.WholeSalePriceRate = decimal.Parse(TexprPrice);
-                product.Name = TexprProduct;
-                product.DateModified = DateTime.Now;
-                product.ModifiedBy = GetCurrentUser().UserCode;
-                int i = productService.Modify(product);
+                ProductLine productLine = productLineService.GetProductLineByID(edithidUpdateId);
+                string name = Request["edittxtProduct"];
+                string wholeSalePriceRate = Request["edittxtWholeSalePriceRate"];
+                string distributionPriceRate = Request["edittxtDistributionPriceRate"];
+                string salesPriceRateMax = Request["edittxtSalesPriceRate1"];
+                string salesPriceRateMin = Request["edittxtSalesPriceRate"];
+                productLine.DistributionPriceRate = decimal.Parse(distributionPriceRate);
+                productLine.SalesPriceRateMin = decimal.Parse(salesPriceRateMin);
+                productLine.SalesPriceRateMax = decimal.Parse(salesPriceRateMax);
+                productLine.WholeSalePriceRate = decimal.Parse(wholeSalePriceRate);
+                productLine.Name = name;
+                productLine.DateModified = DateTime.Now;
+                productLine.ModifiedBy = GetCurrentUser().UserCode;
+                int i = productLineService.Modify(productLine);
                 if (i > 0)
                 {
-                    productService.Modify(edithidUpdateId, decimal.Parse(TexprSalesPriceRate), decimal.Parse(TexprPrice1), decimal.Parse(TextprDistributionPriceRate), decimal.Parse(TexprPrice));
+                    productLineService.Modify(edithidUpdateId, decimal.Parse(salesPriceRateMin), decimal.Parse(salesPriceRateMax), decimal.Parse(distributionPriceRate), decimal.Parse(wholeSalePriceRate));
                     return "ok";
                 }
                 else
@@ -244,8 +244,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             try
             {
                 List<string> list = AppHelper.JsonDeserialize<List<string>>(srt);
-                BrandInProductService productService = new BrandInProductService();
-                string result = productService.DeleteProduction(list);
+                BrandInProductService brandService = new BrandInProductService();
+                string result = brandService.DeleteProduction(list);
                 return result;
             }
             catch (Exception ex)
@@ -262,17 +262,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetCommodity()
         {
-            ProductCategoryService produceCategoryService = new ProductCategoryService();
-            List<ProductNameTemporary> dataSource = produceCategoryService.GetCategoryTree();
+            ProductCategoryService productCategoryService = new ProductCategoryService();
+            List<ProductNameTemporary> dataSource = productCategoryService.GetCategoryTree();
             
             if (dataSource.Count != 0)
             {
                 foreach (ProductNameTemporary item in dataSource)
                 {
-                    resposnes += "{\"value\":" + item.Id + ",\"text\":" + JsonConvert.ToString(item.Name ?? string.Empty) + ",\"Code\":" + JsonConvert.ToString(item.ChannelCode ?? string.Empty) + "},";
+                    response += "{\"value\":" + item.Id + ",\"text\":" + JsonConvert.ToString(item.Name ?? string.Empty) + ",\"Code\":" + JsonConvert.ToString(item.ChannelCode ?? string.Empty) + "},";
                 }
 
-                return resposnes = "{\"list\":[" + resposnes.Substring(0, resposnes.Length - 1) + "]}";
+                return response = "{\"list\":[" + response.Substring(0, response.Length - 1) + "]}";
             }
             else
             {
@@ -286,14 +286,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetOpened()
         {
-            OpenedService m_service = new OpenedService();
-            return m_service.GetOpened();
+            OpenedService openedService = new OpenedService();
+            return openedService.GetOpened();
         }
 
         public List<Classify> GetOpenedOrSum(string appCode)
         {
-            ProductCategoryService m_service = new ProductCategoryService();
-            return m_service.GetClassifies(appCode);
+            ProductCategoryService productCategoryService = new ProductCategoryService();
+            return productCategoryService.GetClassifies(appCode);
         }
 
         /// <summary>
@@ -309,9 +309,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             Int32 selClassify = Int32.Parse(Request["selClassify"]);
             string texName = Request["texName"];
             string hidClassify = Request["hidClassify"];
-            string selIrrigationDitch = Request["selIrrigationDitch"];
+            string channelCode = Request["selIrrigationDitch"];
 
-            Product prod = productService.GetFirstProductInCategory(selClassify);
+            Product prod = productLineService.GetFirstProductInCategory(selClassify);
             if (!_productCategoryService.IsNameUnused(texName))
             {
                 return Content("repeat");
@@ -331,7 +331,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 categoryModel.rowCreatedDate = DateTime.Now;
                 categoryModel.rowModifiedDate = DateTime.Now;
                 categoryModel.IsDel = false;
-                categoryModel.ChannelCode = selIrrigationDitch;
+                categoryModel.ChannelCode = channelCode;
                 addresult = _productCategoryService.Add(categoryModel);
             }
             if (addresult)
@@ -355,7 +355,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string editselClassify = Request["editselClassify"];
             string edittexName = Request["edittexName"];
             string edithidClassify = Request["edithidClassify"];
-            string edithidIrrigationDitch = Request["edithidIrrigationDitch"];
+            string channelCode = Request["edithidIrrigationDitch"];
             if (!_productCategoryService.IsNameUnused(edittexName, editCategoryId))
             {
                 return Content("repeat");
@@ -368,7 +368,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             categoryModel.Depth = 1;
             categoryModel.Odr = 0;
             categoryModel.TBCID = 0;
-            categoryModel.ChannelCode = edithidIrrigationDitch;
+            categoryModel.ChannelCode = channelCode;
             categoryModel.IsDel = false;
             addresult = _productCategoryService.Modify(categoryModel);
             if (addresult)
@@ -385,17 +385,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public ActionResult CategoryList(int CategoryPageIndex)
         {
-            ProductCategoryService produceCategoryService = new ProductCategoryService();
+            ProductCategoryService productCategoryService = new ProductCategoryService();
             int totalCount;
             string strGroups = Request["groups"];
             if (!string.IsNullOrEmpty(strGroups))
             {
-                produceCategoryService.GetCategoryTreePage(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
+                productCategoryService.GetCategoryTreePage(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
                 ViewData["count_irrigation"] = totalCount;
             }
             PagedList<ProductNameTemporary> list = new PagedList<ProductNameTemporary>();
             list.CurrentPageIndex = CategoryPageIndex;
-            list.DataSource = produceCategoryService.GetCategoryTreePage(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
+            list.DataSource = productCategoryService.GetCategoryTreePage(strGroups, CategoryPageIndex, CurrentPageSize, out totalCount);
             list.TotalRecords = totalCount;
             return this.PartialView("CommodtyClassifyView", list);
         }
@@ -488,10 +488,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetCommissionRate(int id)
         {
-            ProductCategory m_model = _productCategoryService.Find(x => x.ID == id);
-            if (m_model != null)
+            ProductCategory category = _productCategoryService.Find(x => x.ID == id);
+            if (category != null)
             {
-                return AppHelper.JsonSerializer<ProductCategory>(m_model);
+                return AppHelper.JsonSerializer<ProductCategory>(category);
             }
             return "";
         }
