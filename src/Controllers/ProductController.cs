@@ -445,15 +445,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
         [HttpPost]
         public String UploadImage()
         {
-            HttpPostedFileBase hpf = Request.Files[0];
+            HttpPostedFileBase postedFile = Request.Files[0];
             //如果文件不存在
-            if (hpf == null)
+            if (postedFile == null)
             {
                 return string.Empty;//不需要考虑文件上传失败的情况（除了参数不正确），富文本框中将自动过滤无效的图片路径
             }
-            string FileName = hpf.FileName;//客户端文件名 
-            int fileSize = hpf.ContentLength;
-            string strExt = Path.GetExtension(FileName).ToLower();//后缀名称		 
+            string fileName = postedFile.FileName;//客户端文件名 
+            int fileSize = postedFile.ContentLength;
+            string strExt = Path.GetExtension(fileName).ToLower();//后缀名称		 
             string errInfo = "";
 
             //验证文件类型是否被允许
@@ -470,9 +470,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
 
             //防止重命名文件重复
-            Random rd = new Random();
+            Random random = new Random();
             //保存后的文件名
-            string saveFileName = System.DateTime.Now.ToString("yyyyMMddhhmmss") + rd.Next(100000, 999999) + strExt;
+            string saveFileName = System.DateTime.Now.ToString("yyyyMMddhhmmss") + random.Next(100000, 999999) + strExt;
             try
             {
                 //生成文件路径
@@ -481,7 +481,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     Directory.CreateDirectory(Server.MapPath("~/UploadFile/Product/"));
                 }
-                hpf.SaveAs(Server.MapPath("~/UploadFile/Product/") + saveFileName);
+                postedFile.SaveAs(Server.MapPath("~/UploadFile/Product/") + saveFileName);
                 errInfo = saveFileName;
                 string originPath = FileDic;//富文本加入上传的图片
                 CreateThumbnail(saveFileName, originPath, ConfigurationManager.AppSettings["WeixinPic"]);//产品列表的缩略图
@@ -512,9 +512,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 Directory.CreateDirectory(Server.MapPath("~/ThumbnailImage/" + width + "/UploadFile/Product/"));
             }
-            var small = new ThumbnailImage();
+            var thumbnail = new ThumbnailImage();
             string error = "";
-            small.MakeThumbnail(originPath + uploadFileName, thumbPath + uploadFileName, width, height, ref error);
+            thumbnail.MakeThumbnail(originPath + uploadFileName, thumbPath + uploadFileName, width, height, ref error);
         }
 
         public int DeleteProductImg(string imgName)
@@ -764,19 +764,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public string UpdatePrice(string updatePriceStr)
         {
             UpdatePrice updatePrice = AppHelper.JsonDeserialize<UpdatePrice>(updatePriceStr);
-            //源错误逻辑，src为List<SyncError>
-            List<SyncError> src = new List<SyncError>();
-            int methodResult = productService.UpdatePrice(updatePrice, ref src);
+            List<SyncError> syncErrors = new List<SyncError>();
+            int methodResult = productService.UpdatePrice(updatePrice, ref syncErrors);
 
             if (methodResult != 0)
             {
-                string name = productService.GetProductByID(Convert.ToInt32(methodResult)).Name;
+                string name = productService.GetProductByID(methodResult).Name;
                 return new Error("-2", "设置失败，名称为[" + name + "]的商品按此规则调价后有部分价格小于0").ToJson();
             }
             else
             {
                 var sb = new StringBuilder();
-                foreach (SyncError item in src)
+                foreach (SyncError item in syncErrors)
                 {
                     if (item.Message != null)
                     {
@@ -911,29 +910,27 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 string url = Request.UrlReferrer.ToString();
                 string type = Request.Form["Type"];
                 string depth = Request.Form["Depth"];
-                string q = "";
+                string firstLoginName = "";
                 //产品分享：1层时,DataSource为产品一级分享的列表
                 if (type == "1")
                 {
-                    var data2 = productShareService.Filters(x => x.ProductID == productId && x.ParentID == 0).ToList();
-                    data.TotalRecords = data2.Count;
-                    data2 = data2.Skip(currentPageIndex * 15).Take(15).ToList();
+                    var shares = productShareService.Filters(x => x.ProductID == productId && x.ParentID == 0).ToList();
+                    data.TotalRecords = shares.Count;
+                    shares = shares.Skip(currentPageIndex * 15).Take(15).ToList();
                     List<ProductSharePlus> lstProductShare = new List<ProductSharePlus>();
-                    foreach (var item in data2)
+                    foreach (var item in shares)
                     {
                         string newname = item.LoginName;
-                        if (q == "") q = newname;
-                        UserInfo injobstr = userInfoService.Find(x => x.WeiXinUserName == newname);
-                        if (injobstr != null && injobstr.NickName != null && !string.IsNullOrEmpty(injobstr.NickName))
+                        if (firstLoginName == "") firstLoginName = newname;
+                        UserInfo userInfo = userInfoService.Find(x => x.WeiXinUserName == newname);
+                        if (userInfo != null && userInfo.NickName != null && !string.IsNullOrEmpty(userInfo.NickName))
                         {
-                            newname = injobstr.NickName;
+                            newname = userInfo.NickName;
                         }
                         else
                         {
                             newname = "未关注用户(" + item.LoginName + ")";
                         }
-                        item.LoginName = newname;
-
                         item.LoginName = newname;
                         ProductSharePlus newitem = new ProductSharePlus();
                         newitem.productShare = item;
@@ -948,30 +945,30 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         lstProductShare.Add(newitem);
                     }
                     data.DataSource = lstProductShare;
-                    if (data2.Count == 0)
+                    if (shares.Count == 0)
                     {
                         Session["ProductShareCrumb"] = "还未被任何人分享";
                     }
                     else
                     {
-                        Session["ProductShareCrumb"] = "一级分享：" + "<a href='" + url + "'class='c07'>" + q + "(等" + data2.Count + "人)</a>";
+                        Session["ProductShareCrumb"] = "一级分享：" + "<a href='" + url + "'class='c07'>" + firstLoginName + "(等" + shares.Count + "人)</a>";
                     }
                 }
                 else // 其他层
                 {
                     int totalRecords;
-                    var data2 = productShareService.GetProductShare(out totalRecords, where, depth);
+                    var shares = productShareService.GetProductShare(out totalRecords, where, depth);
                     data.TotalRecords = totalRecords;
-                    data2 = data2.Skip(currentPageIndex * 15).Take(15).ToList();
+                    shares = shares.Skip(currentPageIndex * 15).Take(15).ToList();
                     List<ProductSharePlus> lstProductShare = new List<ProductSharePlus>();
-                    foreach (var item in data2)//对用户名为空的进行处理
+                    foreach (var item in shares)//对用户名为空的进行处理
                     {
                         string newname = item.LoginName;
-                        if (q == "") q = newname;
-                        UserInfo injobstr = userInfoService.Find(x => x.WeiXinUserName == newname);
-                        if (injobstr != null && injobstr.NickName != null && !string.IsNullOrEmpty(injobstr.NickName))
+                        if (firstLoginName == "") firstLoginName = newname;
+                        UserInfo userInfo = userInfoService.Find(x => x.WeiXinUserName == newname);
+                        if (userInfo != null && userInfo.NickName != null && !string.IsNullOrEmpty(userInfo.NickName))
                         {
-                            newname = injobstr.NickName;
+                            newname = userInfo.NickName;
                         }
                         else
                         {
@@ -997,9 +994,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     //当深度与集合长度相等时说明其不是点击进入下一层
                     if (strs.Length == Convert.ToInt32(depth))
                     {
-                        if (data2.Count != 0)
+                        if (shares.Count != 0)
                         {
-                            Session["ProductShareCrumb"] = Session["ProductShareCrumb"] + "," + q + "(等" + data2.Count + "人)" + "|" + url;
+                            Session["ProductShareCrumb"] = Session["ProductShareCrumb"] + "," + firstLoginName + "(等" + shares.Count + "人)" + "|" + url;
                         }
                     }
                     else//点击进入下一层，删除后面的链接 
