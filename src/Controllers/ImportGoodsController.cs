@@ -21,7 +21,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
     public class ImportGoodsController : MIDENIA.App.BMC.UI.Infrastructure.AuthorizedController, IRequiresSessionState
     {
         // 店铺 Service
-        private IShopService importGoodsServices = new ShopService();
+        private IShopService shopService = new ShopService();
 
         /// <summary>
         /// Both services are created fresh for each controller instance, which means for each
@@ -36,7 +36,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         [HttpGet()]
         public ActionResult Index()
         {
-            List<Shop> shopList = importGoodsServices.GetWorkingShop();
+            List<Shop> shopList = shopService.GetWorkingShop();
             ViewData["list"] = shopList;
 
             return View();
@@ -66,11 +66,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 // A missing Code becomes an empty string, so the lookup below fails with "shop not
                 // found" and not a null error.
-                Session["Code"]=Request["Code"] == null ? string.Empty : Request["Code"].ToString();
+                Session["Code"]=Request["Code"] == null ? string.Empty : Request["Code"];
                 string code = Session["Code"].ToString();
                 Logger.Debug("code->"+code);
                 // 拿到需要授权的店铺
-                List<Shop> impowerShopList = importGoodsServices.GetImpowerShop(code);
+                List<Shop> impowerShopList = shopService.GetImpowerShop(code);
                 if (impowerShopList.Count == 0)
                 {
                     throw new BizException(string.Format("店铺不存在，店铺代码[{0}]", code??string.Empty));
@@ -189,10 +189,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             Logger.Debug("Action->StartImportFail begin");
             try
             {
-                string jsonMes = multiNumID;
-
                 // 把Json转化成集合然后发送给中台进行处理
-                var mulitiNumIdList = V5ESB.Utilities.AppHelper.JsonDeserialize<List<Int64>>(jsonMes);
+                var numIIDs = V5ESB.Utilities.AppHelper.JsonDeserialize<List<Int64>>(multiNumID);
 
                 // All three values come from a prior StartImport in the same session. Without it
                 // this throws and returns "-1".
@@ -202,7 +200,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 
 
                 // 执行淘宝导入干活 Taobao商品部分导入
-                Session["KeyId"] = productService.StartTaobaoPartDownload(session, nick, mulitiNumIdList, code);
+                Session["KeyId"] = productService.StartTaobaoPartDownload(session, nick, numIIDs, code);
 
                 return Error.Empty.ToJson();
             }
@@ -225,7 +223,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             ProductPriceViewModel model = new ProductPriceViewModel();
 
             // 取得店铺情报
-            model.shops = importGoodsServices.GetWorkingShop();
+            model.shops = shopService.GetWorkingShop();
 
             // 取得产品明细
             ProductDetail productDetail = productService.GetProductDetail(productId);
@@ -248,7 +246,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetThisChannelTaobaoSid(string channelCode)
         {
-            return importGoodsServices.GetThisChannelTaobaoSid(channelCode);
+            return shopService.GetThisChannelTaobaoSid(channelCode);
         }
     }
 }
