@@ -146,17 +146,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
 
             List<MIDENIA.MetaData.Product.Model.Product> products = new List<MIDENIA.MetaData.Product.Model.Product>();
-            MIDENIA.MetaData.Product.Model.Product prodTemp = new MIDENIA.MetaData.Product.Model.Product();
+            MIDENIA.MetaData.Product.Model.Product product = new MIDENIA.MetaData.Product.Model.Product();
             //取出有效的dentity(除了已经下架的)
             List<ItemInChannel> itemInChannels =itemInChannelsService.Filter(x => x.ChannelCode == "C002"&&x.Status!=0);
 
             var productIDs = itemInChannels.Select(x => x.ProductID).ToList();
-            foreach (var productID1 in productIDs)
+            foreach (var itemProductID in productIDs)
             {
-                prodTemp = productService.Find(x => x.ID == productID1&&x.IsDel==false);
-                if (prodTemp != null)
+                product = productService.Find(x => x.ID == itemProductID&&x.IsDel==false);
+                if (product != null)
                 {
-                    products.Add(prodTemp);
+                    products.Add(product);
                 }
             }
 
