@@ -108,7 +108,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             // 102400 bytes is 100 × 1024, which matches the 100KB message.
             int maxSize = 102400;//单图大小不能大于100KB
             // Only the first posted file is handled, and a request with no file fails here.
-            var file = Request.Files[0] as HttpPostedFileBase;
+            var file = Request.Files[0];
             int filesize = file.ContentLength;
             if (filesize > maxSize)
             {
