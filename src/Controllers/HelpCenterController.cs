@@ -27,11 +27,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult HelpCenterGroupEdit()
         {
             string channelCode = Request["appCode"];
-            ISysGroupService sysGrouprepository = new SysGroupService();
-            var sysGroup = sysGrouprepository.Find(x=>x.Type == "L" && x.ParentID == 0 && x.ChannelCode == channelCode);
+            ISysGroupService sysGroupService = new SysGroupService();
+            var sysGroup = sysGroupService.Find(x=>x.Type == "L" && x.ParentID == 0 && x.ChannelCode == channelCode);
             if(sysGroup != null)
             {
-                List<SysGroup> sysGroups = sysGrouprepository.Filter(x=>x.Type == "L" && x.ParentID == sysGroup.ID).OrderByDescending(x=>x.SortOrder).ToList();
+                List<SysGroup> sysGroups = sysGroupService.Filter(x=>x.Type == "L" && x.ParentID == sysGroup.ID).OrderByDescending(x=>x.SortOrder).ToList();
                 ViewData["sysGroups"] = sysGroups;
             }
             else
@@ -89,9 +89,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
 	       addIndexHelpStr = addIndexHelpStr.Substring(0,addIndexHelpStr.Length - 1);
             }
             string modifiedBy = GetCurrentUser().UserCode;
-            ISysGroupService sysGrouprepository = new SysGroupService();
-            var sysGroup = sysGrouprepository.Find(x => x.Type == "L" && x.ParentID == 0 && x.ChannelCode == channelCode);
-            int msg = sysGrouprepository.GroupEdit(delList,addSortOrderStr, addIndexHelpStr, sysGroup.ID, modifiedBy);
+            ISysGroupService sysGroupService = new SysGroupService();
+            var sysGroup = sysGroupService.Find(x => x.Type == "L" && x.ParentID == 0 && x.ChannelCode == channelCode);
+            int msg = sysGroupService.GroupEdit(delList,addSortOrderStr, addIndexHelpStr, sysGroup.ID, modifiedBy);
             if(msg > 0)
             {
                 return Content("ok");
@@ -108,15 +108,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             string channelCode = Request["appCode"];
             ViewData["channelCode"] = channelCode;
-            ISysGroupService sysGrouprepository = new SysGroupService();
-            var sysGroup = sysGrouprepository.Find(x => x.ParentID == 0 && x.Type == "L" && x.ChannelCode == channelCode);
-            List<SysGroup> sysGroups = sysGrouprepository.Filter(x => sysGroup != null && x.ParentID == sysGroup.ID).ToList();
+            ISysGroupService sysGroupService = new SysGroupService();
+            var sysGroup = sysGroupService.Find(x => x.ParentID == 0 && x.Type == "L" && x.ChannelCode == channelCode);
+            List<SysGroup> sysGroups = sysGroupService.Filter(x => sysGroup != null && x.ParentID == sysGroup.ID).ToList();
             ViewData["sysGroups"] = sysGroups;
-            IArticleGroupService articlegrouprepository = new ArticleGroupService();
+            IArticleGroupService articleGroupService = new ArticleGroupService();
             string returnStrs = "";
             foreach (var item in sysGroups)
             {
-                returnStrs += item.ID + "," + articlegrouprepository.Filter(x => x.SysGroupID == item.ID).Count.ToString() + "|";
+                returnStrs += item.ID + "," + articleGroupService.Filter(x => x.SysGroupID == item.ID).Count.ToString() + "|";
             }
             if(returnStrs.Length > 0)
             {
@@ -124,11 +124,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             }
             ViewData["returnStrs"] = returnStrs;
             var sysGroupIDs = sysGroups.Select(x => x.ID);
-            ViewData["AllCount"] = articlegrouprepository.Filter(x => sysGroupIDs.Contains(x.SysGroupID)).Count();
-            var sysGroupIndex = sysGrouprepository.Find(x => x.Type == "L" && x.ParentID == 0 && x.ChannelCode == channelCode);
+            ViewData["AllCount"] = articleGroupService.Filter(x => sysGroupIDs.Contains(x.SysGroupID)).Count();
+            var sysGroupIndex = sysGroupService.Find(x => x.Type == "L" && x.ParentID == 0 && x.ChannelCode == channelCode);
             if(sysGroupIndex != null)
             {
-                List<SysGroup> sysGroupEdits = sysGrouprepository.Filter(x => x.Type == "L" && x.ParentID == sysGroupIndex.ID).OrderByDescending(x=>x.SortOrder).ToList();
+                List<SysGroup> sysGroupEdits = sysGroupService.Filter(x => x.Type == "L" && x.ParentID == sysGroupIndex.ID).OrderByDescending(x=>x.SortOrder).ToList();
                 ViewData["sysGroupEdits"] = sysGroupEdits;
             }
             else
@@ -158,11 +158,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 articleIDs = AppHelper.JsonDeserialize<List<int>>(IDs);
             }
-            IArticleService articlerepository = new ArticleService();
+            IArticleService articleService = new ArticleService();
             int msg = 0;
             if(articleIDs.Count()>0)
             {
-                msg = articlerepository.RemoveArticleForHelperCenter(articleIDs);
+                msg = articleService.RemoveArticleForHelperCenter(articleIDs);
             }
             if (msg > 0)
             {
@@ -183,10 +183,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string Where = Request["Where"];
             string Groups = Request["Groups"];
             string channelCode = Request["appCode"];
-            IArticleGroupService articlegrouprepository = new ArticleGroupService();
+            IArticleGroupService articleGroupService = new ArticleGroupService();
             var pagelist = new PagedList<HelpDoc>();
             pagelist.CurrentPageIndex = CurrentPageIndex;
-            pagelist.DataSource = articlegrouprepository.GetArticleGroupList(Where, Groups, pageSize, CurrentPageIndex, out totalRecord);
+            pagelist.DataSource = articleGroupService.GetArticleGroupList(Where, Groups, pageSize, CurrentPageIndex, out totalRecord);
             pagelist.TotalRecords = totalRecord;
             pagelist.PagesNumber = pagelist.DataSource.Count();
             return PartialView("HelperCenterView", pagelist);
@@ -197,8 +197,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult AddHelpCenter()
         {
             string channelCode = Request["appCode"];
-            ISysGroupService sysGrouprepository = new SysGroupService();
-            var sysGroupAdds = sysGrouprepository.Filter(x => x.Type == "L" && x.ParentID != 0 && x.ChannelCode == channelCode);
+            ISysGroupService sysGroupService = new SysGroupService();
+            var sysGroupAdds = sysGroupService.Filter(x => x.Type == "L" && x.ParentID != 0 && x.ChannelCode == channelCode);
             ViewData["sysGroups"] = sysGroupAdds;
             return View();
         }
@@ -226,7 +226,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 	         return Content("error");
             }
             User user = GetCurrentUser();
-            IArticleService articlerepository = new ArticleService();
+            IArticleService articleService = new ArticleService();
             Article article = new Article();
             {
                 article.Author = "";
@@ -253,7 +253,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                      articlegroup.Title = title;
                      articlegroup.Author = "";
             };
-            int msg = articlerepository.AddArticle(article, articlegroup);
+            int msg = articleService.AddArticle(article, articlegroup);
             if(msg > 0)
             {
                 return Content("ok");
@@ -277,11 +277,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 articleID = Convert.ToInt32(Request["articleID"]);
             }
-            IArticleService artilcerepository = new ArticleService();
+            IArticleService articleService = new ArticleService();
 
-            IArticleGroupService articlegrouprespository = new ArticleGroupService();
-            Article article = artilcerepository.Find(x => x.ID == articleID);
-            ArticleGroup articleGroup = articlegrouprespository.Find(x => x.ArticleID == articleID);
+            IArticleGroupService articleGroupService = new ArticleGroupService();
+            Article article = articleService.Find(x => x.ID == articleID);
+            ArticleGroup articleGroup = articleGroupService.Find(x => x.ArticleID == articleID);
             ViewData["article"] = article;
             ViewData["sortOrder"] = articleGroup.SortOrder;
             return View();
@@ -307,18 +307,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 sortOrder = Convert.ToInt32(Request["sortOrder"]);
             }
             User user = GetCurrentUser();
-            IArticleService artilcerepository = new ArticleService();
-            Article article = artilcerepository.Find(x => x.ID == articleID);
+            IArticleService articleService = new ArticleService();
+            Article article = articleService.Find(x => x.ID == articleID);
             article.DateModified = DateTime.Now;
             article.ModifiedBy = user.UserCode;
             article.Title = title;
             article.Content = content;
-            IArticleGroupService articlegrouprespository = new ArticleGroupService();   
-            ArticleGroup articleGroup = articlegrouprespository.Find(x => x.ArticleID == articleID);
+            IArticleGroupService articleGroupService = new ArticleGroupService();   
+            ArticleGroup articleGroup = articleGroupService.Find(x => x.ArticleID == articleID);
             articleGroup.DateModified = DateTime.Now;
             articleGroup.SortOrder = sortOrder;
             articleGroup.ModifiedBy = user.UserCode;
-            int msg = artilcerepository.ModifyArticle(article, articleGroup);
+            int msg = articleService.ModifyArticle(article, articleGroup);
             if (msg > 0)
             {
                 return Content("ok");
