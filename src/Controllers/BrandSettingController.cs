@@ -112,11 +112,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult BrandSettingEdit()
         {
             int articleID = Convert.ToInt32(Request["articleID"]);
-            IArticleService service = new ArticleService();
-            MIDENIA.MetaData.DRP.Model.Article article = service.Find(x => x.ID == articleID);
+            IArticleService articleService = new ArticleService();
+            MIDENIA.MetaData.DRP.Model.Article article = articleService.Find(x => x.ID == articleID);
 
-            IImageGroupService service2 = new ImageGroupService();
-            ImageGroup imgGroup = article == null ? null : service2.Find(x => x.Title == article.Title);
+            IImageGroupService imageGroupService = new ImageGroupService();
+            ImageGroup imgGroup = article == null ? null : imageGroupService.Find(x => x.Title == article.Title);
             if (article != null)
             {
                 ViewData["brandName"] = article.Title;
@@ -143,20 +143,20 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 currUser = Session["User"] as User;
             }
-            IArticleService service = new ArticleService();
-            var article = service.Find(x => x.ID == articleID);
+            IArticleService articleService = new ArticleService();
+            var article = articleService.Find(x => x.ID == articleID);
             article.Content = content;
             article.DateModified = DateTime.Now;
             article.ModifiedBy = currUser.UserCode;
 
-            IArticleGroupService service1 = new ArticleGroupService();
-            var articleGroup = service1.Find(x => x.ArticleID == articleID);
+            IArticleGroupService articleGroupService = new ArticleGroupService();
+            var articleGroup = articleGroupService.Find(x => x.ArticleID == articleID);
             articleGroup.DateModified = DateTime.Now;
             articleGroup.ModifiedBy = currUser.UserCode;
             articleGroup.Title = brandName;
 
-            IImageGroupService service2 = new ImageGroupService();
-            var imageGroup = service2.Find(x => x.Title == article.Title);
+            IImageGroupService imageGroupService = new ImageGroupService();
+            var imageGroup = imageGroupService.Find(x => x.Title == article.Title);
             imageGroup.DateModified = DateTime.Now;
             imageGroup.ImageUrl = imgUrl;
             imageGroup.ModifiedBy = currUser.UserCode;
@@ -164,7 +164,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             article.Title = brandName;
 
-            if (service.ModifyArticle(article, articleGroup, imageGroup) > 0)
+            if (articleService.ModifyArticle(article, articleGroup, imageGroup) > 0)
             {
                 return Content("ok");
             }
@@ -229,8 +229,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 str = "图片大小不能超过500KB";
                 return Content(str);
             }
-            Random rd = new Random();
-            string palIconName = DateTime.Now.ToString("yyyyMMddhhmmss") + rd.Next(100000, 999999) + FileExtension;
+            Random random = new Random();
+            string saveFileName = DateTime.Now.ToString("yyyyMMddhhmmss") + random.Next(100000, 999999) + FileExtension;
             try
             {
 
@@ -239,9 +239,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     Directory.CreateDirectory(Server.MapPath("~/UploadFile/BandSetting/"));
                 }
-                file.SaveAs(Server.MapPath("~/UploadFile/BandSetting/") + palIconName);
+                file.SaveAs(Server.MapPath("~/UploadFile/BandSetting/") + saveFileName);
 
-                str = palIconName;
+                str = saveFileName;
                 return Content(str);
             }
             catch (Exception ex)
