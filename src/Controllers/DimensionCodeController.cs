@@ -36,9 +36,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 if (_DrpShop == null)
                 {
-                    var sysNo = Request["appCode"];
-                    OpenedService crmSystemConfigServ = new OpenedService();
-                    _DrpShop = crmSystemConfigServ.GetOpenedByCode(sysNo);
+                    var appCode = Request["appCode"];
+                    OpenedService openedService = new OpenedService();
+                    _DrpShop = openedService.GetOpenedByCode(appCode);
                     if (_DrpShop == null)
                     {
                         Logger.Debug("-------------->/DimensionCode/。。。 没有配置基础信息");
@@ -54,9 +54,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
         public ActionResult DimensionCodesPrintPage()
         {
-            var shopId = DrpShop.Code;
+            var shopCode = DrpShop.Code;
             // Printing is allowed only for shop C001; other shops get an exception.
-            if (shopId != "C001")
+            if (shopCode != "C001")
             {
                 throw new Exception("------------->/DimensionCode/DimensionCodesPrintPage 非微商城打印二维码");
             }
@@ -87,10 +87,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult GetDimensionCodes()
         {
             var productDetailID = Convert.ToInt32( Request["productDetailID"]);
-            OpenedService crmSystemConfigServ = new OpenedService();
+            OpenedService openedService = new OpenedService();
             // Quick-buy codes always point at shop C001's site, not the shop from appCode.
-            var Opened = crmSystemConfigServ.GetOpenedByCode("C001");
-            var linkUrl = Opened.Path;
+            var opened = openedService.GetOpenedByCode("C001");
+            var linkUrl = opened.Path;
             ThoughtWorks.QRCode.Codec.QRCodeEncoder qrCodeEncoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
             // Scale 4 makes each module 4 pixels wide; version 0 lets the encoder pick the
             // smallest version the text fits.
@@ -98,10 +98,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             qrCodeEncoder.QRCodeVersion = 0;
             qrCodeEncoder.QRCodeErrorCorrect = ThoughtWorks.QRCode.Codec.QRCodeEncoder.ERROR_CORRECTION.M;//  设置二维码容错率
             var buyNumber = 1;
-            string linkurl = "";
-            linkurl = linkUrl + "cart.aspx?act=fastbuy&TureProductId=" + productDetailID + "&BuyNumber=" + buyNumber + "&Type=1";
-            var encodeStr = linkurl;
-            System.Drawing.Bitmap image = qrCodeEncoder.Encode(encodeStr);
+            string fastBuyUrl = linkUrl + "cart.aspx?act=fastbuy&TureProductId=" + productDetailID + "&BuyNumber=" + buyNumber + "&Type=1";
+            System.Drawing.Bitmap image = qrCodeEncoder.Encode(fastBuyUrl);
             MemoryStream ms = new MemoryStream();//内存流，存储二进制序列
             // The image is encoded to GIF in memory, and the bytes are written out as a file
             // result.
@@ -122,19 +120,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
             // passed to the encoder.
             if (linkUrl == null)
             {
-                OpenedService crmSystemConfigServ = new OpenedService();
-                var Opened = crmSystemConfigServ.GetOpenedByCode("C001");
+                OpenedService openedService = new OpenedService();
+                var opened = openedService.GetOpenedByCode("C001");
 
-                linkUrl = Opened.Path;
+                linkUrl = opened.Path;
             }
             ThoughtWorks.QRCode.Codec.QRCodeEncoder qrCodeEncoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
             qrCodeEncoder.QRCodeScale = 4;
             qrCodeEncoder.QRCodeVersion = 0;
             qrCodeEncoder.QRCodeErrorCorrect = ThoughtWorks.QRCode.Codec.QRCodeEncoder.ERROR_CORRECTION.M;//  设置二维码容错率
-            string linkurl = "";
-            linkurl = linkUrl;
-            var encodeStr = linkurl;
-            System.Drawing.Bitmap image = qrCodeEncoder.Encode(encodeStr);
+            System.Drawing.Bitmap image = qrCodeEncoder.Encode(linkUrl);
             MemoryStream ms = new MemoryStream();//内存流，存储二进制序列
             image.Save(ms, System.Drawing.Imaging.ImageFormat.Gif);//将图片转化成二进制数据
             image.Dispose();
