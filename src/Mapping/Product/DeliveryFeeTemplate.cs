@@ -28,16 +28,16 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                 df.StartStandard = template.StartStandard;
                 df.TemplateID = template.DeliveryTemplateID;
 
-                string[] arr = template.Destination.Split(',');
-                var des = new StringBuilder();
-                for (int i = 0; i < arr.Length; i++)
+                string[] areaIDs = template.Destination.Split(',');
+                var destinationNames = new StringBuilder();
+                for (int i = 0; i < areaIDs.Length; i++)
                 {
-                    long areaID = long.Parse(arr[i]);
+                    long areaID = long.Parse(areaIDs[i]);
                     Area areaModel = areaService.GetArea(areaID);
-                    des.Append(areaModel.Name + "、");
+                    destinationNames.Append(areaModel.Name + "、");
 
                 }
-                df.DestinationName = des.ToString().TrimEnd('、');
+                df.DestinationName = destinationNames.ToString().TrimEnd('、');
 
 
                 lst.Add(df);

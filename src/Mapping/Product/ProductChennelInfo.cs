@@ -23,7 +23,7 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
         public static List<ProductChennelInfoModel> ConvertToProductChennelInfoModelList(ProductView productViewObj)
         {
             //初始化返回对象
-            var PciModelList = new List<ProductChennelInfoModel>();
+            var channelInfoModels = new List<ProductChennelInfoModel>();
 
             // The shop service is only used to look up display titles for channels that appear in
             // the counts below.
@@ -68,7 +68,7 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                 var itemInChannel = new ItemInChannelRepository().Filter(i=>i.ProductID==productViewObj.Product.ID&&!i.IsDel&&i.ChannelCode== productChannelInfoModel.ChannelCode).FirstOrDefault();
                 // Only status 1 is shown as listed (state 1); a missing item or any other status
                 // gives state 0.
-                if (itemInChannel != null && (itemInChannel as ItemInChannel).Status == 1)
+                if (itemInChannel != null && itemInChannel.Status == 1)
                 {
                     productChannelInfoModel.State = 1;
                 }
@@ -117,10 +117,10 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                 // If no row matched the channel, both bounds stay 0 and the range reads "0~0";
                 // prices use the current culture's decimal format.
                 productChannelInfoModel.PriceRange = salePriceMin + "~" + salePriceMax;
-                PciModelList.Add(productChannelInfoModel);
+                channelInfoModels.Add(productChannelInfoModel);
             }
 
-            return PciModelList;
+            return channelInfoModels;
         }
 
     }

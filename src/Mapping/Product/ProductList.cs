@@ -65,10 +65,10 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                 }
 
                 result.SelllingShop = codeList.TrimEnd(',');
-                var SellingProductInShopDic = _productService.GetItemInChannelInfoList(item.ID);
+                var namesByChannel = _productService.GetItemInChannelInfoList(item.ID);
 
-                Dictionary<string, string> SellingProductInShopDic2 = new Dictionary<string, string>();
-                foreach (var sp in SellingProductInShopDic)
+                Dictionary<string, string> namesByShop = new Dictionary<string, string>();
+                foreach (var sp in namesByChannel)
                 {
                     // Each entry needs a shop name lookup, so this makes one service call per
                     // selling channel.
@@ -78,10 +78,10 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                     if (channelname != "")
                     {
                         // If two channel codes resolve to the same shop name, the later one is kept.
-                        SellingProductInShopDic2[channelname] = sp.Value;
+                        namesByShop[channelname] = sp.Value;
                     }
                 }
-                result.SellingProductInShop = SellingProductInShopDic2;
+                result.SellingProductInShop = namesByShop;
                 /* 售价范围 */
                 if (channelCode == "PLATFORM")
                 {
@@ -99,25 +99,25 @@ namespace MIDENIA.App.BMC.UI.Mapping.Product
                         // the product details, not from the channel item.
                         if (channelCode == "C002")
                         {
-                            var mp = new ProductDetailRepository().Filter(pd => pd.ProductID == itemInChannel.ProductID && !string.IsNullOrEmpty(pd.MarketPrice)).Select(pd => pd.MarketPrice);
+                            var marketPrices = new ProductDetailRepository().Filter(pd => pd.ProductID == itemInChannel.ProductID && !string.IsNullOrEmpty(pd.MarketPrice)).Select(pd => pd.MarketPrice);
                             var lstPrice = new List<decimal>();
-                            foreach (var p in mp)
+                            foreach (var p in marketPrices)
                             {
                                 // Each market price may be a single value or "min~max"; every part
                                 // must parse as a decimal in the current culture or Parse throws.
-                                var mpdou = p.Split('~');
-                                foreach (var pp in mpdou)
+                                var priceParts = p.Split('~');
+                                foreach (var part in priceParts)
                                 {
-                                    var price = decimal.Parse(pp);
+                                    var price = decimal.Parse(part);
                                     lstPrice.Add(price);
                                 }
                             }
                             // Without detail rows the list is empty, and the channel item's price
                             // gives both bounds.
-                            var mindou = lstPrice.DefaultIfEmpty(itemInChannel.SalesPrice).Min();
-                            var maxdou = lstPrice.DefaultIfEmpty(itemInChannel.SalesPrice).Max();
+                            var minPrice = lstPrice.DefaultIfEmpty(itemInChannel.SalesPrice).Min();
+                            var maxPrice = lstPrice.DefaultIfEmpty(itemInChannel.SalesPrice).Max();
                             // For example, details "10~20" and "15" give "10~20".
-                            result.SalesPrice = mindou + "~" + maxdou;
+                            result.SalesPrice = minPrice + "~" + maxPrice;
 
                         }
                         else if (channelCode == "C001")
