@@ -12,7 +12,7 @@ namespace MIDENIA.App.BMC.UI.Mapping.Category
         /// </summary>
         public static List<PropertiesViewModel> ConvertToPropertyModel(MetaData.Category.View.CategoryView view,  int mark)
         {
-            List<PropertiesViewModel> lp = new List<PropertiesViewModel>();
+            List<PropertiesViewModel> properties = new List<PropertiesViewModel>();
 
             if (mark == 0)
 
@@ -28,20 +28,20 @@ namespace MIDENIA.App.BMC.UI.Mapping.Category
                          if (cateProp.ParentID == 0 && cateProp.ID == cateListPropertyProp.PropertyID)
                          {
 
-                             PropertiesViewModel p1 = new PropertiesViewModel();
-                             p1.PropertyID = cateListPropertyProp.PropertyID;
-                             p1.PropertyName = cateProp.Name;
-                             p1.ParentID = cateProp.ParentID;
-                             p1.IsKeyProp = cateListPropertyProp.IsKeyProp;
-                             p1.IsSaleProp = cateListPropertyProp.IsSaleProp;
-                             p1.IsInputProp = cateListPropertyProp.IsInputProp;
-                             p1.IsEnumProp = cateListPropertyProp.IsEnumProp;
-                             p1.IsColorProp = cateListPropertyProp.IsColorProp;
-                             p1.IsItemProp = cateListPropertyProp.IsItemProp;
-                             p1.IsMust = cateListPropertyProp.IsMust;
-                             p1.IsMulti = cateListPropertyProp.IsMulti;
-                             p1.ChildTemplate = cateListPropertyProp.ChildTemplate;
-                             lp.Add(p1);
+                             PropertiesViewModel property = new PropertiesViewModel();
+                             property.PropertyID = cateListPropertyProp.PropertyID;
+                             property.PropertyName = cateProp.Name;
+                             property.ParentID = cateProp.ParentID;
+                             property.IsKeyProp = cateListPropertyProp.IsKeyProp;
+                             property.IsSaleProp = cateListPropertyProp.IsSaleProp;
+                             property.IsInputProp = cateListPropertyProp.IsInputProp;
+                             property.IsEnumProp = cateListPropertyProp.IsEnumProp;
+                             property.IsColorProp = cateListPropertyProp.IsColorProp;
+                             property.IsItemProp = cateListPropertyProp.IsItemProp;
+                             property.IsMust = cateListPropertyProp.IsMust;
+                             property.IsMulti = cateListPropertyProp.IsMulti;
+                             property.ChildTemplate = cateListPropertyProp.ChildTemplate;
+                             properties.Add(property);
                          }
                          
                      
@@ -66,20 +66,20 @@ namespace MIDENIA.App.BMC.UI.Mapping.Category
                         if (cateProp.ID == cateListPropertyProp.PropertyID)
                         {
 
-                            PropertiesViewModel p1 = new PropertiesViewModel();
-                            p1.PropertyID = cateListPropertyProp.PropertyID;
-                            p1.PropertyName = cateProp.Name;
-                            p1.ParentID = cateProp.ParentID;
-                            p1.IsKeyProp = cateListPropertyProp.IsKeyProp;
-                            p1.IsSaleProp = cateListPropertyProp.IsSaleProp;
-                            p1.IsInputProp = cateListPropertyProp.IsInputProp;
-                            p1.IsEnumProp = cateListPropertyProp.IsEnumProp;
-                            p1.IsColorProp = cateListPropertyProp.IsColorProp;
-                            p1.IsItemProp = cateListPropertyProp.IsItemProp;
-                            p1.IsMust = cateListPropertyProp.IsMust;
-                            p1.IsMulti = cateListPropertyProp.IsMulti;
-                            p1.ParentVID = cateProp.ParentVID;
-                            lp.Add(p1);
+                            PropertiesViewModel property = new PropertiesViewModel();
+                            property.PropertyID = cateListPropertyProp.PropertyID;
+                            property.PropertyName = cateProp.Name;
+                            property.ParentID = cateProp.ParentID;
+                            property.IsKeyProp = cateListPropertyProp.IsKeyProp;
+                            property.IsSaleProp = cateListPropertyProp.IsSaleProp;
+                            property.IsInputProp = cateListPropertyProp.IsInputProp;
+                            property.IsEnumProp = cateListPropertyProp.IsEnumProp;
+                            property.IsColorProp = cateListPropertyProp.IsColorProp;
+                            property.IsItemProp = cateListPropertyProp.IsItemProp;
+                            property.IsMust = cateListPropertyProp.IsMust;
+                            property.IsMulti = cateListPropertyProp.IsMulti;
+                            property.ParentVID = cateProp.ParentVID;
+                            properties.Add(property);
                         }
 
                     }
@@ -91,7 +91,7 @@ namespace MIDENIA.App.BMC.UI.Mapping.Category
             }
 
 
-            return lp;
+            return properties;
 
         }
 

@@ -8,12 +8,12 @@ namespace MIDENIA.App.BMC.UI.Mapping.Category
 
         public static List<SpecsViewModel> ConvertToSpecsModel(MetaData.Category.View.CategoryView view)
         {
-            var cateGory = view.CategoryBySpecs;
+            var categoryBySpecs = view.CategoryBySpecs;
             var specs = view.Specs;
 
             List<SpecsViewModel> listSpecs = new List<SpecsViewModel>();
 
-            foreach (var specProp in cateGory)
+            foreach (var specProp in categoryBySpecs)
             {
                 SpecsViewModel specsViewModel = new SpecsViewModel();
                 specsViewModel.SpecID = specProp.SpecID;

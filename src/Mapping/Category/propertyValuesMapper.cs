@@ -8,23 +8,23 @@ namespace MIDENIA.App.BMC.UI.Mapping.Category
     {
         public static List<PropertyValuesViewModel> ConvertToPropertyValuesModel(MetaData.Category.View.CategoryView view, long propertyID)
         {
-            List<PropertyValuesViewModel> lpv = new List<PropertyValuesViewModel>();
+            List<PropertyValuesViewModel> valueModels = new List<PropertyValuesViewModel>();
             var propertyValues = view.PropertyValues;
             foreach (var propertyValue in propertyValues)
             {
                 if (propertyValue.PropertyID == propertyID)
                 {
-                    PropertyValuesViewModel pv = new PropertyValuesViewModel();
-                    pv.PropertyID = propertyID;
-                    pv.PropertyValueID = propertyValue.ID;
-                    pv.ValueName = propertyValue.Name;
-                    pv.IsParent = propertyValue.IsParent;
-                    lpv.Add(pv);
+                    PropertyValuesViewModel valueModel = new PropertyValuesViewModel();
+                    valueModel.PropertyID = propertyID;
+                    valueModel.PropertyValueID = propertyValue.ID;
+                    valueModel.ValueName = propertyValue.Name;
+                    valueModel.IsParent = propertyValue.IsParent;
+                    valueModels.Add(valueModel);
                 }
 
             }
 
-            return lpv;
+            return valueModels;
 
         }
 
