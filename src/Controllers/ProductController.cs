@@ -48,10 +48,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             ViewData["shop"] = shopService.GetImpowerOpenedForProduct();
             ViewData["productLineInfo"] = productService.GetProductLineInfo();
 
-            SetOnSaleRequest setOnSaleRequestForJosn = new SetOnSaleRequest();
-            setOnSaleRequestForJosn.ChannelPriceRates = new List<ChannelPriceRate>();
-            setOnSaleRequestForJosn.ChannelPriceRates.Add(new ChannelPriceRate());
-            ViewData["priceTemplate"] = setOnSaleRequestForJosn.ToJson();
+            SetOnSaleRequest priceTemplateRequest = new SetOnSaleRequest();
+            priceTemplateRequest.ChannelPriceRates = new List<ChannelPriceRate>();
+            priceTemplateRequest.ChannelPriceRates.Add(new ChannelPriceRate());
+            ViewData["priceTemplate"] = priceTemplateRequest.ToJson();
 
             string appCode = Request["appCode"];
             appCode = appCode == null ? "" : appCode;
@@ -358,8 +358,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 productView.Product.TagID = 1;
 
                 int productIDInt = productService.SaveProduct(productView, foodSecurityInfo);
-                Regex myReg = new Regex(@"^\d+$");
-                if (myReg.IsMatch(productIDInt.ToString()))
+                Regex digits = new Regex(@"^\d+$");
+                if (digits.IsMatch(productIDInt.ToString()))
                 {
                     productService.PublishProduct(setOnSaleRequest, ref syncErrors);
                 }
