@@ -132,14 +132,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
 
             List<int> productInCategory_productIDs = new List<int>();
-            int categoryid=0;
+            int categoryIDInt=0;
             // "商品分类" is the dropdown's placeholder text, so it is treated as "no category".
             if (categoryID != "商品分类" && !string.IsNullOrEmpty(categoryID))
             {
                 //查询出分类下的产品
-                categoryid = Convert.ToInt32(categoryID);
+                categoryIDInt = Convert.ToInt32(categoryID);
                 productInCategory_productIDs =
-                    productInCategoryService.Filter(x => x.CategoryID == categoryid)
+                    productInCategoryService.Filter(x => x.CategoryID == categoryIDInt)
                         .Select(x => x.ProductID)
                         .ToList();
             }
