@@ -132,31 +132,31 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
 
             List<int> productInCategory_productIDs = new List<int>();
-            int categoryid=0;
+            int categoryIDInt=0;
             // "商品分类" is the dropdown's placeholder text, so it is treated as "no category".
             if (categoryID != "商品分类" && !string.IsNullOrEmpty(categoryID))
             {
                 //查询出分类下的产品
-                categoryid = Convert.ToInt32(categoryID);
+                categoryIDInt = Convert.ToInt32(categoryID);
                 productInCategory_productIDs =
-                    productInCategoryService.Filter(x => x.CategoryID == categoryid)
+                    productInCategoryService.Filter(x => x.CategoryID == categoryIDInt)
                         .Select(x => x.ProductID)
                         .ToList();
             }
 
 
             List<MIDENIA.MetaData.Product.Model.Product> products = new List<MIDENIA.MetaData.Product.Model.Product>();
-            MIDENIA.MetaData.Product.Model.Product prodTemp = new MIDENIA.MetaData.Product.Model.Product();
+            MIDENIA.MetaData.Product.Model.Product product = new MIDENIA.MetaData.Product.Model.Product();
             //取出有效的dentity(除了已经下架的)
             List<ItemInChannel> itemInChannels =itemInChannelsService.Filter(x => x.ChannelCode == "C002"&&x.Status!=0);
 
             var productIDs = itemInChannels.Select(x => x.ProductID).ToList();
-            foreach (var productID1 in productIDs)
+            foreach (var itemProductID in productIDs)
             {
-                prodTemp = productService.Find(x => x.ID == productID1&&x.IsDel==false);
-                if (prodTemp != null)
+                product = productService.Find(x => x.ID == itemProductID&&x.IsDel==false);
+                if (product != null)
                 {
-                    products.Add(prodTemp);
+                    products.Add(product);
                 }
             }
 
