@@ -193,7 +193,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetPropertyByCatoryID(string catoryID)
         {
-            MIDENIA.Portal.Taobao.Repositories.PropertyRepository1 repository = new PropertyRepository1();
+            MIDENIA.Portal.Taobao.Repositories.PropertyRepository repository = new PropertyRepository();
 
            var results= repository.GetPropertyValueByCategoryID(long.Parse(catoryID));
            string jsonData = JsonConvert.SerializeObject(results);

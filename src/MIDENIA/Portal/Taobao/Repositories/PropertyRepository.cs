@@ -5,7 +5,7 @@ using MIDENIA.MetaData.Category.Model;
 
 namespace MIDENIA.Portal.Taobao.Repositories
 {
-    public class PropertyRepository1 : Repository<PropertyValue>
+    public class PropertyRepository : Repository<PropertyValue>
     {
         /// <summary>
         /// 淘宝类目的所有属性值
