@@ -17,13 +17,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		{
 			List<Shop> list = this.shopService.GetTaoBaoShop();
 			base.ViewData["list"] = list;
-			string value = base.HttpContext.Request.Headers["Host"];
-			base.ViewData["host"] = value;
+			base.ViewData["host"] = base.HttpContext.Request.Headers["Host"];
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			foreach (Shop current in list)
 			{
-				string value2 = this.shopService.IsOutOfDate(current);
-				dictionary.Add(current.ChannelCode, value2);
+				dictionary.Add(current.ChannelCode, this.shopService.IsOutOfDate(current));
 			}
 			base.ViewData["outOfDate"] = dictionary;
 			return base.View();
@@ -31,9 +29,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		public string GenerateChannelCode()
 		{
 			base.Logger.Debug("GenerateChannelCode executed");
-			string text = this.shopService.GenerateChannelCode();
-			base.Logger.Debug(text);
-			return text;
+			string channelCode = this.shopService.GenerateChannelCode();
+			base.Logger.Debug(channelCode);
+			return channelCode;
 		}
 		public string DeleteShop(int shopID)
 		{
@@ -47,9 +45,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				string channelCode = this.shopService.GetShopByID(shopID).ChannelCode;
 				IProductService productService = new ProductService();
 				List<int> thisChannelProduct = productService.GetThisChannelProduct(channelCode);
-				foreach (int num in thisChannelProduct)
+				foreach (int productID in thisChannelProduct)
 				{
-					productService.DeleteProductByChannel(channelCode, num);
+					productService.DeleteProductByChannel(channelCode, productID);
 				}
 				result = MIDENIA.Framework.MetaData.Messaging.Error.Empty.ToJson();
 			}
@@ -64,12 +62,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		{
 			try
 			{
-				string text = base.Request.QueryString["access_token"];
-				string text2 = base.Request.QueryString["code"];
-				if (text != null)
+				string accessToken = base.Request.QueryString["access_token"];
+				string channelCode = base.Request.QueryString["code"];
+				if (accessToken != null)
 				{
 					Shop shop = new Shop();
-					shop.Session = text;
+					shop.Session = accessToken;
 					shop.Account = base.Request.QueryString["taobao_user_nick"];
 					shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
 					shop.R2_Expires_in = new long?(long.Parse(base.Request.QueryString["r2_expires_in"]));
@@ -78,7 +76,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 					shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
 					shop.Refresh_Token = base.Request.QueryString["refresh_token"];
 					shop.CreateData = new DateTime?(DateTime.Now);
-					shop.ChannelCode = text2;
+					shop.ChannelCode = channelCode;
 					this.shopService.UpdateShop(shop);
 				}
 			}
@@ -103,9 +101,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 		}
 		private void CreateShop()
 		{
-			string text = base.Request.QueryString["taobao_user_id"];
-			bool flag = this.shopService.HadImpowered(text);
-			if (flag)
+			string taobaoUserID = base.Request.QueryString["taobao_user_id"];
+			if (this.shopService.HadImpowered(taobaoUserID))
 			{
 				Shop shop = new Shop();
 				shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
@@ -113,21 +110,21 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				shop.Re_Expires_in = new long?(long.Parse(base.Request.QueryString["re_expires_in"]));
 				shop.W1_Expires_in = new long?(long.Parse(base.Request.QueryString["w1_expires_in"]));
 				shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
-				this.shopService.RecoveryShop(text, shop);
+				this.shopService.RecoveryShop(taobaoUserID, shop);
 				return;
 			}
-			string text2 = base.Request.QueryString["code"];
-			if (text2 == "C002")
+			string channelCode = base.Request.QueryString["code"];
+			if (channelCode == "C002")
 			{
-				text2 = "C003";
+				channelCode = "C003";
 			}
 			ShopView shopView = new ShopView();
 			shopView.Shop = new Shop();
 			CustomerShopService customerShopService = new CustomerShopService();
-			CustomerShop bySpecialAccount = customerShopService.GetCustomerShop(base.Request.QueryString["taobao_user_nick"], 0);
-			shopView.Shop.ChannelCode = text2;
+			CustomerShop customerShop = customerShopService.GetCustomerShop(base.Request.QueryString["taobao_user_nick"], 0);
+			shopView.Shop.ChannelCode = channelCode;
 			shopView.Shop.Account = base.Request.QueryString["taobao_user_nick"];
-			shopView.Shop.Title = bySpecialAccount.Title;
+			shopView.Shop.Title = customerShop.Title;
 			shopView.Shop.AreaInfo = string.Empty;
 			shopView.Shop.Address = string.Empty;
 			shopView.Shop.ZipCode = string.Empty;
