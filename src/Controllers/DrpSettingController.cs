@@ -199,8 +199,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 sb.Append("{\"id\":\"" + item.ID + "\",\"name\":\"" + item.Name + "\"},");
             }
 
-            string aa = sb.ToString().TrimEnd(',');
-            return "[" + aa + "]";
+            return "[" + sb.ToString().TrimEnd(',') + "]";
         }
 
 
@@ -340,7 +339,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             PaymentService Pay = new PaymentService();
 
-            Payment pa = Pay.GetPaymentByID(Convert.ToInt32(paymentId));
+            Payment pa = Pay.GetPaymentByID(paymentId);
 
             return Json(pa, JsonRequestBehavior.AllowGet);
         }
@@ -495,9 +494,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             EmailConfigService Email = new EmailConfigService();
 
-            EmailConfig pa = Email.GetEmailConfigByID(Convert.ToInt32(emailConfigId));
+            EmailConfig emailConfig = Email.GetEmailConfigByID(emailConfigId);
 
-            return Json(pa, JsonRequestBehavior.AllowGet);
+            return Json(emailConfig, JsonRequestBehavior.AllowGet);
 
         }
 
@@ -505,15 +504,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public string TestMessage()
         {
 
-            bool flag = IntoMail(Request.QueryString["Smtp"], Request.QueryString["LoginID"], Request.QueryString["LoginPass"], Request.QueryString["LoginID"], Request.QueryString["txtEmail"], "测试邮件", "测试邮件发送!", Convert.ToInt32(Request.QueryString["Port"]), false);
-            if (flag)
+            bool sent = SendMail(Request.QueryString["Smtp"], Request.QueryString["LoginID"], Request.QueryString["LoginPass"], Request.QueryString["LoginID"], Request.QueryString["txtEmail"], "测试邮件", "测试邮件发送!", Convert.ToInt32(Request.QueryString["Port"]), false);
+            if (sent)
             {
                 return "发送成功!";    
             }
             return "发送失败!";   
         }
 
-        private static bool IntoMail(string smtpserver, string userName, string pwd,
+        private static bool SendMail(string smtpserver, string userName, string pwd,
             string strfrom, string strto, string subj, string bodys, int SendPort, bool ssl)
         {
             try
