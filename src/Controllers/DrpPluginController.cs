@@ -120,9 +120,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     else
                         Where = shopInfo;
                 }
-                List<Shop_TaoBao> infolist = service.GetShop_TaoBao(out total, CurrentPageIndex * 15, ((CurrentPageIndex + 1) * 15), Where);
+                List<Shop_TaoBao> shops = service.GetShop_TaoBao(out total, CurrentPageIndex * 15, ((CurrentPageIndex + 1) * 15), Where);
 
-                list.DataSource = infolist;
+                list.DataSource = shops;
                 list.TotalRecords = total;
 
                 return PartialView("DrpInfoList", list);
