@@ -229,8 +229,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             IGradeService gradeService = new GradeService();
             var grade = gradeService.GetGrade(gradeId);
             // Default grades cannot be deleted one at a time; this is checked before Remove.
-            var IsDefault = grade.IsDefault;
-            if (IsDefault == true)
+            if (grade.IsDefault == true)
             {
                 return Content("is default");
             }

@@ -102,20 +102,20 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public string GetMembership(string id)
         {
-            int id2 = 0;
+            int customerID = 0;
             if (!string.IsNullOrEmpty(id))
             {
-                id2 = Convert.ToInt32(id);
+                customerID = Convert.ToInt32(id);
             }
             //通过用户ID 获取回购频率
-            CustomerReport customer = GetCustomer(id2);
+            CustomerReport customer = GetCustomer(customerID);
             int ConsumptionFrequency = 0;
             if (customer != null && customer.ConsumeTimes != 0)
             {
-                DateTime a = DateTime.Now;
-                DateTime b = customer.RegDate;
-                int time = (a.Year * 12 + a.Month) - (b.Year * 12 + b.Month);
-                ConsumptionFrequency = customer.ConsumeTimes / Math.Max(time, 1);
+                DateTime now = DateTime.Now;
+                DateTime regDate = customer.RegDate;
+                int months = (now.Year * 12 + now.Month) - (regDate.Year * 12 + regDate.Month);
+                ConsumptionFrequency = customer.ConsumeTimes / Math.Max(months, 1);
             }
             if (customer != null)
             {
@@ -293,8 +293,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
 
 
-            CustomerReport customer = _customerService.GetCustomerReportID(id);
-            return customer;
+            return _customerService.GetCustomerReportID(id);
         }
 
         /// <summary>
@@ -469,7 +468,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public ActionResult ModifyCashFlowsStatus(string Srt,string isNoOrYes)
         {
-            int status = 0;//默认 申请
+            int status = (int) CustomerCashFlowOperateStatus.UnderReview;//默认 申请
             if (isNoOrYes== "yes")
             {
                 status = (int) CustomerCashFlowOperateStatus.WithdrawSuccess;//成功
@@ -486,8 +485,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             //转集合
             var list = AppHelper.JsonDeserialize<List<string>>(Srt);
 
-            IList<CustomerCashFlow> sectionsList = GetCashFlowsList(list);
-            if (sectionsList.Count <= 0)
+            IList<CustomerCashFlow> pendingCashFlows = GetCashFlowsList(list);
+            if (pendingCashFlows.Count <= 0)
             {
                 //重复记录
                 return Content("repeat");
@@ -497,7 +496,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("用户没有登录，请先登录");
             }
-            foreach (var item in sectionsList)
+            foreach (var item in pendingCashFlows)
             {
                 item.Status = status;
 
@@ -528,11 +527,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public IList<CustomerCashFlow> GetCashFlowsList(IList<string> str)
         {
             List<CustomerCashFlow> list = new List<CustomerCashFlow>();
-            var cashFlows = new CustomerCashFlowService();
+            var cashFlowService = new CustomerCashFlowService();
             foreach (var item in str)
             {//分成单个id
                 var id = Convert.ToInt32(item);
-                var model = cashFlows.GetCustomerCashFlowById(id);
+                var model = cashFlowService.GetCustomerCashFlowById(id);
                 if (model.Status==(int)CustomerCashFlowOperateStatus.UnderReview)
                 {
                     list.Add(model);
@@ -559,20 +558,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
         public string GetAllCustomerAndShopName()
         {
-            var CustomerAndShopNameList = _customerService.GetAllCustomerAndShopName();
-            return AppHelper.JsonSerializer(CustomerAndShopNameList);
+            return AppHelper.JsonSerializer(_customerService.GetAllCustomerAndShopName());
         }
 
         public string GetOrderNumberAndCustomerAccount()
         {
-            var CustomerAndShopNameList = _OrderService.GetOrderNumberAndCustomerAccount();
-            return AppHelper.JsonSerializer(CustomerAndShopNameList);
+            return AppHelper.JsonSerializer(_OrderService.GetOrderNumberAndCustomerAccount());
         }
 
         public string GetCustomerCashAccount()
         {
-            var CustomerCashAccount = _CustomerCashFlowService.GetCustomerCashAccount();
-            return AppHelper.JsonSerializer(CustomerCashAccount);
+            return AppHelper.JsonSerializer(_CustomerCashFlowService.GetCustomerCashAccount());
         }
 
         /// <summary>
