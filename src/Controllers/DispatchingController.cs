@@ -100,8 +100,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public ActionResult GetLogisticsCompany(int companyId)
         {
-            var lc = _logisticsService.GetLogisticsCompany(companyId);
-            return Json(lc, JsonRequestBehavior.DenyGet);
+            var company = _logisticsService.GetLogisticsCompany(companyId);
+            return Json(company, JsonRequestBehavior.DenyGet);
         }
 
         /// <summary>
@@ -139,8 +139,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <returns></returns>
         public ActionResult GetMailAddRess(int mailAddRessId)
         {
-            var l=_logisticsService.GetLogisticsAddress(mailAddRessId);
-            return Json(l, JsonRequestBehavior.DenyGet);
+            var address=_logisticsService.GetLogisticsAddress(mailAddRessId);
+            return Json(address, JsonRequestBehavior.DenyGet);
         }
 
         /// <summary>
@@ -242,8 +242,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             
             try
             {
-                var aryRet1 = AppHelper.JsonDeserialize<List<string>>(srt);
-                _logisticsService.AllDeleteLogistics(aryRet1);
+                var ids = AppHelper.JsonDeserialize<List<string>>(srt);
+                _logisticsService.AllDeleteLogistics(ids);
                 return Error.Empty.ToJson();
             }
             catch (Exception ex)
@@ -474,9 +474,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
            
             try
             {
-                var aryRet1 = AppHelper.JsonDeserialize<List<string>>(srt);
+                var ids = AppHelper.JsonDeserialize<List<string>>(srt);
                 LogisticsCompanyService companyService= new LogisticsCompanyService();
-                return companyService.AllDeleteMailAddress(aryRet1);
+                return companyService.AllDeleteMailAddress(ids);
             }
             catch (Exception ex)
             {
@@ -606,8 +606,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 EnableInsurance = false;
             }
-            string InsuranceRate = Request["InsuranceRate"] ?? null;
-            string InsuranceFee = Request["InsuranceFee"] ?? null;
+            string InsuranceRate = Request["InsuranceRate"];
+            string InsuranceFee = Request["InsuranceFee"];
             int Valuation = int.Parse(Request["Valuation"]);
             long LogisticsAddress = long.Parse(Request["LogisticsAddress"]);
             string name = Request["TextName"];
@@ -646,12 +646,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 template.InsuranceRate = Decimal.Parse(InsuranceRate);
             }
-            DeliveryTemplateRepository posRepository = new DeliveryTemplateRepository();
-            posRepository.Add(template);
-            var result = posRepository.Find(x => x.Name== name);
+            DeliveryTemplateRepository templateRepository = new DeliveryTemplateRepository();
+            templateRepository.Add(template);
+            var result = templateRepository.Find(x => x.Name== name);
             if (result == null)
             {
-                i = posRepository.SaveChanges();
+                i = templateRepository.SaveChanges();
             }
             else
             {
@@ -672,16 +672,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 var StartAddStandard = Convert.ToInt32(Request["StartAddStandard" + j]);
                 var StartAddFee = Request["StartAddFee" + j];
                 var furnitureAreasName = Request["furniture_areas_name_n" + j];
-                double a= 0,b=0;
-                double.TryParse(StartFee, out a);
-                double.TryParse(StartAddFee, out b);
-                if (a==0||b==0)
+                double startFeeAmount= 0,addFeeAmount=0;
+                double.TryParse(StartFee, out startFeeAmount);
+                double.TryParse(StartAddFee, out addFeeAmount);
+                if (startFeeAmount==0||addFeeAmount==0)
                 {
-                    posRepository.Remove(template);
-                    posRepository.SaveChanges();
+                    templateRepository.Remove(template);
+                    templateRepository.SaveChanges();
                     return Content("on");
                 }
-                fee.AddFee = StartAddFee.ToString();
+                fee.AddFee = StartAddFee;
                 fee.DeliveryTemplateID = template.ID;
                 fee.AddStandard = StartAddStandard.ToString();
                 fee.Destination = areas;
@@ -699,7 +699,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 fee.DateModified = DateTime.Now;
                 fee.ServiceType = string.Empty;
                 fee.StartStandard = StartStandard.ToString();
-                fee.StartFee = StartFee.ToString();
+                fee.StartFee = StartFee;
                 feeRepository.Add(fee);
             }
             i = feeRepository.SaveChanges();
@@ -733,11 +733,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             var templateRepository = new DeliveryTemplateRepository();
             var deliveryFeeRepository = new DeliveryFeeRepository();
                 string name = Request["TextName"];
-                var ss = templateRepository.Find(x =>x.Name==name);
+                var sameName = templateRepository.Find(x =>x.Name==name);
                 int ID = Convert.ToInt32(Request["hidID"]);
-                if (ss!=null)
+                if (sameName!=null)
                 {
-                    if (ss.ID!=ID)
+                    if (sameName.ID!=ID)
                     {
                         return Content("repeat");
                     }
@@ -753,7 +753,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 bool EnableInsurance = false;
                 int AddressType = int.Parse(Request["AddressType"]);
                 string Supports = Request["Supports"];
-                int Valuation = (int)template.Valuation;
+                int Valuation = template.Valuation;
                 if (Request["EnableInsurance"] == "EnableInsurance")
                 {
                     EnableInsurance = true;
@@ -910,9 +910,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             try
             {
-                var aryRet1 = AppHelper.JsonDeserialize<List<string>>(srt);
+                var ids = AppHelper.JsonDeserialize<List<string>>(srt);
                 DispatcingService dispatcing = new DispatcingService();
-                return dispatcing.AllDeleteTransportation(aryRet1);
+                return dispatcing.AllDeleteTransportation(ids);
             }
             catch (Exception ex)
             {
