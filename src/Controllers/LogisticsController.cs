@@ -38,11 +38,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 List<LogisticsCompany> allLogisticsCompanys = logisticsCompanyServ.Filter(x => true).ToList();//所有的快递服务商
                 List<int> existExpress = templateServ.Filter(x => x.ExpressID != template.ExpressID).Select(x => x.ExpressID).ToList();
                 List<LogisticsCompany> canUserLogisticsCompanys = new List<LogisticsCompany>();
-                foreach (var exist in allLogisticsCompanys)
+                foreach (var company in allLogisticsCompanys)
                 {
-                    if (!existExpress.Contains(exist.ID))
+                    if (!existExpress.Contains(company.ID))
                     {
-                        canUserLogisticsCompanys.Add(exist);
+                        canUserLogisticsCompanys.Add(company);
                     }
                 }
 
@@ -75,12 +75,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int templateID = Convert.ToInt32(Request["templateID"]);
             //模板元素服务层
             ITemplateElementService templateElementServ = new TemplateElementService();
-            string ss = Request["sendDatas"];//"sendDatas=1_1,2_2,3_3"
-            string[] objstring = ss.Split(',');//["1_1","2_2","3_3"]
+            string sendDatas = Request["sendDatas"];//"sendDatas=1_1,2_2,3_3"
+            string[] pairs = sendDatas.Split(',');//["1_1","2_2","3_3"]
             Dictionary<int, string> dic = new Dictionary<int, string>();//[1,1],[2,2],[3,3]
-            foreach (var temp in objstring)
+            foreach (var pair in pairs)
             {                
-                dic.Add(Convert.ToInt32(temp.Split('_')[0]), temp.Split('_')[1]);
+                dic.Add(Convert.ToInt32(pair.Split('_')[0]), pair.Split('_')[1]);
             }
             string userCode = GetCurrentUser().UserCode;
             //系统模板，就去更新元素位置--templateElementServ
@@ -132,18 +132,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
             ITemplateService templateServ = new TemplateService();
             List<LogisticsCompany> logisticsCompanys = logisticsCompanyServ.Filter(x => true).ToList();
             IQueryable<int> existExpress = templateServ.Filter(x=>true).Select(x => x.ExpressID);
-            List<LogisticsCompany> existLogisticsCompanys = new List<LogisticsCompany>();
+            List<LogisticsCompany> freeLogisticsCompanys = new List<LogisticsCompany>();
             if (logisticsCompanys.Count > 0)
             {
-                foreach (var exist in logisticsCompanys)
+                foreach (var company in logisticsCompanys)
                 {
-                    if (!existExpress.Contains(exist.ID))
+                    if (!existExpress.Contains(company.ID))
                     {
-                        existLogisticsCompanys.Add(exist);
+                        freeLogisticsCompanys.Add(company);
                     }
                 }
             }
-            ViewData["logisticsCompanys"] = existLogisticsCompanys;//所有快递公司
+            ViewData["logisticsCompanys"] = freeLogisticsCompanys;//所有快递公司
             return View();
         }
 
@@ -156,12 +156,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string expressName = Request["expressName"];
             string templateName = Request["templateName"];
             string selfImgUrl = Request["selfImgUrl"];
-            string ss = Request["sendDatas"];//"sendDatas=1_1,2_2,3_3"
-            string[] objstring = ss.Split(',');//["1_1","2_2","3_3"]
+            string sendDatas = Request["sendDatas"];//"sendDatas=1_1,2_2,3_3"
+            string[] pairs = sendDatas.Split(',');//["1_1","2_2","3_3"]
             Dictionary<int, string> dic = new Dictionary<int, string>();//[1,1],[2,2],[3,3]
-            foreach (var temp in objstring)
+            foreach (var pair in pairs)
             {
-                dic.Add(Convert.ToInt32(temp.Split('_')[0]), temp.Split('_')[1]);
+                dic.Add(Convert.ToInt32(pair.Split('_')[0]), pair.Split('_')[1]);
             }
             string userCode = GetCurrentUser().UserCode;
             ITemplateElementService templateElementServ = new TemplateElementService();
@@ -250,14 +250,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
             ITemplateElementService templateElementService = new TemplateElementService();
             List<TemplateElement> templateElements = templateElementService.Filter(t => t.TemplateID == templateID).ToList();
             IElementService elementService=new ElementService();
-            List<Element> ElementListtemp = new List<Element>();
-            Element Elemenntemp = new Element();
+            List<Element> elements = new List<Element>();
+            Element element = new Element();
             foreach (var item in templateElements)
             {
-                Elemenntemp = elementService.Find(t => t.ID == item.ElementID);
-                if(Elemenntemp!=null)
+                element = elementService.Find(t => t.ID == item.ElementID);
+                if(element!=null)
                 {
-                    ElementListtemp.Add(Elemenntemp);
+                    elements.Add(element);
                 }
                 
             }
@@ -272,7 +272,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     Offsety = t.OffSetY,
                     ElementID =t.ElementID
                 }),
-                label = ElementListtemp.Select(e => new
+                label = elements.Select(e => new
                 {
                     ID=e.ID,
                     ElementName=e.ElementName,
@@ -376,10 +376,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int PageSize = 15;
             string Where = Request["Where"];
             string Groups = Request["Groups"];
-            ITemplateService TemplateRepository = new TemplateService();
+            ITemplateService templateService = new TemplateService();
             PagedList < Template > result = new PagedList<Template>();
             result.CurrentPageIndex = CurrentPageIndex;
-            result.DataSource = TemplateRepository.GetPrintTemplateList(Where,Groups, PageSize, CurrentPageIndex,out totalcount);                        
+            result.DataSource = templateService.GetPrintTemplateList(Where,Groups, PageSize, CurrentPageIndex,out totalcount);                        
             result.TotalRecords = totalcount;
             result.PagesNumber = result.DataSource.Count;
             return PartialView("PrintTemplateView", result);
