@@ -26,7 +26,6 @@ using MIDENIA.Service.Order.Messaging;
 using MIDENIA.Service.Order.Services;
 using MIDENIA.Service.WS;
 using V5ESB.Utilities;
-using System.Web.Script.Serialization;
 using MIDENIA.Service.Product.Services;
 using MIDENIA.Service.Security.Services;
 using MIDENIA.Service.Order.Repositories;
@@ -124,14 +123,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
         //获取顾客消费
         public int CustomerConsume(int customertId)
         {
-            int result = _orderService.GetCustomerConsume(customertId);
-            return result;
+            return _orderService.GetCustomerConsume(customertId);
         }
         //获取顾客门店名称
         public string CustomerShopPath(int customertId)
         {
-            string result = _orderService.GetCustomerShopPath(customertId);
-            return result;
+            return _orderService.GetCustomerShopPath(customertId);
         }
         //自动审核异为常订单
         public ActionResult OrderAlert()
@@ -144,8 +141,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// </summary>
         public OrderView GetOrderAndProductView(int id)
         {
-            OrderView item = _WSOrderService.GetOrderView(id);
-            return item;
+            return _WSOrderService.GetOrderView(id);
         }
 
         //括约Api是否过期
@@ -206,16 +202,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
         //订单跳转搜索订单名称
         public List<OrderReport> GetShowOrderName(string name)
         {
-            int ok = 10;
+            int pageSize = 10;
             int pageIndex = 0;
             List<OrderReport> orderReport = new List<OrderReport>();
 
             if (name != null)
             {
-                var orderReportservice = new OrderReportRepository();
+                var orderReportRepository = new OrderReportRepository();
                 int total = 0;
 
-                var effectiveOrder = orderReportservice.GetPaged(ref total, x => string.IsNullOrEmpty(name) || x.OrderNumber == name || x.Code == name || x.Customer == name || x.ReceivingName == name || x.ReceivingMobilePhone == name, x => x.OrderByDescending(o => o.ID), string.Empty, pageIndex, ok).ToList();
+                var effectiveOrder = orderReportRepository.GetPaged(ref total, x => string.IsNullOrEmpty(name) || x.OrderNumber == name || x.Code == name || x.Customer == name || x.ReceivingName == name || x.ReceivingMobilePhone == name, x => x.OrderByDescending(o => o.ID), string.Empty, pageIndex, pageSize).ToList();
 
                 if (effectiveOrder.Count != 0)
                 {
@@ -367,8 +363,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
         public string GetDivide(string divide, string appCode)
         {
-            var orderlistRepositroy = _orderService.GetDivide(divide, appCode);
-            return orderlistRepositroy;
+            return _orderService.GetDivide(divide, appCode);
         }
 
 
@@ -495,11 +490,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 condition = Request["condition"];
             }
 
-            var logCompservice = new LogisticsCompanyService();
+            var logisticsCompanyService = new LogisticsCompanyService();
 
             var id = int.Parse(Request["id"]);
             var order = this._orderService.Find(o => o.ID == id);
-            var express = logCompservice.Find(l => l.Name == order.ExpressName);
+            var express = logisticsCompanyService.Find(l => l.Name == order.ExpressName);
 
             if (express != null)
             {
@@ -614,13 +609,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 return Content("error");
             }
             var listIDs = AppHelper.JsonDeserialize<List<int>>(Request["orderIDs"]);
-            var orderService = new OrderRepository();
-            var orders = orderService.Filter(x => listIDs.Contains(x.ID)).ToList();
+            var orderRepository = new OrderRepository();
+            var orders = orderRepository.Filter(x => listIDs.Contains(x.ID)).ToList();
             foreach (var item in orders)
             {
                 item.PrintStatusID = 2;
             }
-            var result = orderService.SaveChanges();
+            var result = orderRepository.SaveChanges();
             if (result > 0)
             {
                 return Content("ok");
@@ -635,8 +630,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 return Content("error");
             }
             var orderID = Convert.ToInt32(Request["orderID"]);
-            var orderService = new OrderRepository();
-            var model = orderService.Find(o => o.ID == orderID);
+            var orderRepository = new OrderRepository();
+            var model = orderRepository.Find(o => o.ID == orderID);
             if (model.PaymentStatusID == 1)
             {
                 return Content("can not print");
