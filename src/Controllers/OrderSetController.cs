@@ -22,7 +22,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// <summary>
         /// Created once per controller instance and shared by Routine and DownloadSetting.
         /// </summary>
-        IShopService ImportGoodsServices = new ShopService();
+        IShopService shopService = new ShopService();
 
         #region 订单常量
         public ActionResult Routine()
@@ -39,9 +39,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             // an empty list.
             groupView.GroupValues.Add(groupValue);
 
-            Suspicious ss = new Suspicious();
-
-            ViewData["list"] = ImportGoodsServices.GetWorkingShop();
+            ViewData["list"] = shopService.GetWorkingShop();
             ViewData["json"] = downloadSetting.ToJson();
             ViewData["tagJson"] = orderTag.ToJson();
             ViewData["GroupView"] = groupView.ToJson();
@@ -86,7 +84,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// This repository is shared by TagAddUpdate and TagDelete within one request's controller
         /// instance.
         /// </summary>
-        OrderTagRepository tag = new OrderTagRepository();
+        OrderTagRepository tagRepository = new OrderTagRepository();
 
         /// <summary>
         /// Upserts a tag by ID. If a tag with the payload's ID exists, only its name is copied
@@ -105,28 +103,28 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     // it as error code "-1" with this message.
                     throw new Exception("格式错误");
                 }
-                OrderTag orderTag_m = tag.Find(x => x.ID == model.ID);
-                if (orderTag_m != null)
+                OrderTag savedTag = tagRepository.Find(x => x.ID == model.ID);
+                if (savedTag != null)
                 {
-                    orderTag_m.Name = model.Name;
-                    orderTag_m.Color = "";
-                    orderTag_m.ModifiedBy = GetCurrentUser().UserCode;
-                    orderTag_m.DateModified = DateTime.Now;
-                    tag.Modify(orderTag_m);
-                    i=tag.SaveChanges();//保存
+                    savedTag.Name = model.Name;
+                    savedTag.Color = "";
+                    savedTag.ModifiedBy = GetCurrentUser().UserCode;
+                    savedTag.DateModified = DateTime.Now;
+                    tagRepository.Modify(savedTag);
+                    i=tagRepository.SaveChanges();//保存
                     Logger.Debug("TagAddUpdate->Modify Success");
                 }
                 else
                 {
-                    OrderTag ot = new OrderTag();
-                    ot.ModifiedBy = GetCurrentUser().UserCode;
-                    ot.Name = model.Name;
-                    ot.Color = "";
-                    ot.DateModified = DateTime.Now;
-                    ot.DateCreated = DateTime.Now; ;
-                    ot.CreatedBy = GetCurrentUser().UserCode;
-                    tag.Add(ot);
-                    i=tag.SaveChanges();//保存
+                    OrderTag newTag = new OrderTag();
+                    newTag.ModifiedBy = GetCurrentUser().UserCode;
+                    newTag.Name = model.Name;
+                    newTag.Color = "";
+                    newTag.DateModified = DateTime.Now;
+                    newTag.DateCreated = DateTime.Now;
+                    newTag.CreatedBy = GetCurrentUser().UserCode;
+                    tagRepository.Add(newTag);
+                    i=tagRepository.SaveChanges();//保存
                     Logger.Debug("TagAddUpdate->Add Success");
                 }
                 // SaveChanges returns the number of affected rows. A nonzero count returns the
@@ -154,10 +152,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public string GetGroupAll()
         {
             Logger.Debug("12345124wserajhnik");
-            GroupRepository groupRepositoryc = new GroupRepository();
+            GroupRepository groupRepository = new GroupRepository();
             List<object> rows = new List<object>();
             // Loads every group without a filter or ordering.
-            var group = groupRepositoryc.Get(null, null, "");
+            var group = groupRepository.Get(null, null, "");
             foreach (Group g in group)
             {
                 // string.Concat turns null fields into empty strings, so the JSON carries ""
@@ -179,8 +177,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 // total comes from the repository's Count, not from rows.Count. Paging widgets
                 // read total and rows from this shape.
-                string strgroup = JsonConvert.SerializeObject(new { total = groupRepositoryc.Count, rows = rows });
-                return strgroup;
+                return JsonConvert.SerializeObject(new { total = groupRepository.Count, rows = rows });
             }
             return "";
         }
@@ -221,7 +218,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         [AcceptVerbs(HttpVerbs.Post)]
         public string GroupDelete(string group)
         {
-            GroupRepository groupRepositoryc = new GroupRepository();
+            GroupRepository groupRepository = new GroupRepository();
             try
             {
                 // An unreadable payload returns an empty string with nothing deleted. Only
@@ -232,8 +229,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
                   // Remove only stages the deletion. Nothing is written until SaveChanges on the
                   // next line.
-                  groupRepositoryc.Remove(b => b.ID==groupview.Group.ID);
-                  groupRepositoryc.SaveChanges();
+                  groupRepository.Remove(b => b.ID==groupview.Group.ID);
+                  groupRepository.SaveChanges();
                     return MIDENIA.Framework.MetaData.Messaging.Error.Empty.ToJson();
 
                 }
@@ -332,8 +329,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 long.TryParse(strID, out ID);
             }
             var list = areaService.GetAreaList(ID);
-            string str = Newtonsoft.Json.JsonConvert.SerializeObject(list);
-            return str;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(list);
 
         }
         #endregion
@@ -341,14 +337,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
         #region 下载设置
         public ActionResult DownloadSetting()
         {
-            IOrderService os = new OrderService();
-            var list = os.GetDownloadSetting();//查询列表
+            IOrderService orderService = new OrderService();
+            var list = orderService.GetDownloadSetting();//查询列表
 
             // The saved settings go into currentSetting, and a blank setting goes into json as the
             // template for new rows.
             ViewData["currentSetting"] = AppHelper.JsonSerializer(list);//当前设置的列表
             ViewData["json"] = new DownloadSetting().ToJson();
-            ViewData["list"] = ImportGoodsServices.GetWorkingShop();
+            ViewData["list"] = shopService.GetWorkingShop();
             return View();
         }
         #endregion
@@ -363,7 +359,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public string SaveDownloadSetting(string objList)//传进来的参数
         {
             Logger.Debug("objList" + objList);
-            IOrderService os = new OrderService();
+            IOrderService orderService = new OrderService();
             try
             {
                 // The payload must be a JSON array of settings. A null result is treated as a
@@ -373,7 +369,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {
                     throw new Exception("格式错误");
                 }
-                os.SaveDownloadSettings(model);
+                orderService.SaveDownloadSettings(model);
                 return MIDENIA.Framework.MetaData.Messaging.Error.Empty.ToJson();
             }
             catch (Exception ex)
@@ -430,8 +426,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 {          
                   // Deletes by ID only, so other fields in the payload are ignored. A null payload
                   // falls through to an empty string.
-                  tag.Remove(b => b.ID==model.ID);
-                  tag.SaveChanges();//保存
+                  tagRepository.Remove(b => b.ID==model.ID);
+                  tagRepository.SaveChanges();//保存
                     return MIDENIA.Framework.MetaData.Messaging.Error.Empty.ToJson();
                 }
                 return "";
