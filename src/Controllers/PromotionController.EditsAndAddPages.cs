@@ -38,14 +38,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 string[] datasStrDetail = datasStr.Split('_');
                 dic.Add(Convert.ToInt32(datasStrDetail[0]), Convert.ToDecimal(datasStrDetail[1]));
             }
-            List<PromotionItem> list1 = new List<PromotionItem>();
-            IPromotionItemService ipriv = new PromotionItemService();
+            List<PromotionItem> newItems = new List<PromotionItem>();
+            IPromotionItemService promotionItemService = new PromotionItemService();
             foreach (var detail in dic)
             {
                 int productID = detail.Key;//商品id;
                 decimal reduction = detail.Value;//抵价扣款
-                IProductService iproduct = new ProductService();
-                MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                IProductService productService = new ProductService();
+                MIDENIA.MetaData.Product.Model.Product product = productService.Find(p => p.ID == productID);
                 if (product == null)
                 {
                     return Content("error");
@@ -61,18 +61,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.ProductID = productID;
                 entity.PromotionID = promotionID;
                 entity.Reduction = reduction;
-                list1.Add(entity);
+                newItems.Add(entity);
             }
             PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
+            var oldItems = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in oldItems)
             {
                 promotionItemRepository.Remove(promotionItem);
             }
             promotionItemRepository.SaveChanges();
-            if (list1.Count > 0)
+            if (newItems.Count > 0)
             {
-                if (ipriv.AddPromotionItems(list1) > 0)
+                if (promotionItemService.AddPromotionItems(newItems) > 0)
                 {
                     return Content("ok");
                 }
@@ -96,14 +96,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 string[] datasStrDetail = datasStr.Split('_');
                 dic.Add(Convert.ToInt32(datasStrDetail[0]), Convert.ToDecimal(datasStrDetail[1]));
             }
-            List<PromotionItem> list1 = new List<MetaData.Customer.Model.PromotionItem>();
-            IPromotionItemService ipriv = new PromotionItemService();
+            List<PromotionItem> newItems = new List<MetaData.Customer.Model.PromotionItem>();
+            IPromotionItemService promotionItemService = new PromotionItemService();
             foreach (var detail in dic)
             {
                 int productID = detail.Key;//商品id;
                 decimal discount = detail.Value;//折扣
-                IProductService iproduct = new ProductService();
-                MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                IProductService productService = new ProductService();
+                MIDENIA.MetaData.Product.Model.Product product = productService.Find(p => p.ID == productID);
                 if (product == null)
                 {
                     return Content("error");
@@ -119,18 +119,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.ProductID = productID;
                 entity.PromotionID = promotionID;
                 entity.Reduction = 0;
-                list1.Add(entity);
+                newItems.Add(entity);
             }
             PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
+            var oldItems = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in oldItems)
             {
                 promotionItemRepository.Remove(promotionItem);
             }
             promotionItemRepository.SaveChanges();
-            if (list1.Count > 0)
+            if (newItems.Count > 0)
             {
-                if (ipriv.AddPromotionItems(list1) > 0)
+                if (promotionItemService.AddPromotionItems(newItems) > 0)
                 {
                     return Content("ok");
                 }
@@ -154,14 +154,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 string[] datasStrDetail = datasStr.Split('_');
                 dic.Add(Convert.ToInt32(datasStrDetail[0]), Convert.ToDecimal(datasStrDetail[1]));
             }
-            List<PromotionItem> list1 = new List<MetaData.Customer.Model.PromotionItem>();
-            IPromotionItemService ipriv = new PromotionItemService();
+            List<PromotionItem> newItems = new List<MetaData.Customer.Model.PromotionItem>();
+            IPromotionItemService promotionItemService = new PromotionItemService();
             foreach (var detail in dic)
             {
                 int productID = detail.Key;//商品id;
                 decimal discount = detail.Value;//折扣
-                IProductService iproduct = new ProductService();
-                MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                IProductService productService = new ProductService();
+                MIDENIA.MetaData.Product.Model.Product product = productService.Find(p => p.ID == productID);
                 if (product == null)
                 {
                     return Content("error");
@@ -177,18 +177,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.ProductID = productID;
                 entity.PromotionID = promotionID;
                 entity.Reduction = 0;
-                list1.Add(entity);
+                newItems.Add(entity);
             }
             PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
+            var oldItems = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in oldItems)
             {
                 promotionItemRepository.Remove(promotionItem);
             }
             promotionItemRepository.SaveChanges();
-            if (list1.Count > 0)
+            if (newItems.Count > 0)
             {
-                if (ipriv.AddPromotionItems(list1) > 0)
+                if (promotionItemService.AddPromotionItems(newItems) > 0)
                 {
                     return Content("ok");
                 }
@@ -212,14 +212,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 string[] datasStrDetail = datasStr.Split('_');
                 dic.Add(Convert.ToInt32(datasStrDetail[0]), Convert.ToDecimal(datasStrDetail[1]));
             }
-            List<PromotionItem> list1 = new List<MetaData.Customer.Model.PromotionItem>();
-            IPromotionItemService ipriv = new PromotionItemService();
+            List<PromotionItem> newItems = new List<MetaData.Customer.Model.PromotionItem>();
+            IPromotionItemService promotionItemService = new PromotionItemService();
             foreach (var detail in dic)
             {
                 int productID = detail.Key;//商品id;
                 decimal reduction = detail.Value;//抵价扣款
-                IProductService iproduct = new ProductService();
-                MIDENIA.MetaData.Product.Model.Product product = iproduct.Find(p => p.ID == productID);
+                IProductService productService = new ProductService();
+                MIDENIA.MetaData.Product.Model.Product product = productService.Find(p => p.ID == productID);
                 if (product == null)
                 {
                     return Content("error");
@@ -235,18 +235,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 entity.ProductID = productID;
                 entity.PromotionID = promotionID;
                 entity.Reduction = reduction;
-                list1.Add(entity);
+                newItems.Add(entity);
             }
             PromotionItemRepository promotionItemRepository = new PromotionItemRepository();
-            var list = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
-            foreach (var promotionItem in list)
+            var oldItems = promotionItemRepository.Filter(p => p.PromotionID == promotionID);
+            foreach (var promotionItem in oldItems)
             {
                 promotionItemRepository.Remove(promotionItem);
             }
             promotionItemRepository.SaveChanges();
-            if (list1.Count > 0)
+            if (newItems.Count > 0)
             {
-                if (ipriv.AddPromotionItems(list1) > 0)
+                if (promotionItemService.AddPromotionItems(newItems) > 0)
                 {
                     return Content("ok");
                 }
@@ -288,8 +288,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 gradeTypeID = Convert.ToInt32(Request["gradeTypeID"]);
             }
             string PromotionName = Request["PromotionName"];
-            IPromotionService ipromotion = new PromotionService();
-            MIDENIA.MetaData.Customer.Model.Promotion promotion = ipromotion.Find(p => p.ID == promotionID);
+            IPromotionService promotionService = new PromotionService();
+            MIDENIA.MetaData.Customer.Model.Promotion promotion = promotionService.Find(p => p.ID == promotionID);
             promotion.ChannelCode = shopTypeCode;
             promotion.DateModified = DateTime.Now;
             promotion.DateStart = DateStart;
@@ -305,7 +305,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             promotion.Status = "N";
             promotion.Tag = "";
             promotion.Type = Type;
-            ipromotion.Modify(promotion);
+            promotionService.Modify(promotion);
             return Content("ok");
         }
 
@@ -333,9 +333,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (cuxiaoCheck == "Reduction")
             {
                 Reduction = Convert.ToDecimal(Request["Reduction"]);
-                IProductService iproduct = new ProductService();
-                var flttt = iproduct.Find(p => p.SalesPrice <= Reduction);
-                if (flttt != null)
+                IProductService productService = new ProductService();
+                var cheaperProduct = productService.Find(p => p.SalesPrice <= Reduction);
+                if (cheaperProduct != null)
                 {
                     return Content("ReductionPrice over SalePrice");
                 }
@@ -352,8 +352,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 gradeTypeID = Convert.ToInt32(Request["gradeTypeID"]);
             }
             string PromotionName = Request["PromotionName"];
-            IPromotionService ipromotion = new PromotionService();
-            var promotion = ipromotion.Find(p => p.ID == promotionID);
+            IPromotionService promotionService = new PromotionService();
+            var promotion = promotionService.Find(p => p.ID == promotionID);
             promotion.ChannelCode = shopTypeCode;//增加渠道类型
             promotion.DateModified = DateTime.Now;
             promotion.DateStart = DateStart;
@@ -369,7 +369,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             promotion.Status = "N";
             promotion.Tag = "";
             promotion.Type = Type;
-            ipromotion.Modify(promotion);
+            promotionService.Modify(promotion);
             return Content("ok");
         }
         /// <summary>
@@ -404,7 +404,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// </summary>
         public ActionResult CouponList()
         {
-            CouponRepository cRepository = new CouponRepository();
             string menuCode = Request["MenuCode"] ?? string.Empty;
             ViewData["menuCode"] = menuCode.Replace("#", string.Empty);
             string appCode = Request["appCode"];
@@ -416,8 +415,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         /// </summary>
         public ActionResult AddCoupon()
         {
-            IRoleService iro = new RoleService();
-            List<Role> RoleType = iro.GetAll().ToList<Role>();
+            IRoleService roleService = new RoleService();
+            List<Role> RoleType = roleService.GetAll().ToList<Role>();
             ViewData["RoleType"] = RoleType;
             GetCoupon();
             return View();
