@@ -40,15 +40,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             List<PromotionItem> promotionItems = new List<PromotionItem>();
 
-            int promotionID = 0;
+            int productID = 0;
             foreach (KeyValuePair<int, decimal> k in dic)
             {
-                // The dictionary key is the product ID, so promotionID holds a product ID here and
-                // is matched against Product.ID. The promotion itself is currentPromotionID.
-                promotionID = k.Key;
+                productID = k.Key;
                 decimal reductValue = k.Value;
                 IProductService productService = new ProductService();
-                Product model = productService.Find(p => p.ID == promotionID);
+                Product model = productService.Find(p => p.ID == productID);
                 PromotionItem promotionItem = new PromotionItem();
                 promotionItem.CreatedBy = string.Empty;
                 // The value is the discount in tenths (折) of the sales price that remains, as the
@@ -60,7 +58,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 promotionItem.Discount = reductValue;
                 promotionItem.ModifiedBy = string.Empty;
                 promotionItem.OriginalPrice = model.SalesPrice;
-                promotionItem.ProductID = promotionID;
+                promotionItem.ProductID = productID;
                 promotionItem.PromotionID = currentPromotionID;
                 promotionItem.Reduction = 0;
                 promotionItems.Add(promotionItem);
@@ -117,10 +115,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             List<PromotionItem> promotionItems = new List<PromotionItem>();
                 foreach (KeyValuePair<int, decimal> k in dic)
                 {
-                    int promotionID = k.Key;
+                    int productID = k.Key;
                     decimal reductValue = k.Value;
                     IProductService productService = new ProductService();
-                    Product model = productService.Find(p => p.ID == promotionID);
+                    Product model = productService.Find(p => p.ID == productID);
                     PromotionItem promotionItem = new PromotionItem();
                     promotionItem.CreatedBy = string.Empty;
                     // Here the value is a fixed amount taken off the price. For example, a price
@@ -134,7 +132,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     promotionItem.Discount = 0;
                     promotionItem.ModifiedBy = string.Empty;
                     promotionItem.OriginalPrice = model.SalesPrice;
-                    promotionItem.ProductID = promotionID;
+                    promotionItem.ProductID = productID;
                     promotionItem.PromotionID = currentPromotionID;
                     promotionItem.Reduction = reductValue;
 
@@ -217,10 +215,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (shopTypeCode == "全网店铺") shopTypeCode = string.Empty;
 
             //折扣
-            decimal dis = 0.00m;
+            decimal discount = 0.00m;
 
             //折扣 减价
-            decimal jian = 0.00m;
+            decimal reduction = 0.00m;
 
             //根据折扣类型，赋值优惠类型
             string type = string.Empty;
@@ -263,14 +261,14 @@ namespace MIDENIA.App.BMC.UI.Controllers
             promotion.DateEnd = dateEnd;
             promotion.DateModified = DateTime.Now;
             promotion.DateStart = dateStart;
-            promotion.Discount = dis;
+            promotion.Discount = discount;
             promotion.GradeID = gradeTypeID;
             // Scope "P" marks a promotion whose products are added later as PromotionItems.
             // AddPromotion_AllProduct uses "A" for all products.
             promotion.ItemScope = "P";
             promotion.ModifiedBy = string.Empty;
             promotion.Name = Name;
-            promotion.Reduction = jian;
+            promotion.Reduction = reduction;
             promotion.RoleID = roleID;
             // New promotions start with status "N". The close actions set "C".
             promotion.Status = "N";
@@ -318,10 +316,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (shopTypeCode == "全网店铺") shopTypeCode = string.Empty;
 
             //折扣
-            decimal dis = 0.00m;
+            decimal discount = 0.00m;
 
             //减价
-            decimal jian =0.00m;
+            decimal reduction =0.00m;
 
             //根据折扣类型，赋值优惠类型
             string type = string.Empty;
@@ -330,17 +328,17 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 // Discount is read only in this branch. For a price cut it stays 0, and Reduction
                 // stays 0 for a discount.
-                dis = Convert.ToDecimal(Request["Discount"]);
+                discount = Convert.ToDecimal(Request["Discount"]);
                 type = "C";
             }
             if (cuxiaoCheck == "Reduction")
             {
-                jian = Convert.ToDecimal(Request["Reduction"]);
+                reduction = Convert.ToDecimal(Request["Reduction"]);
                 IProductService productService = new ProductService();
                 // The cut is refused if any product at all has a sales price at or below it. For
                 // example, a reduction of 50 is rejected when even one product costs 50 or less,
                 // because a shop-wide cut applies to every product.
-                Product model = productService.Find(p => p.SalesPrice <= jian);
+                Product model = productService.Find(p => p.SalesPrice <= reduction);
                 if (model != null)
                 {
                     return Content("ReductionPrice over SalePrice");
@@ -378,13 +376,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
             promotion.DateEnd = dateEnd;
             promotion.DateModified = DateTime.Now;
             promotion.DateStart = dateStart;
-            promotion.Discount = dis;
+            promotion.Discount = discount;
             promotion.GradeID = gradeTypeID;
             promotion.ItemScope = "A";
             promotion.MessageID = 0;
             promotion.ModifiedBy = string.Empty;
             promotion.Name = Name;
-            promotion.Reduction = jian;
+            promotion.Reduction = reduction;
             promotion.RoleID = roleID;
             promotion.Status = "N";
             promotion.Tag = "";
@@ -425,34 +423,30 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string messContent = Request["messContent"];
 
             // The promotion ID is padded with zeros to six digits after a leading "P". For
-            // example, ID 42 gives "P000042". With an ID of six or more digits, forint is zero or
+            // example, ID 42 gives "P000042". With an ID of six or more digits, zeroCount is zero or
             // negative, the loop adds nothing and the ID is used as it is.
-            string strthroughpieceid = promotion.ID.ToString();
+            string idText = promotion.ID.ToString();
             // promotion.ID must already be assigned, so this runs only after the promotion has
             // been saved.
-            int addnum = strthroughpieceid.Length;
-            int forint = 6 - addnum;
-            string code = string.Empty;
-            for (int i = 0; i < forint; i++)
+            int zeroCount = 6 - idText.Length;
+            string zeros = string.Empty;
+            for (int i = 0; i < zeroCount; i++)
             {
-                code = code + "0";
+                zeros = zeros + "0";
             }
-            string s1 = code;
-            string code1 = "P" + s1 + strthroughpieceid.ToString();
-            string Type_one_code = "C";//群发
+            string messageCode = "P" + zeros + idText;
+            string massSendType = "C";//群发
             string sendUserIP = Request.UserHostAddress;
-            DateTime dt1 = DateTime.Now;
-            DateTime dt2 = DateTime.Now;
             MetaData.Customer.Model.Message message = new MetaData.Customer.Model.Message()
             {
-                Code = code1,
+                Code = messageCode,
                 Content = messContent,
-                CreateDate = dt1,
-                ModifyDate = dt2,
+                CreateDate = DateTime.Now,
+                ModifyDate = DateTime.Now,
                 SendUserIP = sendUserIP,
                 Source = 0,
                 Title = title,
-                Type = Type_one_code
+                Type = massSendType
             };
 
             #endregion
@@ -515,19 +509,19 @@ namespace MIDENIA.App.BMC.UI.Controllers
             // Each ID must be an integer. A single bad entry makes int.Parse throw before any
             // promotion is changed.
             string[] arr = Request["IDs"].Split(',');
-            List<int> s = new List<int>();
+            List<int> ids = new List<int>();
             for (int i = 0; i < arr.Length; i++)
             {
-                s.Add(int.Parse(arr[i]));
+                ids.Add(int.Parse(arr[i]));
             }
             IPromotionService promotionService = new PromotionService();
 
             List<Promotion> promotionModels = new List<Promotion>();
-            for (int i=0;i<s.Count;i++)
+            for (int i=0;i<ids.Count;i++)
             {
                 // All listed promotions are marked closed in memory first, then written in one
                 // ModifyPromotions call.
-                Promotion promotionModel = promotionService.GetPromotion(s[i]);
+                Promotion promotionModel = promotionService.GetPromotion(ids[i]);
                 
                 promotionModel.Status = "C";
                 promotionModel.DateClosed = DateTime.Now;
@@ -702,13 +696,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 if (listIds.Count == 0) return Content("on IsLock");
                 for (int i=0;i<listIds.Count;i++)
                 {
-                    int intid = listIds[i];
-                    var cusItem = cusRepository.Find(x => x.ID == intid);
+                    int cusId = listIds[i];
+                    var cusItem = cusRepository.Find(x => x.ID == cusId);
                     // One coupon record is made per customer, with TotalCount 1. Its level,
                     // channel and sale type are copied from that customer.
                     MetaData.Customer.Model.Coupon newCoupon = new MetaData.Customer.Model.Coupon()
                                                       {
-                                                          RoleID = intid,
+                                                          RoleID = cusId,
                                                           Amount = Amount,
                                                           CreatedBy = GetCurrentUser().UserCode,
                                                           DateCreated = DateTime.Now,
@@ -729,18 +723,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                     // The coupon must be added before the CustomerCoupon is built, because
                     // CouponID is read from newCoupon.ID.
                     promotionService.AddCoupon(newCoupon);
-                    CustomerCoupon cc = new CustomerCoupon()
+                    CustomerCoupon customerCoupon = new CustomerCoupon()
                     {
                         CouponCode = System.Guid.NewGuid().ToString().ToUpper(),
                         CouponID = newCoupon.ID,
                         CreatedBy = newCoupon.CreatedBy,
-                        CustomerID = Convert.ToInt32(intid),
+                        CustomerID = cusId,
                         DateCreated = newCoupon.DateCreated,
                         DateModified = newCoupon.DateModified,
                         Status = newCoupon.Status,
                         ModifiedBy = newCoupon.ModifiedBy
                     };
-                    cusCouponRepository.Add(cc);
+                    cusCouponRepository.Add(customerCoupon);
                     // Changes are saved after each customer. If a later customer fails, coupons
                     // already issued stay in place.
                     cusCouponRepository.SaveChanges();
