@@ -44,15 +44,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return "Not StraightPin";
             }
-            List<int> list = new List<int>();
+            List<int> customerIDs = new List<int>();
             for (var i = 0; i < customer.Count; i++)
             {
                 if (customer[i].Status == 0)
                 {
-                    list.Add(customer[i].ID);
+                    customerIDs.Add(customer[i].ID);
                 }
             }
-            if (list.Count != 0)
+            if (customerIDs.Count != 0)
             {
                 Coupon coupon = new Coupon();
                 coupon.Amount = amount;
@@ -66,7 +66,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 coupon.MessageID = 1;
                 coupon.DateExpired = dateFinish;
                 coupon.DateStart = dateStart;
-                coupon.TotalCount = list.Count;
+                coupon.TotalCount = customerIDs.Count;
                 coupon.SaleType = saleType;
                 coupon.UsedCount = 0;
                 couponRepository.Add(coupon);//添加优惠劵
@@ -74,18 +74,18 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 couponRepository.SaveChanges();
 
 
-                for (int i = 0; i < list.Count; i++)
+                for (int i = 0; i < customerIDs.Count; i++)
                 {
-                    CustomerCoupon PCoupon = new CustomerCoupon();
-                    PCoupon.CouponCode = Guid.NewGuid().ToString().ToUpper();
-                    PCoupon.CouponID = coupon.ID;
-                    PCoupon.CreatedBy = coupon.CreatedBy;
-                    PCoupon.CustomerID = list[i];
-                    PCoupon.DateCreated = coupon.DateCreated;
-                    PCoupon.DateModified = coupon.DateModified;
-                    PCoupon.Status = coupon.Status;
-                    PCoupon.ModifiedBy = coupon.ModifiedBy;
-                    customerCoupouRepository.Add(PCoupon);
+                    CustomerCoupon customerCoupon = new CustomerCoupon();
+                    customerCoupon.CouponCode = Guid.NewGuid().ToString().ToUpper();
+                    customerCoupon.CouponID = coupon.ID;
+                    customerCoupon.CreatedBy = coupon.CreatedBy;
+                    customerCoupon.CustomerID = customerIDs[i];
+                    customerCoupon.DateCreated = coupon.DateCreated;
+                    customerCoupon.DateModified = coupon.DateModified;
+                    customerCoupon.Status = coupon.Status;
+                    customerCoupon.ModifiedBy = coupon.ModifiedBy;
+                    customerCoupouRepository.Add(customerCoupon);
                     customerCoupouRepository.SaveChanges();
                 }
                 return "ok";
@@ -105,14 +105,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             //生成msgCode
             string couponID = coupon.ID.ToString();
-            int cLenth = couponID.Length;
-            int cCount = 6 - cLenth;
-            string cStr = string.Empty;
-            for (int i = 0; i < cCount; i++)
+            int zeroCount = 6 - couponID.Length;
+            string zeros = string.Empty;
+            for (int i = 0; i < zeroCount; i++)
             {
-                cStr += "0";
+                zeros += "0";
             }
-            string msgCode = "P" + cStr + couponID.ToString();
+            string msgCode = "P" + zeros + couponID;
 
             Message message = new Message();
             message.Code = msgCode;
@@ -124,9 +123,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             message.Title = "优惠劵";
             message.Type = "C";
 
-            IMessageService _messgeServiece = new MessageService();
+            IMessageService messageService = new MessageService();
 
-            if (_messgeServiece.AddAndMofifyPromotion(message, coupon.ID) > 0)
+            if (messageService.AddAndMofifyPromotion(message, coupon.ID) > 0)
             {
                 //保存成功
                 return 1;
@@ -159,7 +158,6 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string shop = Request["shop"];
             ShopService shopSer = new ShopService();
             List<string> openedList = shopSer.GetImpowerOpenedForProduct().Select(x => x.Code).ToList();
-            List<string> shopCode = openedList;
             IItemInChannelService itemInChannelSer = new ItemInChannelService();
             #endregion
             #region 模糊查询匹配的商品
@@ -220,7 +218,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
                         var matcherFlag = true;
                         if (shopTypeList.Count() > 0)
                         {
-                            foreach (var shopType in shopCode)
+                            foreach (var shopType in openedList)
                             {
                                 if (!shopTypeList.Contains(shopType))
                                 {
@@ -514,7 +512,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
             int pageSize = 15;//当前页的记录
             string Where = Request["Where"];//查询类条件
             string Groups = Request["Groups"];//分组条件 1.0.0
-            CouponService _PromotionService = new CouponService();
+            CouponService couponService = new CouponService();
             PagedList<CouponReport> pagedList = new PagedList<CouponReport>();
             pagedList.CurrentPageIndex = CurrentPageIndex;
             if (Groups != null)//1.0.0
@@ -523,15 +521,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
                var ChannelCode = GetGroupValue(GroupValue[0]);
                if (ChannelCode == SysConst.PLATFORM)
                {
-                   ViewData["quanBu"] = _PromotionService.GetCoupOnCount(Where, string.Format("AppCode-{0},q1", ChannelCode));
-                   ViewData["zhiXiao"] = _PromotionService.GetCoupOnCount(Where, string.Format("AppCode-{0},q2", ChannelCode));
-                   ViewData["fenXiao"] = _PromotionService.GetCoupOnCount(Where, string.Format("AppCode-{0},q3", ChannelCode));
+                   ViewData["quanBu"] = couponService.GetCoupOnCount(Where, string.Format("AppCode-{0},q1", ChannelCode));
+                   ViewData["zhiXiao"] = couponService.GetCoupOnCount(Where, string.Format("AppCode-{0},q2", ChannelCode));
+                   ViewData["fenXiao"] = couponService.GetCoupOnCount(Where, string.Format("AppCode-{0},q3", ChannelCode));
                }
-               ViewData["tempJXZ"] = _PromotionService.GetCoupOnCount(Where, string.Format("AppCode-{0},{1},d1", ChannelCode, GroupValue[1]));
-               ViewData["temoGQ"] = _PromotionService.GetCoupOnCount(Where, string.Format("AppCode-{0},{1},d2", ChannelCode, GroupValue[1]));
-               ViewData["temoZF"] = _PromotionService.GetCoupOnCount(Where, string.Format("AppCode-{0},{1},d3", ChannelCode, GroupValue[1]));
+               ViewData["tempJXZ"] = couponService.GetCoupOnCount(Where, string.Format("AppCode-{0},{1},d1", ChannelCode, GroupValue[1]));
+               ViewData["temoGQ"] = couponService.GetCoupOnCount(Where, string.Format("AppCode-{0},{1},d2", ChannelCode, GroupValue[1]));
+               ViewData["temoZF"] = couponService.GetCoupOnCount(Where, string.Format("AppCode-{0},{1},d3", ChannelCode, GroupValue[1]));
             }
-            pagedList.DataSource = _PromotionService.GetCouponList(Where, Groups, pageSize, CurrentPageIndex, out  totalCount);
+            pagedList.DataSource = couponService.GetCouponList(Where, Groups, pageSize, CurrentPageIndex, out  totalCount);
             pagedList.TotalRecords = totalCount;
             pagedList.PagesNumber = pagedList.DataSource.Count;
 
@@ -548,8 +546,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             try
             {
                 List<string> IDes = AppHelper.JsonDeserialize<List<string>>(srt);
-                CouponService _PromotionService = new CouponService();
-                return _PromotionService.SetCancel(IDes);
+                CouponService couponService = new CouponService();
+                return couponService.SetCancel(IDes);
             }
             catch (Exception ex)
             {
@@ -568,8 +566,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
         {
             try
             {
-                CouponService _PromotionService = new CouponService();
-                return _PromotionService.SetSingleCancel(ID);
+                CouponService couponService = new CouponService();
+                return couponService.SetSingleCancel(ID);
             }
             catch (Exception ex)
             {
