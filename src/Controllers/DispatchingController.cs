@@ -389,7 +389,7 @@ namespace MIDENIA.App.BMC.UI.Controllers
         public ActionResult UpdataMailAddressLogistics()
         {
             int addressId = Convert.ToInt32(Request["hidAddressID"]);
-            LogisticsAddress logisticsAddress1 = _logisticsService.GetLogisticsAddress(addressId);
+            LogisticsAddress logisticsAddress = _logisticsService.GetLogisticsAddress(addressId);
 
             string modifyContactsName = Request["ModifytxtContacts"];
             int modifyProvinceId = Convert.ToInt32(Request["ModifyselProvince"]);
@@ -400,32 +400,32 @@ namespace MIDENIA.App.BMC.UI.Controllers
             string modifyphoneNumber = Request["ModifytxtZone"] + "-" + Request["ModifytxtTelephone"];
             string modifyTelephone = Request["ModifytxtCellphone"];
             string modifyCompsany = Request["ModifytxtCompsany"];
-            string modifyProvinceName = Request["ModifyhideselProvince"] == "" ? logisticsAddress1.ProvinceName : Request["ModifyhideselProvince"];
-            string modifyCityName = Request["ModifyhideselCity"] == "" ? logisticsAddress1.CityName : Request["ModifyhideselCity"];
-            string modifyDistrictName = Request["ModifyhideselArea"] == "" ? logisticsAddress1.DistrictName : Request["ModifyhideselArea"];
+            string modifyProvinceName = Request["ModifyhideselProvince"] == "" ? logisticsAddress.ProvinceName : Request["ModifyhideselProvince"];
+            string modifyCityName = Request["ModifyhideselCity"] == "" ? logisticsAddress.CityName : Request["ModifyhideselCity"];
+            string modifyDistrictName = Request["ModifyhideselArea"] == "" ? logisticsAddress.DistrictName : Request["ModifyhideselArea"];
 
 
-            logisticsAddress1.Address = modifyMailingAddress;
-            logisticsAddress1.CityID = modifyCityId;
-            logisticsAddress1.CityName = modifyCityName;
-            logisticsAddress1.CompanyName = modifyCompsany;
-            logisticsAddress1.Contacts = modifyContactsName;
-            logisticsAddress1.DateModified = DateTime.Now;
-            logisticsAddress1.DistrictID = modifyDistrictcId;
-            logisticsAddress1.DistrictName = modifyDistrictName;
-            logisticsAddress1.Mobile = modifyTelephone;
-            logisticsAddress1.ModifiedBy = GetCurrentUser().UserCode;
-            logisticsAddress1.ProvinceID = modifyProvinceId;
-            logisticsAddress1.ProvinceName = modifyProvinceName.TrimStart();
+            logisticsAddress.Address = modifyMailingAddress;
+            logisticsAddress.CityID = modifyCityId;
+            logisticsAddress.CityName = modifyCityName;
+            logisticsAddress.CompanyName = modifyCompsany;
+            logisticsAddress.Contacts = modifyContactsName;
+            logisticsAddress.DateModified = DateTime.Now;
+            logisticsAddress.DistrictID = modifyDistrictcId;
+            logisticsAddress.DistrictName = modifyDistrictName;
+            logisticsAddress.Mobile = modifyTelephone;
+            logisticsAddress.ModifiedBy = GetCurrentUser().UserCode;
+            logisticsAddress.ProvinceID = modifyProvinceId;
+            logisticsAddress.ProvinceName = modifyProvinceName.TrimStart();
             if (modifyphoneNumber == "-")
             {
                 modifyphoneNumber = "";
             }
-            logisticsAddress1.Tel = modifyphoneNumber;
+            logisticsAddress.Tel = modifyphoneNumber;
             
-            logisticsAddress1.Zip =modifyZipcode;
+            logisticsAddress.Zip =modifyZipcode;
             
-            int i  = _logisticsService.ModifyAddress(logisticsAddress1);
+            int i  = _logisticsService.ModifyAddress(logisticsAddress);
 
             if (i>0)
             {
