@@ -28,14 +28,12 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 long.TryParse(ParentID, out parentCode);
             }
             List<Area> result = this.areaService.GetAreaList(parentCode);
-            string resultJson = JsonConvert.SerializeObject(result);
-            return resultJson;
+            return JsonConvert.SerializeObject(result);
         }
         public string GetLocationList(long ID)
         {
             List<Location> result = this.areaService.GetLocationList(ID);
-            string resultJson = JsonConvert.SerializeObject(result);
-            return resultJson;
+            return JsonConvert.SerializeObject(result);
         }
     }
 }
