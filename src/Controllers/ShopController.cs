@@ -21,7 +21,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			foreach (Shop current in list)
 			{
-				dictionary.Add(current.ChannelCode, this.shopService.IsOutOfDate(current));
+				string value2 = this.shopService.IsOutOfDate(current);
+				dictionary.Add(current.ChannelCode, value2);
 			}
 			base.ViewData["outOfDate"] = dictionary;
 			return base.View();
@@ -69,13 +70,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
 					Shop shop = new Shop();
 					shop.Session = accessToken;
 					shop.Account = base.Request.QueryString["taobao_user_nick"];
-					shop.R1_Expires_in = long.Parse(base.Request.QueryString["r1_expires_in"]);
-					shop.R2_Expires_in = long.Parse(base.Request.QueryString["r2_expires_in"]);
-					shop.Re_Expires_in = long.Parse(base.Request.QueryString["re_expires_in"]);
-					shop.W1_Expires_in = long.Parse(base.Request.QueryString["w1_expires_in"]);
-					shop.W2_Expires_in = long.Parse(base.Request.QueryString["w2_expires_in"]);
+					shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
+					shop.R2_Expires_in = new long?(long.Parse(base.Request.QueryString["r2_expires_in"]));
+					shop.Re_Expires_in = new long?(long.Parse(base.Request.QueryString["re_expires_in"]));
+					shop.W1_Expires_in = new long?(long.Parse(base.Request.QueryString["w1_expires_in"]));
+					shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
 					shop.Refresh_Token = base.Request.QueryString["refresh_token"];
-					shop.CreateData = DateTime.Now;
+					shop.CreateData = new DateTime?(DateTime.Now);
 					shop.ChannelCode = channelCode;
 					this.shopService.UpdateShop(shop);
 				}
@@ -105,11 +106,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			if (this.shopService.HadImpowered(taobaoUserID))
 			{
 				Shop shop = new Shop();
-				shop.R1_Expires_in = long.Parse(base.Request.QueryString["r1_expires_in"]);
-				shop.R2_Expires_in = long.Parse(base.Request.QueryString["r2_expires_in"]);
-				shop.Re_Expires_in = long.Parse(base.Request.QueryString["re_expires_in"]);
-				shop.W1_Expires_in = long.Parse(base.Request.QueryString["w1_expires_in"]);
-				shop.W2_Expires_in = long.Parse(base.Request.QueryString["w2_expires_in"]);
+				shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
+				shop.R2_Expires_in = new long?(long.Parse(base.Request.QueryString["r2_expires_in"]));
+				shop.Re_Expires_in = new long?(long.Parse(base.Request.QueryString["re_expires_in"]));
+				shop.W1_Expires_in = new long?(long.Parse(base.Request.QueryString["w1_expires_in"]));
+				shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
 				this.shopService.RecoveryShop(taobaoUserID, shop);
 				return;
 			}
@@ -137,13 +138,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			shopView.Shop.AppSecret = base.Request.QueryString["client_secret"];
 			shopView.Shop.Session = base.Request.QueryString["access_token"];
 			shopView.Shop.ExpiresIn = long.Parse(base.Request.QueryString["expires_in"]);
-			shopView.Shop.R1_Expires_in = long.Parse(base.Request.QueryString["r1_expires_in"]);
-			shopView.Shop.R2_Expires_in = long.Parse(base.Request.QueryString["r2_expires_in"]);
-			shopView.Shop.Re_Expires_in = long.Parse(base.Request.QueryString["re_expires_in"]);
-			shopView.Shop.W1_Expires_in = long.Parse(base.Request.QueryString["w1_expires_in"]);
-			shopView.Shop.W2_Expires_in = long.Parse(base.Request.QueryString["w2_expires_in"]);
+			shopView.Shop.R1_Expires_in = new long?(long.Parse(base.Request.QueryString["r1_expires_in"]));
+			shopView.Shop.R2_Expires_in = new long?(long.Parse(base.Request.QueryString["r2_expires_in"]));
+			shopView.Shop.Re_Expires_in = new long?(long.Parse(base.Request.QueryString["re_expires_in"]));
+			shopView.Shop.W1_Expires_in = new long?(long.Parse(base.Request.QueryString["w1_expires_in"]));
+			shopView.Shop.W2_Expires_in = new long?(long.Parse(base.Request.QueryString["w2_expires_in"]));
 			shopView.Shop.Refresh_Token = base.Request.QueryString["refresh_token"];
-			shopView.Shop.CreateData = DateTime.Now;
+			shopView.Shop.CreateData = new DateTime?(DateTime.Now);
 			this.shopService.SaveShop(shopView);
 			new MIDENIA.Service.Customer.BizHandlers.CustomerShop().AddCustomerShop(shopView.Shop.Account, 0);
 		}
