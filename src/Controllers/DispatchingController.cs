@@ -657,9 +657,9 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("repeat");
             }
-            int num = Convert.ToInt32(Request["HidResult"]);
+            int lastFeeRow = Convert.ToInt32(Request["HidResult"]);
             DeliveryFeeRepository feeRepository = new DeliveryFeeRepository();
-            for (int j = 0; j < num + 1; j++)
+            for (int j = 0; j < lastFeeRow + 1; j++)
             {
                 DeliveryFee fee = new DeliveryFee();
                 var areas = Request["furniture_areas_n" + j];
@@ -812,8 +812,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 }
                 
                 
-                int num = Convert.ToInt32(Request["HidResult"]);
-                for (int j = 0; j < num + 1; j++)
+                int lastFeeRow = Convert.ToInt32(Request["HidResult"]);
+                for (int j = 0; j < lastFeeRow + 1; j++)
                 {
                     DeliveryFee fee = new DeliveryFee();
                     var areas = Request["furniture_areas_n" + j];

@@ -71,8 +71,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
                 // If the batch insert reports zero rows, the promotion created in the previous
                 // step is removed. This keeps a promotion from existing without any price items.
-                int num = promotionItemService.AddPromotionItems(promotionItems);
-                if (num > 0) return Content("ok");
+                int savedRows = promotionItemService.AddPromotionItems(promotionItems);
+                if (savedRows > 0) return Content("ok");
                 else
                 {
                     IPromotionService promotionService = new PromotionService();
@@ -146,10 +146,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
             if (promotionItems.Count>0)
             {
 
-                int num = promotionItemService.AddPromotionItems(promotionItems);
+                int savedRows = promotionItemService.AddPromotionItems(promotionItems);
                 // A zero count from the batch insert rolls back the parent promotion, in the same
                 // way as AddPromotion_Discount.
-                if (num > 0) return Content("ok");
+                if (savedRows > 0) return Content("ok");
                 else
                 {
                     IPromotionService promotionService = new PromotionService();
@@ -279,11 +279,11 @@ namespace MIDENIA.App.BMC.UI.Controllers
             // ClosePromotions and ClosePromotionSingle overwrite it with the time of closing.
             promotion.DateClosed = Default.DefaultDate;
             IPromotionService promotionService = new PromotionService();
-            int num = promotionService.Add(promotion);
+            int savedRows = promotionService.Add(promotion);
             #endregion 促销活动的赋值结束
 
             #region 存储促销活动
-            if (num > 0)
+            if (savedRows > 0)
             {
                 return Content("ok");
 
@@ -391,10 +391,10 @@ namespace MIDENIA.App.BMC.UI.Controllers
 
             promotion.DateClosed = Default.DefaultDate;
             IPromotionService promotionService = new PromotionService();
-            int num = promotionService.Add(promotion);
+            int savedRows = promotionService.Add(promotion);
 
             #endregion 存储促销活动
-            if (num > 0)
+            if (savedRows > 0)
             {
                 if (Request["messCheckbox"] == "messCheckbox")
                 {
@@ -482,8 +482,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
             {
                 return Content("NoDeleting");
             }
-            int num = promotionService.Remove(model);
-            if (num > 0)
+            int removedRows = promotionService.Remove(model);
+            if (removedRows > 0)
             {
                 return Content("ok");
             }
@@ -528,8 +528,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
                 promotionModels.Add(promotionModel);
             }
 
-            int num =promotionService.ModifyPromotions(promotionModels);
-            if (num > 0)
+            int modifiedRows = promotionService.ModifyPromotions(promotionModels);
+            if (modifiedRows > 0)
             {
                 return Content("ok");
             }
