@@ -85,13 +85,13 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				salessummaryreport.SaleCount = productsRepository.Filter(x => orderNumberList.Contains(x.OrderNumber)).Sum(x => x.Quantity);
 				// Commission counts only orders whose StatusID is 8, so it can be lower than
 				// the sales figures for the same range.
-				var tempOrderNumberList = salelist.FindAll(x => x.StatusID == 8).Select(x => x.OrderNumber).ToList();
-				var temporderproduct = productsRepository.Filter(x => tempOrderNumberList.Contains(x.OrderNumber));
+				var commissionOrderNumbers = salelist.FindAll(x => x.StatusID == 8).Select(x => x.OrderNumber).ToList();
+				var commissionProducts = productsRepository.Filter(x => commissionOrderNumbers.Contains(x.OrderNumber));
 				// Sum runs only when at least one matching product row exists; otherwise the
 				// commission is set to 0 explicitly.
-				if (temporderproduct.Count() > 0)
+				if (commissionProducts.Count() > 0)
 				{
-					salessummaryreport.BrokeragCount = temporderproduct.Sum(x => x.CommissionAmount);
+					salessummaryreport.BrokeragCount = commissionProducts.Sum(x => x.CommissionAmount);
 				}
 				else
 				{
@@ -188,15 +188,15 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			Warranty warranty = new Warranty();
 			WarrantyService warrantyService = new WarrantyService();
 			warranty = warrantyService.Find(w => true);
-			string flag = "";
+			string answer = "";
 			// Only an existing row is updated; if none exists nothing is created and the response
 			// is an empty string instead of "ok" or "no".
 			if (warranty!=null)
 			{
 				warranty.PublicImgUrl = PublicImgUrl;
-				flag = warrantyService.Modify(warranty) > 0 ? "ok" : "no";
+				answer = warrantyService.Modify(warranty) > 0 ? "ok" : "no";
 			}
-			return Content(flag);
+			return Content(answer);
 		}
 		#endregion
 
@@ -244,8 +244,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				friend.ModifyDate = DateTime.Now;
 				friend.CreateUser = "";
 				friend.ModifyUser = "";
-				string flag = friendsCircleService.AddFriendsCircle(friend) > 0 ? "ok" : "no";
-				return Content(flag);
+				string answer = friendsCircleService.AddFriendsCircle(friend) > 0 ? "ok" : "no";
+				return Content(answer);
 			}
 			else//修改
 			{
@@ -258,8 +258,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 				}
 				// When no poster has this ID, friend is null and is still passed to
 				// ModifyFriendsCircle.
-				string flag = friendsCircleService.ModifyFriendsCircle(friend) > 0 ? "ok" : "no";
-				return Content(flag);
+				string answer = friendsCircleService.ModifyFriendsCircle(friend) > 0 ? "ok" : "no";
+				return Content(answer);
 			}
 		}
 
@@ -281,16 +281,16 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			FriendsCircle friendsCircle = friendsCircleService.GetFriendsCircleById(ID);
 			if (friendsCircle != null)
 			{
-				string flag = friendsCircleService.RemoveFriendsCircle(friendsCircle) > 0 ? "ok" : "no";
+				string answer = friendsCircleService.RemoveFriendsCircle(friendsCircle) > 0 ? "ok" : "no";
 				// Customer links to the poster are removed only after the poster itself has been
 				// removed.
-				if (flag == "ok")
+				if (answer == "ok")
 				{
 					CustomerFriendsService customerFriendsService = new CustomerFriendsService();
 					List<CustomerFriends> customerFriendsList = customerFriendsService.GetCustomerFriendsListByFriendsID(ID);
 					customerFriendsService.RemoveCustomerFriendss(customerFriendsList);
 				}
-				return Content(flag);
+				return Content(answer);
 			}
 			return Content("no");
 		}
@@ -305,8 +305,8 @@ namespace MIDENIA.App.BMC.UI.Controllers
 			if (idList.Count > 0)
 			{
 				List<FriendsCircle> friendsCircleList = friendsCircleService.GetFriendsCircleByIDs(idList);
-				string flag = friendsCircleService.RemoveFriendsCircles(friendsCircleList) > 0 ? "ok" : "no";
-				return Content(flag);
+				string answer = friendsCircleService.RemoveFriendsCircles(friendsCircleList) > 0 ? "ok" : "no";
+				return Content(answer);
 			}
 			return Content("");
 		}
